@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SamPlayer : Player {
+
+    public override void initPlayer()
+    {
+        base.initPlayer();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TLMNPlayer : Player {
+
+    public override void initPlayer()
+    {
+        base.initPlayer();
+    }
+}

@@ -1,0 +1,3 @@
+public class Joker17Controller : HasBuyInCasino
+{
+}
