@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Doozy.Engine.UI;
-using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using static CardGroup;

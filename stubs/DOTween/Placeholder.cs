@@ -1,0 +1,4 @@
+// Replacement for DOTween (DG.Tweening): being written.
+namespace DG.Tweening
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for the Unity engine (UnityEngine.dll): being written.
+namespace UnityEngine
+{
+}
