@@ -1,4 +1,0 @@
-// Stand-in for the Unity engine (UnityEngine.dll): being written.
-namespace UnityEngine
-{
-}
