@@ -243,7 +243,7 @@ namespace UnityEngine
         {
             if (!Live(mb.go))
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
                 return null;
             }
             Routine r = new Routine { owner = mb };
