@@ -1,4 +1,0 @@
-// Replacement for DOTween (DG.Tweening): being written.
-namespace DG.Tweening
-{
-}

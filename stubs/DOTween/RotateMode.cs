@@ -1,0 +1,9 @@
+// Stands in for DOTween's RotateMode.
+namespace DG.Tweening
+{
+    public enum RotateMode
+    {
+        Fast,
+        FastBeyond360
+    }
+}
