@@ -32,7 +32,7 @@ namespace DG.Tweening
             return new Tweener(target, duration, () =>
             {
                 Vector3 a = get(), b = end(a);
-                return p => set(a + (b - a) * p);
+                return p => set(new Vector3(a.x + (b.x - a.x) * p, a.y + (b.y - a.y) * p, a.z + (b.z - a.z) * p));
             });
         }
 
