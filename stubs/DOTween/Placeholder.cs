@@ -1,5 +1,0 @@
-// Replacement for DOTween (DG.Tweening): being written.
-namespace DG.Tweening
-{
-    internal class Placeholder {}
-}
