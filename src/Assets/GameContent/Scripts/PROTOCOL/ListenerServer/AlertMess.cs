@@ -1,0 +1,4 @@
+public class AlertMess
+{
+    public string link, mess;
+}

@@ -1,0 +1,4 @@
+public class ChargingConfig
+{
+    public bool isSMS, isSMS9029, isIAP;
+}

@@ -1,0 +1,5 @@
+public class InfoCardGui
+{
+    public int card, phomIndex;
+    public string guiToi;
+}

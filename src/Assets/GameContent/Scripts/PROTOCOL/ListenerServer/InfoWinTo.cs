@@ -1,0 +1,6 @@
+public class InfoWinTo
+{
+    public string name;
+    public int rank, money, type, typeCard;
+    public sbyte[] arrCard;
+}

@@ -1,0 +1,4 @@
+public class MucCuocInfo
+{
+    public int money, minMoney, maxMoney;
+}

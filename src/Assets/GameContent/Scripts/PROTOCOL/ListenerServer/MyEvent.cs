@@ -1,0 +1,4 @@
+public class MyEvent
+{
+    public string title, content, link, dateOpen, dateEnd;
+}

@@ -1,0 +1,5 @@
+public class PotData
+{
+    public int money;
+    public string[] moneyDataName;
+}

@@ -1,0 +1,5 @@
+public class Product
+{
+    public string key, moneyCharge;
+    public int moneyGet;
+}

@@ -1,0 +1,5 @@
+public class RewardItem
+{
+    public string name, full_name, giftname, time;
+    public int price;
+}

@@ -1,0 +1,5 @@
+public class SMSInfo
+{
+    public string syntax, syntaxVT, port, mess;
+    public int moneyCharge, moneyGet;
+}

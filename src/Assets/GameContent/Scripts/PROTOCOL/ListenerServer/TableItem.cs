@@ -1,0 +1,5 @@
+public class TableItem
+{
+    public short id;
+    public int status, nUser, isLock, money, needMoney, maxMoney, maxUser;
+}

@@ -1,0 +1,5 @@
+public class TopPlayerSlotInfo
+{
+    public string name, time;
+    public int bet, win;
+}
