@@ -81,5 +81,5 @@ public class SendData
     public static void onSendGiftCode(string code) { send(CMD.GIFT_CODE, code); }
     public static void onGetListTrans() { send(CMD.LIST_TRANS); }
     public static void onRejectTrans(string transId) { send(CMD.REJECT_TRANS, transId); }
-    public static void onSendCompleteQuest(sbyte id) { send(CMD.COMPLETE_QUEST, id); }
+    public static void onSendCompleteQuest(int id) { send(CMD.COMPLETE_QUEST, id); }
 }
