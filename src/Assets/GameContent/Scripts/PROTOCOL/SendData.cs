@@ -2,7 +2,7 @@
 // (an array is a byte count then its elements) and sends it; the three that return the Message only build it.
 public class SendData
 {
-    static Message build(sbyte cmd, params object[] fields)
+    static Message message(sbyte cmd, params object[] fields)
     {
         Message m = new Message(cmd);
         foreach (object f in fields) write(m, f);
@@ -24,11 +24,11 @@ public class SendData
         }
     }
 
-    static void send(sbyte cmd, params object[] fields) { NetworkUtil.GI().send(build(cmd, fields)); }
+    static void send(sbyte cmd, params object[] fields) { NetworkUtil.GI().send(message(cmd, fields)); }
 
-    public static Message getMessageInfoGame(int build, int version) { return SendData.build(CMD.INFO_GAME, build, version); }
-    public static Message onGetMessageRegister(string user, string pass, string x, string imei) { return build(CMD.REGISTER, user, pass, x, imei); }
-    public static Message onGetMessagePass(string user) { return build(CMD.GET_PASS, user); }
+    public static Message getMessageInfoGame(int build, int version) { return message(CMD.INFO_GAME, build, version); }
+    public static Message onGetMessageRegister(string user, string pass, string x, string imei) { return message(CMD.REGISTER, user, pass, x, imei); }
+    public static Message onGetMessagePass(string user) { return message(CMD.GET_PASS, user); }
 
     public static void onUpdateProfile(int type, string value) { send(CMD.UPDATE_PROFILE, type, value); }
     public static void changePass(string oldPass, string newPass) { send(CMD.CHANGE_PASS, oldPass, newPass); }
