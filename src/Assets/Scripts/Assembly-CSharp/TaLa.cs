@@ -648,7 +648,7 @@ public class TaLa
     public static Hand getTakableCard(Card card, Hand playerHand, List<int> winCards, Hand[] winCardsMatch) {
         //sub function hỗ trợ lại cho hàm checkAbleToTake
         Hand possibleMatch = getFreePossibleMatch(card, playerHand, winCards, winCardsMatch);
-        if (possibleMatch == null) {
+        if (possibleMatch == null || possibleMatch.getMatchType() == LogicUtility.Constant.MATCH_TYPE_NONE) {
             return null;
         }
 

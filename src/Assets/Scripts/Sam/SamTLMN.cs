@@ -440,6 +440,7 @@ public class SamTLMN {
 							}
 
 							chosenHand.addCard(firstCard);
+							chosenHand.addCard(card);
 						}
 						else
 						{
@@ -560,8 +561,8 @@ public class SamTLMN {
 
 	public static void chooseBusterCard(Card card, PlayAbleData playAbleData, ChosenHand chosenHand)
 	{
-		chosenHand.removeAll();
-		if (playAbleData.fourOfAKindCards!=null && playAbleData.fourOfAKindCards.IndexOf(card) != -1)
+		if (chosenHand.isSam) chosenHand.removeAll();
+		if (chosenHand.isSam && playAbleData.fourOfAKindCards!=null && playAbleData.fourOfAKindCards.IndexOf(card) != -1)
 		{
 			chooseFourOfAKindCards(card, playAbleData.fourOfAKindCards, chosenHand);
 		}
@@ -720,7 +721,7 @@ public class SamTLMN {
 			for (int i=lastId+1; i<straightCards.Count; i++)
 			{
 				Card iCard = straightCards[i];
-				if (iCard.getValue()>tableHand.value)
+				if (iCard.getSumValue()>tableHand.value)
 				{
 					chosenHand.addCard(iCard);
 					break;

@@ -69,6 +69,14 @@ public class LogicUtility
         public const int CROSS_STRAIGHT = 31;
 
     }
+    //TaLa's names for the MATCH_TYPE_TALA values
+    public class Constant
+    {
+        public const int MATCH_TYPE_NONE = MATCH_TYPE_TALA.NO_MATCH;
+        public const int MATCH_TYPE_STRAIGHT = MATCH_TYPE_TALA.STRAIGHT;
+        public const int MATCH_TYPE_KIND = MATCH_TYPE_TALA.SAME_KIND;
+        public const int MATCH_TYPE_CROSS = MATCH_TYPE_TALA.CROSS;
+    }
     public class RES_CODE
     {
         public RES_CODE()
