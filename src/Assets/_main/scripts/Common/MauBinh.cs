@@ -46,7 +46,7 @@ public class MauBinh
             int count = BitOperations.PopCount((uint)mask);
             if (count == 3 || count == 5) score[mask] = PokerXito.getScore(PokerXito.pick(hand, mask));
         }
-        long bestKey = -1;
+        (int, int, int) bestKey = (-1, 0, 0);
         int best1 = 0, best2 = 0;
         for (int m1 = 0; m1 <= all; m1++)
         {
@@ -56,8 +56,8 @@ public class MauBinh
             {
                 int m3 = rest ^ m2;
                 if (BitOperations.PopCount((uint)m2) != 5 || score[m1] < score[m2] || score[m2] < score[m3]) continue;
-                long key = (long)score[m1] << 48 | (long)score[m2] << 24 | (long)score[m3];
-                if (key > bestKey)
+                (int, int, int) key = (score[m1], score[m2], score[m3]);
+                if (key.CompareTo(bestKey) > 0)
                 {
                     bestKey = key;
                     best1 = m1;

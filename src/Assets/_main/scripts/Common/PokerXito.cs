@@ -12,7 +12,7 @@ public class PokerXito
             all.addCards(hand.FindAll(card => card.cardId < 52));
         }
         Hand best = all;
-        int bestScore = getScore(all);
+        int bestScore = all.Count > 5 ? -1 : getScore(all);
         for (int mask = 0; all.Count > 5 && mask < 1 << all.Count; mask++)
         {
             Hand five = pick(all, mask);
