@@ -79,8 +79,10 @@ public class MauBinh
         return data;
     }
 
+    private static int[] chiStart = { 0, 3, 8, 13 };
+
     private static Hand getChi(Hand hand, int chiIndex)
     {
-        return new Hand(hand.gameID, hand.GetRange(chiIndex == 0 ? 0 : chiIndex * 5 - 2, chiIndex == 0 ? 3 : 5));
+        return new Hand(hand.gameID, hand.GetRange(chiStart[chiIndex], chiStart[chiIndex + 1] - chiStart[chiIndex]));
     }
 }

@@ -12,11 +12,11 @@ public class PokerXito
             all.addCards(hand.FindAll(card => card.cardId < 52));
         }
         Hand best = all;
-        int bestScore = all.Count > 5 ? -1 : getScore(all);
-        for (int mask = 0; all.Count > 5 && mask < 1 << all.Count; mask++)
+        int bestScore = -1;
+        for (int mask = 0; mask < 1 << all.Count; mask++)
         {
             Hand five = pick(all, mask);
-            int score = five.Count == 5 ? getScore(five) : -1;
+            int score = five.Count == System.Math.Min(5, all.Count) ? getScore(five) : -1;
             if (score > bestScore)
             {
                 bestScore = score;
