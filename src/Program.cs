@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+// Plays Unity's part: builds the scene, opens the first stage and runs the frame loop with the typed commands.
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Console.OutputEncoding = System.Text.Encoding.UTF8;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--host") Res.IP = args[i + 1];
+            else if (args[i] == "--port") Res.PORT = int.Parse(args[i + 1]);
+            else if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
+        }
+        BuildScene();
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) lines.Add(line);
+            lines.CompleteAdding();
+        }) { IsBackground = true }.Start();
+
+        Stopwatch clock = Stopwatch.StartNew();
+        double next = 0, waitUntil = 0;
+        while (true)
+        {
+            if (clock.Elapsed.TotalSeconds >= waitUntil)
+            {
+                string line;
+                if (lines.TryTake(out line))
+                {
+                    if (line.Trim() == "quit") break;
+                    if (line.StartsWith("wait ")) waitUntil = clock.Elapsed.TotalSeconds + float.Parse(line.Substring(5), CultureInfo.InvariantCulture);
+                    else Run(line);
+                }
+                else if (lines.IsCompleted) break;
+            }
+            Engine.RunFrame();
+            next += Engine.frameTime;
+            int sleep = (int)((next - clock.Elapsed.TotalSeconds) * 1000);
+            if (sleep > 0) Thread.Sleep(sleep);
+        }
+        GameController.Instance().OnApplicationQuit();
+    }
+
+    // The scene objects and the prefabs their fields take.
+    public static GameController BuildScene()
+    {
+        GameController gc = Object.Instantiate(Engine.Prefab<GameController>()).GetComponent<GameController>();
+        DialogManager dm = gc.dialogManager;
+        dm.prefab_taixiu = Engine.Prefab<TaiXiu>();
+        dm.prefab_miniPoker = Engine.Prefab<MiniPoker>();
+        dm.prefab_trungPhucSinh = Engine.Prefab<TrungPhucSinh>();
+        dm.prefab_quaySo = Engine.Prefab<QuaySo>();
+        dm.prefab_dialogConfirm = Engine.Prefab<DialogConfirm>();
+        dm.prefab_toast = Engine.Prefab<Toast>();
+        dm.prefab_waiting = Engine.Prefab<DialogWaiting>();
+        dm.prefab_support = Engine.Prefab<DialogSupport>();
+        dm.prefab_setting = Engine.Prefab<DialogSetting>();
+        dm.prefab_textfield = Engine.Prefab<DialogTextField>();
+        dm.prefab_napTien = Engine.Prefab<DialogNapTien>();
+        dm.prefab_thongTin = Engine.Prefab<DialogThongTin>();
+        dm.prefab_doiMK = Engine.Prefab<DialogDoiMK>();
+        dm.prefab_homThu = Engine.Prefab<DialogHomThu>();
+        dm.prefab_docThu = Engine.Prefab<DialogDocThu>();
+        dm.prefab_quest = Engine.Prefab<DialogQuest>();
+        dm.prefab_doiThuong = Engine.Prefab<DialogDoiThuong>();
+        dm.prefab_sms9029 = Engine.Prefab<DialogSMS9029>();
+        dm.prefab_ketqua = Engine.Prefab<DialogKetQua>();
+        dm.prefab_event = Engine.Prefab<DialogEvent>();
+        dm.prefab_cauthoai = Engine.Prefab<DialogCauThoai>();
+        dm.prefab_moiban = Engine.Prefab<DialogMoiBan>();
+        dm.prefab_thayavatar = Engine.Prefab<DialogThayAvatar>();
+        dm.prefab_luatchoi = Engine.Prefab<DialogLuatChoi>();
+        dm.prefab_BXH = Engine.Prefab<DialogBXH>();
+        dm.prefab_LicSu = Engine.Prefab<DialogLichSu>();
+        dm.prefab_RutTien = Engine.Prefab<DialogRutTien>();
+        dm.prefab_chonDong = Engine.Prefab<DialogChonDongCuoc>();
+        gc.screenManager.prefabStages = new GameObject[]
+        {
+            Engine.Prefab<LoginController>(), Engine.Prefab<MenuController>(), Engine.Prefab<RoomController>(),
+            Engine.Prefab<PhomController>(), Engine.Prefab<SamTLMNController>(), Engine.Prefab<XiToController>(),
+            Engine.Prefab<MauBinhController>(), Engine.Prefab<BaCayController>(), Engine.Prefab<LiengController>(),
+            Engine.Prefab<SamController>(), Engine.Prefab<Joker17Controller>(), Engine.Prefab<PokerController>(),
+            Engine.Prefab<ChanController>()
+        };
+        Engine.Prefab<RoomController>().GetComponent<RoomController>().prefabTable = Engine.Prefab<Table>();
+        Object.Instantiate(Engine.Prefab<LoadController>());
+        return gc;
+    }
+
+    public static void Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            if (words.Length == 0) return;
+            if (words[0] == "key") Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+            else if (words[0] == "show") Show();
+            else if (words[0] == "set") Set(words[1], line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(2) ?? string.Empty);
+            else if (words[0] == "call") Call(words[1], words.Skip(2).ToArray());
+            else Console.WriteLine("unknown command: " + words[0]);
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e));
+        }
+    }
+
+    // "Type.member" or "Type[i].member": the i-th active component, else the active one, else the one there is.
+    static Component Find(string name, out string member)
+    {
+        int dot = name.IndexOf('.');
+        member = name.Substring(dot + 1);
+        string typeName = name.Substring(0, dot);
+        int index = -1;
+        if (typeName.EndsWith("]"))
+        {
+            index = int.Parse(typeName.Substring(typeName.IndexOf('[') + 1).TrimEnd(']'));
+            typeName = typeName.Substring(0, typeName.IndexOf('['));
+        }
+        Type type = typeof(Program).Assembly.GetType(typeName) ?? typeof(Text).Assembly.GetTypes().First(t => t.Name == typeName);
+        List<Component> all = Engine.SceneObjects().Select(o => o.GetComponent(type)).Where(c => c != null).ToList();
+        List<Component> active = all.Where(c => c.gameObject.activeInHierarchy).ToList();
+        if (index >= 0) return active[index];
+        return active.Count > 0 ? active[0] : all[0];
+    }
+
+    static void Set(string name, string value)
+    {
+        string field;
+        Component c = Find(name, out field);
+        FieldInfo f = c.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        object held = f.GetValue(c);
+        if (held is InputField) ((InputField)held).text = value;
+        else if (held is Text) ((Text)held).text = value;
+        else if (held is Toggle) ((Toggle)held).isOn = bool.Parse(value);
+        else if (held is Slider) ((Slider)held).value = float.Parse(value, CultureInfo.InvariantCulture);
+        else if (held is Dropdown) ((Dropdown)held).value = int.Parse(value);
+        else f.SetValue(c, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+    }
+
+    static void Call(string name, string[] args)
+    {
+        string method;
+        Component c = Find(name, out method);
+        MethodInfo m = c.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Length == args.Length);
+        ParameterInfo[] ps = m.GetParameters();
+        object[] values = new object[args.Length];
+        for (int i = 0; i < args.Length; i++)
+        {
+            Type t = ps[i].ParameterType;
+            values[i] = t.IsEnum ? Enum.Parse(t, args[i]) : Convert.ChangeType(args[i], t, CultureInfo.InvariantCulture);
+        }
+        object result = m.Invoke(c, values);
+        if (m.ReturnType != typeof(void)) Console.WriteLine(result);
+    }
+
+    // A line per active object holding a Text, InputField, Toggle, Button or Dropdown: its path, then its content.
+    public static void Show()
+    {
+        foreach (GameObject o in Engine.SceneObjects())
+        {
+            if (!o.activeInHierarchy) continue;
+            string content = null;
+            if (o.GetComponent<InputField>() != null) content = "[" + o.GetComponent<InputField>().text + "]";
+            else if (o.GetComponent<Text>() != null) content = o.GetComponent<Text>().text;
+            else if (o.GetComponent<Toggle>() != null) content = "toggle " + o.GetComponent<Toggle>().isOn;
+            else if (o.GetComponent<Dropdown>() != null) content = "dropdown " + o.GetComponent<Dropdown>().value + ": " + string.Join(" | ", o.GetComponent<Dropdown>().options.Select(x => x.text));
+            else if (o.GetComponent<Button>() != null) content = "button";
+            if (content == null) continue;
+            string path = o.name;
+            for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            Console.WriteLine(path + ": " + content);
+        }
+    }
+}
