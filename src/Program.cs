@@ -57,47 +57,77 @@ public static class Program
     // The scene objects and the prefabs their fields take.
     public static GameController BuildScene()
     {
-        GameController gc = Object.Instantiate(Engine.Prefab<GameController>()).GetComponent<GameController>();
+        GameController gc = Object.Instantiate(Prefab<GameController>()).GetComponent<GameController>();
         DialogManager dm = gc.dialogManager;
-        dm.prefab_taixiu = Engine.Prefab<TaiXiu>();
-        dm.prefab_miniPoker = Engine.Prefab<MiniPoker>();
-        dm.prefab_trungPhucSinh = Engine.Prefab<TrungPhucSinh>();
-        dm.prefab_quaySo = Engine.Prefab<QuaySo>();
-        dm.prefab_dialogConfirm = Engine.Prefab<DialogConfirm>();
-        dm.prefab_toast = Engine.Prefab<Toast>();
-        dm.prefab_waiting = Engine.Prefab<DialogWaiting>();
-        dm.prefab_support = Engine.Prefab<DialogSupport>();
-        dm.prefab_setting = Engine.Prefab<DialogSetting>();
-        dm.prefab_textfield = Engine.Prefab<DialogTextField>();
-        dm.prefab_napTien = Engine.Prefab<DialogNapTien>();
-        dm.prefab_thongTin = Engine.Prefab<DialogThongTin>();
-        dm.prefab_doiMK = Engine.Prefab<DialogDoiMK>();
-        dm.prefab_homThu = Engine.Prefab<DialogHomThu>();
-        dm.prefab_docThu = Engine.Prefab<DialogDocThu>();
-        dm.prefab_quest = Engine.Prefab<DialogQuest>();
-        dm.prefab_doiThuong = Engine.Prefab<DialogDoiThuong>();
-        dm.prefab_sms9029 = Engine.Prefab<DialogSMS9029>();
-        dm.prefab_ketqua = Engine.Prefab<DialogKetQua>();
-        dm.prefab_event = Engine.Prefab<DialogEvent>();
-        dm.prefab_cauthoai = Engine.Prefab<DialogCauThoai>();
-        dm.prefab_moiban = Engine.Prefab<DialogMoiBan>();
-        dm.prefab_thayavatar = Engine.Prefab<DialogThayAvatar>();
-        dm.prefab_luatchoi = Engine.Prefab<DialogLuatChoi>();
-        dm.prefab_BXH = Engine.Prefab<DialogBXH>();
-        dm.prefab_LicSu = Engine.Prefab<DialogLichSu>();
-        dm.prefab_RutTien = Engine.Prefab<DialogRutTien>();
-        dm.prefab_chonDong = Engine.Prefab<DialogChonDongCuoc>();
+        dm.prefab_taixiu = Prefab<TaiXiu>();
+        dm.prefab_miniPoker = Prefab<MiniPoker>();
+        dm.prefab_trungPhucSinh = Prefab<TrungPhucSinh>();
+        dm.prefab_quaySo = Prefab<QuaySo>();
+        dm.prefab_dialogConfirm = Prefab<DialogConfirm>();
+        dm.prefab_toast = Prefab<Toast>();
+        dm.prefab_waiting = Prefab<DialogWaiting>();
+        dm.prefab_support = Prefab<DialogSupport>();
+        dm.prefab_setting = Prefab<DialogSetting>();
+        dm.prefab_textfield = Prefab<DialogTextField>();
+        dm.prefab_napTien = Prefab<DialogNapTien>();
+        dm.prefab_thongTin = Prefab<DialogThongTin>();
+        dm.prefab_doiMK = Prefab<DialogDoiMK>();
+        dm.prefab_homThu = Prefab<DialogHomThu>();
+        dm.prefab_docThu = Prefab<DialogDocThu>();
+        dm.prefab_quest = Prefab<DialogQuest>();
+        dm.prefab_doiThuong = Prefab<DialogDoiThuong>();
+        dm.prefab_sms9029 = Prefab<DialogSMS9029>();
+        dm.prefab_ketqua = Prefab<DialogKetQua>();
+        dm.prefab_event = Prefab<DialogEvent>();
+        dm.prefab_cauthoai = Prefab<DialogCauThoai>();
+        dm.prefab_moiban = Prefab<DialogMoiBan>();
+        dm.prefab_thayavatar = Prefab<DialogThayAvatar>();
+        dm.prefab_luatchoi = Prefab<DialogLuatChoi>();
+        dm.prefab_BXH = Prefab<DialogBXH>();
+        dm.prefab_LicSu = Prefab<DialogLichSu>();
+        dm.prefab_RutTien = Prefab<DialogRutTien>();
+        dm.prefab_chonDong = Prefab<DialogChonDongCuoc>();
+        GameObject room = Prefab<RoomController>();
+        room.GetComponent<RoomController>().prefabTable = Prefab<Table>();
         gc.screenManager.prefabStages = new GameObject[]
         {
-            Engine.Prefab<LoginController>(), Engine.Prefab<MenuController>(), Engine.Prefab<RoomController>(),
-            Engine.Prefab<PhomController>(), Engine.Prefab<SamTLMNController>(), Engine.Prefab<XiToController>(),
-            Engine.Prefab<MauBinhController>(), Engine.Prefab<BaCayController>(), Engine.Prefab<LiengController>(),
-            Engine.Prefab<SamController>(), Engine.Prefab<Joker17Controller>(), Engine.Prefab<PokerController>(),
-            Engine.Prefab<ChanController>()
+            Prefab<LoginController>(), Prefab<MenuController>(), room,
+            Prefab<PhomController>(), Prefab<SamTLMNController>(), Prefab<XiToController>(),
+            Prefab<MauBinhController>(), Prefab<BaCayController>(), Prefab<LiengController>(),
+            Prefab<SamController>(), Prefab<Joker17Controller>(), Prefab<PokerController>(),
+            Prefab<ChanController>()
         };
-        Engine.Prefab<RoomController>().GetComponent<RoomController>().prefabTable = Engine.Prefab<Table>();
-        Object.Instantiate(Engine.Prefab<LoadController>());
+        Object.Instantiate(Prefab<LoadController>());
         return gc;
+    }
+
+    // A prefab as Unity's asset holds it: without the game controller and stages that the code finds or sets itself.
+    static GameObject Prefab<T>() where T : Component
+    {
+        GameObject prefab = Engine.Prefab<T>();
+        Unfill(prefab);
+        return prefab;
+    }
+
+    static void Unfill(GameObject o)
+    {
+        MonoBehaviour mb = o.GetComponent<MonoBehaviour>();
+        if (mb != null)
+        {
+            foreach (FieldInfo f in mb.GetType().GetFields())
+            {
+                Component part = f.GetValue(mb) as Component;
+                if (part is GameController || part is StageController)
+                {
+                    part.transform.SetParent(null);
+                    f.SetValue(mb, null);
+                }
+            }
+        }
+        for (int i = 0; i < o.transform.childCount; i++)
+        {
+            Unfill(o.transform.GetChild(i).gameObject);
+        }
     }
 
     public static void Run(string line)
