@@ -1,0 +1,8 @@
+public class HistoryMiniPokerInfo
+{
+    public long idMatch;
+    public int bet;
+    public int win;
+    public string time;
+    public int[] result;
+}

@@ -1,0 +1,9 @@
+public class HistorySlot
+{
+    public long idMatch;
+    public string time;
+    public int win;
+    public int bet;
+    public int lineBet;
+    public sbyte[] result;
+}

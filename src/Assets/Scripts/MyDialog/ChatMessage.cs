@@ -1,0 +1,5 @@
+public class ChatMessage
+{
+    public string nick;
+    public string msg;
+}
