@@ -21,6 +21,8 @@ public class Res  {
 	public static int ROOMTAPSU = 1;
 	public static int ROOMDAIGIA = 2;
 	public static int ROOMVIP = 3;
+	public const int PHOM = 0;
+	public const int XITO = 2;
 
 	public static int versionToInt(string v)
 	{
