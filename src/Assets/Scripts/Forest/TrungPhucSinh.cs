@@ -36,7 +36,7 @@ public class TrungPhucSinh : MyDialogs
         if (timeSend >= 2)
         {
             timeSend = 0;
-            SendData.onGetInfoSlot();
+            getInfo();
         }
         textMymoney.text = FormatUtil.formatMoneyDetailNoUnit(InfoGame.mainInfo.money);
     }
@@ -56,7 +56,7 @@ public class TrungPhucSinh : MyDialogs
         threeCells.isSpin = false;
         textMoneyWin.gameObject.SetActive(false);
         textLine.text = lineChoose.Length + "";
-        SendData.onGetInfoSlot();
+        getInfo();
     }
 
     public void startSpin()
@@ -67,8 +67,21 @@ public class TrungPhucSinh : MyDialogs
         }
         else
         {
-            SendData.startSlot((sbyte)typeBet, lineChoose);
+            Message m = new Message(CMD.START_SLOT);
+            m.writer().WriteByte((sbyte)typeBet);
+            m.writer().WriteByte((sbyte)lineChoose.Length);
+            foreach (sbyte line in lineChoose)
+            {
+                m.writer().WriteByte(line);
+            }
+            NetworkUtil.GI().send(m);
         }
+    }
+
+    // SendData has no slot requests, so the dialog builds them
+    void getInfo()
+    {
+        NetworkUtil.GI().send(new Message(CMD.INFO_SLOT));
     }
 
     public void onInfo(int[] _moneyPot)
@@ -85,7 +98,7 @@ public class TrungPhucSinh : MyDialogs
             imageBet[i].sprite = Resources.Load<Sprite>(SpritePath.BUTTON_BET_PS);
         }
         imageBet[id].sprite = Resources.Load<Sprite>(SpritePath.BUTTON_BET_FOCUS_PS);
-        SendData.onGetInfoSlot();
+        getInfo();
         textPot.text = FormatUtil.formatMoneyDetailNoUnit(moneyPot[typeBet]);
     }
 
@@ -136,7 +149,7 @@ public class TrungPhucSinh : MyDialogs
 
     public void clickBXH()
     {
-        SendData.onGetTopSlot();
+        NetworkUtil.GI().send(new Message(CMD.TOP_SLOT));
         GameController.Instance().dialogManager.getDialogWaiting().OnShow();
     }
 
