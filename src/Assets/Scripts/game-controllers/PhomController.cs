@@ -584,7 +584,7 @@ public class PhomController : HasMasterCasino
 
   public void setPlayerCardPosition() {
     unselectAllCards();
-    cardGroup.SetCardArrayPosition(playerHand, cardTransform[0].position, cardMargin);
+    cardGroup.SetCardArrayPosition(playerHand, cardTransform[0].position, cardMargin, null);
   }
 
   public void selectAllCards(int[] cardId) {

@@ -89,7 +89,7 @@ public class CardGroup : MonoBehaviour
 
     public void CreateCardArray(Hand cards, int cardNumber, List<GameObject> cardObjects, Vector2 position, float cardMargin, bool stackCard, float scale, int[] angleArray = null, bool createCoverCard = false, TweenCallback coverCardCallback = null, bool alignCenter = false)
     {
-        if (cardNumber == 0)
+        if (cardNumber == 0 && cards != null)
         {
             cardNumber = cards.Count;
         }

@@ -127,11 +127,11 @@ public class MauBinhController : CasinoController
             {
                 int cardIndex = i;
                 float[] cardPosData = getCardEndPosition(player, cardIndex, false);
-                cardGroup.CreateNewCard(cardIndex, arrangeNo: 0, cardObjs: player.cardObjects, cardId: 0,
+                cardGroup.CreateNewCard(cardIndex, cardNumber: 0, cardObjects: player.cardObjects, cardId: 0,
                                                 faceUp: false, startPosition: Vector3.zero,
-                                                endPosition: new Vector2(cardPosData[0], cardPosData[1]), callback: null, 
-                                                smallCardMargin: false, callbackComplete: null, margin: 0, time: 0, bigCard: false, 
-                                        scaleCard: CARD_SIZE["small"]);
+                                                endPosition: new Vector2(cardPosData[0], cardPosData[1]), faceUpCallback: null, 
+                                                createCoverCard: false, coverCardCallback: null, cardMargin: 0, timeDelay: 0, stackCard: false, 
+                                        scale: CARD_SIZE["small"]);
             }
         }
     }
@@ -149,11 +149,11 @@ public class MauBinhController : CasinoController
             int cardIndex = i;
             float[] cardPosData = getCardEndPosition(myPlayer, cardIndex, false);
 
-            cardGroup.CreateNewCard(cardIndex, arrangeNo: 0, cardObjs: myPlayer.cardObjects, cardId: playerHand[i].cardId,
+            cardGroup.CreateNewCard(cardIndex, cardNumber: 0, cardObjects: myPlayer.cardObjects, cardId: playerHand[i].cardId,
                                     faceUp: true, startPosition: Vector3.zero,
-                                    endPosition: new Vector2(cardPosData[0], cardPosData[1]), callback: null,
-                                    smallCardMargin: false, callbackComplete: null, margin: 0, time: 0,
-                                    bigCard: false, scaleCard: cardPosData[2]);
+                                    endPosition: new Vector2(cardPosData[0], cardPosData[1]), faceUpCallback: null,
+                                    createCoverCard: false, coverCardCallback: null, cardMargin: 0, timeDelay: 0,
+                                    stackCard: false, scale: cardPosData[2]);
         }
         onStartCreateCard();
 
@@ -403,8 +403,8 @@ public class MauBinhController : CasinoController
         }
         else
         {
-            player.SetPlayerState(playerStateSprite: SpritePath.MAUBINH_XEPXONG, playerStateTextAPI: false, 
-                                        spriteHeight: CONST.PLAYER_HEIGHT * 0.4f, playerStateDelay: 0);
+            player.SetPlayerState(resource: SpritePath.MAUBINH_XEPXONG, fadeOut: false, 
+                                        positionY: CONST.PLAYER_HEIGHT * 0.4f, tweenYTo: 0);
         }
     }
 
@@ -602,11 +602,11 @@ public class MauBinhController : CasinoController
         float[] endPosData = getCardEndPosition(player, cardIndex, myCardSmall);
         Vector3 endPosition = new Vector3(endPosData[0], endPosData[1]);
         float scale = endPosData[2];
-        cardGroup.CreateNewCard(cardIndex: cardIndex, arrangeNo: 0, cardObjs: player.cardObjects,
+        cardGroup.CreateNewCard(cardIndex: cardIndex, cardNumber: 0, cardObjects: player.cardObjects,
                                 cardId: cardId, faceUp: faceUp, startPosition: tableCardPosition.position,
-                                endPosition: endPosition, callback: faceUpCallback, smallCardMargin: false,
-                                callbackComplete: null, margin: 0, time: timeDelay, bigCard: false, 
-                                scaleCard: scale);
+                                endPosition: endPosition, faceUpCallback: faceUpCallback, createCoverCard: false,
+                                coverCardCallback: null, cardMargin: 0, timeDelay: timeDelay, stackCard: false, 
+                                scale: scale);
     }
 
     //+ Called in setMyPlayerPosition (Move to first player and set card position)
