@@ -17,7 +17,7 @@ public class CountDown : MonoBehaviour
             StopCountDown();
             return;
         }
-        textCountDown.text = Mathf.CeilToInt(timeLeft).ToString();
+        textCountDown.text = Math.Ceiling(timeLeft).ToString();
     }
 
     public void StartCountDown(int time)

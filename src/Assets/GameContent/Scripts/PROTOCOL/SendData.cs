@@ -46,6 +46,7 @@ public class SendData
     public static void onStartGame() { send(CMD.START); }
     public static void onReady(int ready) { send(CMD.READY, ready); }
     public static void onFireCard(int card) { send(CMD.FIRE_CARD, card); }
+    public static void onFireCard(int[] cards) { send(CMD.FIRE_CARD, cards); }
     public static void onSendMsgChat(string msg) { send(CMD.CHAT, msg); }
     public static void onSendSkipTurn() { send(CMD.SKIP); }
 
