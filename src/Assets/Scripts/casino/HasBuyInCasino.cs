@@ -110,7 +110,7 @@ public class HasBuyInCasino : CasinoController
 		{
 			ButtonData buttonData = array[i];
 			buttonData.button = raiseButtons[i];
-			buttonData.button.GetComponentInChildren<Text>().text = buttonData.text;
+			buttonData.button.GetComponentInChildren<Text>(true).text = buttonData.text;
 			buttonList.Add(buttonData.command, buttonData);
 		}
 		allRaiseCommand = new string[buttonList.Keys.Count];
@@ -203,14 +203,14 @@ public class HasBuyInCasino : CasinoController
 			{
 				return;
 			}
-			buttonData.button.GetComponentInChildren<Text>().text = STATIC_TEXT.TXT_DONGY;
+			buttonData.button.GetComponentInChildren<Text>(true).text = STATIC_TEXT.TXT_DONGY;
 			sliderRaise.gameObject.SetActive(true);
 			sliderRaise.slider.minValue = (float)(tableInfo.moneyTable * 2 + chipGroup.getCurrentBetMoney(0));
 			sliderRaise.slider.maxValue = maxRaiseValue;
 		}
 		else
 		{
-			buttonData.button.GetComponentInChildren<Text>().text = STATIC_TEXT.TXT_RAISE;
+			buttonData.button.GetComponentInChildren<Text>(true).text = STATIC_TEXT.TXT_RAISE;
 			sliderRaise.gameObject.SetActive(false);
 		}
 	}
@@ -653,7 +653,7 @@ public class HasBuyInCasino : CasinoController
 		{
 			return;
 		}
-		Text componentInChildren = buttonList["call"].button.GetComponentInChildren<Text>();
+		Text componentInChildren = buttonList["call"].button.GetComponentInChildren<Text>(true);
 		if (currentBetMoney >= player.playerInfo.folowMoney)
 		{
 			componentInChildren.text = STATIC_TEXT.TXT_ALLIN;
@@ -683,7 +683,7 @@ public class HasBuyInCasino : CasinoController
 		foreach (KeyValuePair<string, ButtonData> entry in buttonList)
 		{
 			ButtonData buttonInfo = entry.Value;
-			buttonInfo.button.GetComponentInChildren<Text>().text = (inturn ? buttonInfo.text : buttonInfo.text2);
+			buttonInfo.button.GetComponentInChildren<Text>(true).text = (inturn ? buttonInfo.text : buttonInfo.text2);
 			buttonInfo.button.GetComponentInChildren<Toggle>(true).gameObject.SetActive(!inturn);
 			buttonInfo.button.onClick.RemoveAllListeners();
 			if (inturn)

@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+// For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types; this adds
+// the seats and buttons per table, the prefabs its GameObject fields take, each seat's CommonPlayer (with its timer
+// and chat parts), the PlayerState layer that Player finds by its tag, and the buttons' labels and toggles, and drops
+// the game controller and table that the code finds or sets itself.
+public static class CasinoPrefab
+{
+    public static GameObject Make(System.Type type)
+    {
+        foreach (string table in new[] { "XiTo", "BaCay", "Lieng", "Joker17", "Poker" })
+        {
+            Engine.arrayLengths[table + "Controller.players"] = 9;
+        }
+        Engine.arrayLengths["CasinoController.players"] = 4;
+        Engine.arrayLengths["CasinoController.cardTransform"] = 4;
+        Engine.arrayLengths["CasinoController.cardNumbers"] = 4;
+        Engine.arrayLengths["HasBuyInCasino.raiseButtons"] = 4;
+        Engine.arrayLengths["BaCayController.baCayBetButton"] = 4;
+        Engine.arrayLengths["MauBinhController.allChiText"] = 3;
+        GameObject prefab = Engine.Prefab(type);
+        CasinoController casino = prefab.GetComponent<CasinoController>();
+        casino.gameController.transform.SetParent(null);
+        casino.gameController = null;
+        add(prefab.transform, Engine.Prefab(typeof(Transform))).name = "PlayerState";
+        foreach (Player player in casino.players)
+        {
+            CommonPlayer common = add(player.transform, Engine.Prefab<CommonPlayer>()).GetComponent<CommonPlayer>();
+            common.player.transform.SetParent(null);
+            common.player = null;
+        }
+        casino.cardGroup.cardCommonPrefab = casino.cardGroupSpecial.cardCommonPrefab = Engine.Prefab<CommonCard>();
+        casino.commonCasino.prefabMoneyTextEff = Engine.Prefab<TextEff>();
+        casino.commonCasino.prefabCustomTextEff = Engine.Prefab<TextEffCustom>();
+        HasBuyInCasino buyIn = casino as HasBuyInCasino;
+        if (buyIn != null)
+        {
+            buyIn.chipGroup.chipPrefab = Engine.Prefab<Chip>();
+            buyIn.chipGroup.casino.transform.SetParent(null);
+            buyIn.chipGroup.casino = null;
+            foreach (Button button in buyIn.raiseButtons)
+            {
+                add(button.transform, Engine.Prefab<Text>());
+                add(button.transform, Engine.Prefab<Toggle>());
+            }
+        }
+        if (casino is BaCayController)
+        {
+            foreach (Button button in ((BaCayController)casino).baCayBetButton)
+            {
+                add(button.transform, Engine.Prefab<Text>());
+            }
+        }
+        if (casino is SamController)
+        {
+            ((SamController)casino).baoSamIcon.gameObject.AddComponent<Button>();
+        }
+        return prefab;
+    }
+
+    static GameObject add(Transform parent, GameObject child)
+    {
+        child.transform.SetParent(parent, false);
+        return child;
+    }
+}
