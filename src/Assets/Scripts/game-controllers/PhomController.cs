@@ -439,7 +439,7 @@ public class PhomController : HasMasterCasino
       currentPlayerState = "CMD_GET_CARD";
       buttonBoc.gameObject.SetActive(true);
       Player lastPlayer = getPrevPlayer(players[0]);
-      if(lastPlayer != null) {
+      if(lastPlayer != null && tableHand[lastPlayer.pos].Count != 0) {
         Card topCard = tableHand[lastPlayer.pos].getLastCard();
         if(topCard != null) {
           Hand takeable = TaLa.getTakableCard(topCard, playerHand, getMyPlayerWinCards());
