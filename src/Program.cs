@@ -161,7 +161,8 @@ public static class Program
             typeName = typeName.Substring(0, typeName.IndexOf('['));
         }
         Type type = typeof(Program).Assembly.GetType(typeName) ?? typeof(Text).Assembly.GetTypes().First(t => t.Name == typeName);
-        List<Component> all = Engine.SceneObjects().Select(o => o.GetComponent(type)).Where(c => c != null).ToList();
+        MethodInfo get = typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(type);
+        List<Component> all = Engine.SceneObjects().Select(o => (Component)get.Invoke(o, null)).Where(c => c != null).ToList();
         List<Component> active = all.Where(c => c.gameObject.activeInHierarchy).ToList();
         if (index >= 0) return active[index];
         return active.Count > 0 ? active[0] : all[0];

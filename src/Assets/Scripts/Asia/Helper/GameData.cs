@@ -6,6 +6,7 @@ public class GameData
     //0: A is low (A=1..K=13); otherwise 3..15 (A=14, 2=15)
     public int cardType;
     public int numberCardDeal;
+    public ScreenManager.StateGame stateGame;
 
     public GameData(string name, string name_short, int cardType, int numberCardDeal, string luatchoi)
     {

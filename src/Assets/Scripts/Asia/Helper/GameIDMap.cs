@@ -32,6 +32,7 @@ public class GameIDMap
 
     public static GameData Get(int gameID)
     {
+        games[gameID].stateGame = ScreenManager.StateGame.PHOM + gameID;
         return games[gameID];
     }
 }
