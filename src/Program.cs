@@ -89,14 +89,10 @@ public static class Program
         dm.prefab_chonDong = Prefab<DialogChonDongCuoc>();
         GameObject room = Prefab<RoomController>();
         room.GetComponent<RoomController>().prefabTable = Prefab<Table>();
-        gc.screenManager.prefabStages = new GameObject[]
-        {
-            Prefab<LoginController>(), Prefab<MenuController>(), room,
-            Prefab<PhomController>(), Prefab<SamTLMNController>(), Prefab<XiToController>(),
-            Prefab<MauBinhController>(), Prefab<BaCayController>(), Prefab<LiengController>(),
-            Prefab<SamController>(), Prefab<Joker17Controller>(), Prefab<PokerController>(),
-            Prefab<ChanController>()
-        };
+        Type[] tables = { typeof(PhomController), typeof(SamTLMNController), typeof(XiToController), typeof(MauBinhController), typeof(BaCayController),
+            typeof(LiengController), typeof(SamController), typeof(Joker17Controller), typeof(PokerController), typeof(ChanController) };
+        gc.screenManager.prefabStages = new[] { Prefab<LoginController>(), Prefab<MenuController>(), room }
+            .Concat(tables.Select(t => Unfill(CasinoPrefab.Make(t)))).ToArray();
         Object.Instantiate(Prefab<LoadController>());
         return gc;
     }
@@ -104,12 +100,10 @@ public static class Program
     // A prefab as Unity's asset holds it: without the game controller and stages that the code finds or sets itself.
     static GameObject Prefab<T>() where T : Component
     {
-        GameObject prefab = Engine.Prefab<T>();
-        Unfill(prefab);
-        return prefab;
+        return Unfill(Engine.Prefab<T>());
     }
 
-    static void Unfill(GameObject o)
+    static GameObject Unfill(GameObject o)
     {
         MonoBehaviour mb = o.GetComponent<MonoBehaviour>();
         if (mb != null)
@@ -128,6 +122,7 @@ public static class Program
         {
             Unfill(o.transform.GetChild(i).gameObject);
         }
+        return o;
     }
 
     public static void Run(string line)
