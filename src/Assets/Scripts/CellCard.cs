@@ -16,9 +16,15 @@ public class CellCard : MonoBehaviour
     {
         for (int step = 0; step < steps; step++)
         {
-            image.sprite = Resources.Load<Sprite>(SpritePath.CARD_ALL + (int)UnityEngine.Random.Range(0f, 52f));
+            setFace((int)UnityEngine.Random.Range(0f, 52f));
             yield return new WaitForSeconds(0.1f);
         }
-        image.sprite = Resources.Load<Sprite>(SpritePath.CARD_ALL + result);
+        setFace(result);
+    }
+
+    // a poker card id (3 to A in each suit) on CommonCard's sheet of A to K
+    private void setFace(int cardId)
+    {
+        image.sprite = Resources.Load<Sprite>(SpritePath.CARD_ALL + "_" + (cardId / 13 * 13 + (cardId % 13 + 2) % 13));
     }
 }
