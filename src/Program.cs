@@ -91,7 +91,11 @@ public static class Program
         room.GetComponent<RoomController>().prefabTable = Prefab<Table>();
         Type[] tables = { typeof(PhomController), typeof(SamTLMNController), typeof(XiToController), typeof(MauBinhController), typeof(BaCayController),
             typeof(LiengController), typeof(SamController), typeof(Joker17Controller), typeof(PokerController), typeof(ChanController) };
-        gc.screenManager.prefabStages = new[] { Prefab<LoginController>(), Prefab<MenuController>(), room }
+        GameObject login = Prefab<LoginController>();
+        LoginController lc = login.GetComponent<LoginController>();
+        foreach (InputField f in new[] { lc.inputUsername, lc.inputPassword }) f.transform.SetParent(lc.login.transform, false);
+        foreach (InputField f in new[] { lc.inputUsernameReg, lc.inputPasswordReg, lc.inputRePasswordReg }) f.transform.SetParent(lc.reg.transform, false);
+        gc.screenManager.prefabStages = new[] { login, Prefab<MenuController>(), room }
             .Concat(tables.Select(t => Unfill(CasinoPrefab.Make(t)))).ToArray();
         Object.Instantiate(Prefab<LoadController>());
         return gc;
