@@ -129,7 +129,7 @@ public static class Program
         return o;
     }
 
-    public static void Run(string line)
+    static void Run(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         try
@@ -159,7 +159,7 @@ public static class Program
             index = int.Parse(typeName.Substring(typeName.IndexOf('[') + 1).TrimEnd(']'));
             typeName = typeName.Substring(0, typeName.IndexOf('['));
         }
-        Type type = typeof(Program).Assembly.GetType(typeName) ?? typeof(Text).Assembly.GetTypes().First(t => t.Name == typeName);
+        Type type = typeof(Program).Assembly.GetType(typeName);
         MethodInfo get = typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(type);
         List<Component> all = Engine.SceneObjects().Select(o => (Component)get.Invoke(o, null)).Where(c => c != null).ToList();
         List<Component> active = all.Where(c => c.gameObject.activeInHierarchy).ToList();
@@ -198,7 +198,7 @@ public static class Program
     }
 
     // A line per active object holding a Text, InputField, Toggle, Button or Dropdown: its path, then its content.
-    public static void Show()
+    static void Show()
     {
         foreach (GameObject o in Engine.SceneObjects())
         {
