@@ -54,77 +54,80 @@ public static class Program
         GameController.Instance().OnApplicationQuit();
     }
 
-    // The scene objects and the prefabs their fields take.
+    // The prefab that each prefab field takes: the component its code gets from the copy.
+    static readonly Dictionary<string, Type> prefabs = new Dictionary<string, Type>
+    {
+        { "prefab_taixiu", typeof(TaiXiu) }, { "prefab_miniPoker", typeof(MiniPoker) }, { "prefab_trungPhucSinh", typeof(TrungPhucSinh) },
+        { "prefab_quaySo", typeof(QuaySo) }, { "prefab_dialogConfirm", typeof(DialogConfirm) }, { "prefab_toast", typeof(Toast) },
+        { "prefab_waiting", typeof(DialogWaiting) }, { "prefab_support", typeof(DialogSupport) }, { "prefab_setting", typeof(DialogSetting) },
+        { "prefab_textfield", typeof(DialogTextField) }, { "prefab_napTien", typeof(DialogNapTien) }, { "prefab_thongTin", typeof(DialogThongTin) },
+        { "prefab_doiMK", typeof(DialogDoiMK) }, { "prefab_homThu", typeof(DialogHomThu) }, { "prefab_docThu", typeof(DialogDocThu) },
+        { "prefab_quest", typeof(DialogQuest) }, { "prefab_doiThuong", typeof(DialogDoiThuong) }, { "prefab_sms9029", typeof(DialogSMS9029) },
+        { "prefab_ketqua", typeof(DialogKetQua) }, { "prefab_event", typeof(DialogEvent) }, { "prefab_cauthoai", typeof(DialogCauThoai) },
+        { "prefab_moiban", typeof(DialogMoiBan) }, { "prefab_thayavatar", typeof(DialogThayAvatar) }, { "prefab_luatchoi", typeof(DialogLuatChoi) },
+        { "prefab_BXH", typeof(DialogBXH) }, { "prefab_LicSu", typeof(DialogLichSu) }, { "prefab_RutTien", typeof(DialogRutTien) },
+        { "prefab_chonDong", typeof(DialogChonDongCuoc) }, { "prefabTable", typeof(Table) }, { "prefabGiftItem", typeof(GiftItem) },
+        { "prefabLichSuItem", typeof(LichSuItem) }, { "prefabQuestItem", typeof(QuestItem) }, { "prefab_sms", typeof(SMSItem) },
+        { "prefab_tigia", typeof(TiGiaItem) }, { "prefab_iap", typeof(IAPItem) }, { "prefabMessItem", typeof(MessItem) },
+        { "prefabKetQuaItem", typeof(KetQuaItem) }, { "prefabMoiChoiItem", typeof(MoiBanItem) }, { "prefabHistoryItem", typeof(HistoryItem) },
+        { "prefabHistoryMiniPokerItem", typeof(HistoryMiniPokerItem) }, { "prefabHistoryTPSItem", typeof(HistoryTPSItem) },
+        { "prefabRankItem", typeof(RankItem) }, { "prefabRankMiniPokerItem", typeof(RankMiniPokerItem) }, { "prefabRankTrungPhucSinh", typeof(RankTPSItem) },
+        { "prefabChatMessageHistory", typeof(ChatMessageItem) }, { "prefab_chonDongItem", typeof(ChonDongItem) },
+        { "prefabButtonLuatChoi", typeof(Button) }, { "prefabButtonQuickChat", typeof(Button) }
+    };
+
+    // The scene objects, their prefabs, and the first stage.
     public static GameController BuildScene()
     {
-        GameController gc = Object.Instantiate(Prefab<GameController>()).GetComponent<GameController>();
-        DialogManager dm = gc.dialogManager;
-        dm.prefab_taixiu = Prefab<TaiXiu>();
-        dm.prefab_miniPoker = Prefab<MiniPoker>();
-        dm.prefab_trungPhucSinh = Prefab<TrungPhucSinh>();
-        dm.prefab_quaySo = Prefab<QuaySo>();
-        dm.prefab_dialogConfirm = Prefab<DialogConfirm>();
-        dm.prefab_toast = Prefab<Toast>();
-        dm.prefab_waiting = Prefab<DialogWaiting>();
-        dm.prefab_support = Prefab<DialogSupport>();
-        dm.prefab_setting = Prefab<DialogSetting>();
-        dm.prefab_textfield = Prefab<DialogTextField>();
-        dm.prefab_napTien = Prefab<DialogNapTien>();
-        dm.prefab_thongTin = Prefab<DialogThongTin>();
-        dm.prefab_doiMK = Prefab<DialogDoiMK>();
-        dm.prefab_homThu = Prefab<DialogHomThu>();
-        dm.prefab_docThu = Prefab<DialogDocThu>();
-        dm.prefab_quest = Prefab<DialogQuest>();
-        dm.prefab_doiThuong = Prefab<DialogDoiThuong>();
-        dm.prefab_sms9029 = Prefab<DialogSMS9029>();
-        dm.prefab_ketqua = Prefab<DialogKetQua>();
-        dm.prefab_event = Prefab<DialogEvent>();
-        dm.prefab_cauthoai = Prefab<DialogCauThoai>();
-        dm.prefab_moiban = Prefab<DialogMoiBan>();
-        dm.prefab_thayavatar = Prefab<DialogThayAvatar>();
-        dm.prefab_luatchoi = Prefab<DialogLuatChoi>();
-        dm.prefab_BXH = Prefab<DialogBXH>();
-        dm.prefab_LicSu = Prefab<DialogLichSu>();
-        dm.prefab_RutTien = Prefab<DialogRutTien>();
-        dm.prefab_chonDong = Prefab<DialogChonDongCuoc>();
-        GameObject room = Prefab<RoomController>();
-        room.GetComponent<RoomController>().prefabTable = Prefab<Table>();
-        Type[] tables = { typeof(PhomController), typeof(SamTLMNController), typeof(XiToController), typeof(MauBinhController), typeof(BaCayController),
-            typeof(LiengController), typeof(SamController), typeof(Joker17Controller), typeof(PokerController), typeof(ChanController) };
-        GameObject login = Prefab<LoginController>();
+        foreach (string tab in new[] { "MyTab.image", "MyTab.groups", "DialogNapTien.telcos", "DialogSMS9029.telcos", "MiniPoker.imageBet", "TrungPhucSinh.imageBet", "CellEggs.images" })
+        {
+            Engine.arrayLengths[tab] = 3;
+        }
+        Engine.arrayLengths["DialogEvent.eventButtons"] = Engine.arrayLengths["MiniPokerCards.cells"] = Engine.arrayLengths["ThreeCells.cellEggs"] = 5;
+        GameController gc = Object.Instantiate(Prefab(typeof(GameController))).GetComponent<GameController>();
+        GameObject login = Prefab(typeof(LoginController));
         LoginController lc = login.GetComponent<LoginController>();
         foreach (InputField f in new[] { lc.inputUsername, lc.inputPassword }) f.transform.SetParent(lc.login.transform, false);
         foreach (InputField f in new[] { lc.inputUsernameReg, lc.inputPasswordReg, lc.inputRePasswordReg }) f.transform.SetParent(lc.reg.transform, false);
-        gc.screenManager.prefabStages = new[] { login, Prefab<MenuController>(), room }
-            .Concat(tables.Select(t => Unfill(CasinoPrefab.Make(t)))).ToArray();
-        Object.Instantiate(Prefab<LoadController>());
+        Type[] tables = { typeof(PhomController), typeof(SamTLMNController), typeof(XiToController), typeof(MauBinhController), typeof(BaCayController),
+            typeof(LiengController), typeof(SamController), typeof(Joker17Controller), typeof(PokerController), typeof(ChanController) };
+        gc.screenManager.prefabStages = new[] { login, Prefab(typeof(MenuController)), Prefab(typeof(RoomController)) }
+            .Concat(tables.Select(t => Complete(CasinoPrefab.Make(t)))).ToArray();
+        Object.Instantiate(Prefab(typeof(LoadController)));
         return gc;
     }
 
-    // A prefab as Unity's asset holds it: without the game controller and stages that the code finds or sets itself.
-    static GameObject Prefab<T>() where T : Component
+    static GameObject Prefab(Type type)
     {
-        return Unfill(Engine.Prefab<T>());
+        GameObject prefab = Complete(Engine.Prefab(type));
+        // the buttons that the code labels hold their label in a Text child
+        Button[] labelled = type == typeof(Button) ? new[] { prefab.GetComponent<Button>() } : type == typeof(DialogEvent) ? prefab.GetComponent<DialogEvent>().eventButtons : new Button[0];
+        foreach (Button b in labelled)
+        {
+            Engine.Prefab(typeof(Text)).transform.SetParent(b.transform, false);
+        }
+        return prefab;
     }
 
-    static GameObject Unfill(GameObject o)
+    // A prefab as Unity's asset holds it: its prefab fields set, without the game controller and stages that the code finds or sets itself.
+    static GameObject Complete(GameObject o)
     {
         MonoBehaviour mb = o.GetComponent<MonoBehaviour>();
         if (mb != null)
         {
             foreach (FieldInfo f in mb.GetType().GetFields())
             {
-                Component part = f.GetValue(mb) as Component;
-                if (part is GameController || part is StageController)
+                object part = f.GetValue(mb);
+                if (part is GameController || part is StageController || part is GameObject && prefabs.ContainsKey(f.Name))
                 {
-                    part.transform.SetParent(null);
-                    f.SetValue(mb, null);
+                    (part as GameObject ?? ((Component)part).gameObject).transform.SetParent(null);
+                    f.SetValue(mb, part is GameObject ? Prefab(prefabs[f.Name]) : null);
                 }
             }
         }
         for (int i = 0; i < o.transform.childCount; i++)
         {
-            Unfill(o.transform.GetChild(i).gameObject);
+            Complete(o.transform.GetChild(i).gameObject);
         }
         return o;
     }
@@ -143,7 +146,7 @@ public static class Program
         }
         catch (Exception e)
         {
-            Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e));
+            Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e is ArgumentException ? e.Message : e));
         }
     }
 
@@ -163,8 +166,8 @@ public static class Program
         MethodInfo get = typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(type);
         List<Component> all = Engine.SceneObjects().Select(o => (Component)get.Invoke(o, null)).Where(c => c != null).ToList();
         List<Component> active = all.Where(c => c.gameObject.activeInHierarchy).ToList();
-        if (index >= 0) return active[index];
-        return active.Count > 0 ? active[0] : all[0];
+        if (all.Count == 0) throw new ArgumentException("no " + typeName + " in the scene");
+        return index >= 0 ? active[index] : active.Count > 0 ? active[0] : all[0];
     }
 
     static void Set(string name, string value)
