@@ -439,7 +439,7 @@ public class PhomController : HasMasterCasino
       currentPlayerState = "CMD_GET_CARD";
       buttonBoc.gameObject.SetActive(true);
       Player lastPlayer = getPrevPlayer(players[0]);
-      if(lastPlayer != null) {
+      if(lastPlayer != null && tableHand[lastPlayer.pos].Count != 0) {
         Card topCard = tableHand[lastPlayer.pos].getLastCard();
         if(topCard != null) {
           Hand takeable = TaLa.getTakableCard(topCard, playerHand, getMyPlayerWinCards());
@@ -584,7 +584,7 @@ public class PhomController : HasMasterCasino
 
   public void setPlayerCardPosition() {
     unselectAllCards();
-    cardGroup.SetCardArrayPosition(playerHand, cardTransform[0].position, cardMargin);
+    cardGroup.SetCardArrayPosition(playerHand, cardTransform[0].position, cardMargin, null);
   }
 
   public void selectAllCards(int[] cardId) {
