@@ -106,6 +106,7 @@ public static class Program
         {
             Engine.Prefab(typeof(Text)).transform.SetParent(b.transform, false);
         }
+        if (type == typeof(DialogCauThoai)) prefab.GetComponent<DialogCauThoai>().scrollHistoryChat.AddComponent<ScrollRect>();
         return prefab;
     }
 
@@ -212,10 +213,33 @@ public static class Program
             else if (o.GetComponent<Toggle>() != null) content = "toggle " + o.GetComponent<Toggle>().isOn;
             else if (o.GetComponent<Dropdown>() != null) content = "dropdown " + o.GetComponent<Dropdown>().value + ": " + string.Join(" | ", o.GetComponent<Dropdown>().options.Select(x => x.text));
             else if (o.GetComponent<Button>() != null) content = "button";
+            else if (o.GetComponent<CommonCard>() != null) content = Card(o.GetComponent<CommonCard>());
+            else if (o.GetComponent<Image>() != null && (o.transform.parent == null || o.transform.parent.GetComponent<CommonCard>() == null)) content = Image(o.GetComponent<Image>());
             if (content == null) continue;
             string path = o.name;
             for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            // what a table shows over a player (rank, money won) lies on the shared PlayerState layer: where tells whose
+            if (path.Contains("/PlayerState/")) content += At(o.transform);
             Console.WriteLine(path + ": " + content);
         }
+    }
+
+    // A card as drawn (its face on the sheet, A to K in suit order, or its back) and where it lies.
+    static string Card(CommonCard card)
+    {
+        string sprite = card.faceState == "up" ? card.spriteCard.sprite.name : "_-1";
+        int i = int.Parse(sprite.Substring(sprite.LastIndexOf('_') + 1));
+        return "card " + (i < 0 ? "back" : LogicUtility.faceName[i % 13 + 1] + LogicUtility.suitName2[i / 13]) + (card.selected ? " selected" : "") + At(card.transform);
+    }
+
+    static string At(Transform t)
+    {
+        return " at " + (int)t.position.x + "," + (int)t.position.y;
+    }
+
+    // An image: its picture, and how full it is when not full (a count-down).
+    static string Image(Image image)
+    {
+        return "image" + (image.overrideSprite != null ? " " + image.overrideSprite.name : "") + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount, 2) : "");
     }
 }

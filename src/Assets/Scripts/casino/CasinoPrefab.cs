@@ -24,11 +24,34 @@ public static class CasinoPrefab
         casino.gameController.transform.SetParent(null);
         casino.gameController = null;
         add(prefab.transform, Engine.Prefab(typeof(Transform))).name = "PlayerState";
+        // the table as laid out on a 1280x720 screen: the deck in the middle, me at the bottom and the others counterclockwise,
+        // each seat's cards on it, mine running from its left
+        casino.tableCardPosition.position = new Vector3(640, 360);
+        for (int i = 0; i < casino.players.Length; i++)
+        {
+            float angle = Mathf.PI * (2f * i / casino.players.Length - 0.5f);
+            casino.players[i].transform.position = new Vector3(640 + 540 * Mathf.Cos(angle), 360 + 260 * Mathf.Sin(angle));
+        }
+        for (int i = 0; i < casino.cardTransform.Length; i++)
+        {
+            casino.cardTransform[i].position = casino.cardNumbers[i].position = casino.players[i].transform.position + new Vector3(i == 0 ? -250 : 0, 0);
+        }
+        if (casino is PhomController) ((PhomController)casino).drawCardButton.transform.position = casino.tableCardPosition.position;
         foreach (Player player in casino.players)
         {
             CommonPlayer common = add(player.transform, Engine.Prefab<CommonPlayer>()).GetComponent<CommonPlayer>();
             common.player.transform.SetParent(null);
             common.player = null;
+            // the seat's parts sit in its body; the chat bubble and the kick panel start hidden; an empty seat shows the invite button
+            foreach (Component part in new Component[] { common.imageAvatar, common.imageMaster, common.imageReady, common.timer, common.chat, common.textName, common.textMoney, common.winEffect, common.InfoKickPanel })
+            {
+                part.transform.SetParent(common.body.transform, false);
+            }
+            common.chat.gameObject.SetActive(false);
+            common.InfoKickPanel.gameObject.SetActive(false);
+            common.invite.AddComponent<Button>();
+            player.currentStateImage.transform.SetParent(null);
+            player.currentStateImage = null;
         }
         casino.cardGroup.cardCommonPrefab = casino.cardGroupSpecial.cardCommonPrefab = Engine.Prefab<CommonCard>();
         casino.commonCasino.prefabMoneyTextEff = Engine.Prefab<TextEff>();

@@ -145,10 +145,12 @@ public class PhomController : HasMasterCasino
   }
 
   public override void DealCard() { // Team take cards
+    sortPlayerHand(true);
     base.DealCard();
     createCardEvents();
   }
   public override void startTableOk(int[] cardHand, Message msg, string[] nickPlay) { // For the starter, this will be call
+    phomMaster = msg.reader().ReadUTF();
     base.startTableOk(cardHand, msg, nickPlay);
     enableButtonsOnTurn();
   }

@@ -61,5 +61,10 @@ public class ScreenManager : MonoBehaviour
         {
             OpenStage(backState);
         }
+        // on a table it asks the server to leave: onResponseExit or my onUserExitTable answers
+        else if (currentCasino != null)
+        {
+            SendData.onExitTable();
+        }
     }
 }

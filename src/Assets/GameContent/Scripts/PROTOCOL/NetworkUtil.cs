@@ -85,6 +85,8 @@ public class NetworkUtil
     void update()
     {
         Message m;
+        ScreenManager screens = GameController.Instance() != null ? GameController.Instance().screenManager : null;
+        StageController stage = screens != null ? screens.currentStage : null;
         while (queue.TryDequeue(out m))
         {
             try
@@ -93,6 +95,8 @@ public class NetworkUtil
                 else handler.processMessage(m);
             }
             catch (Exception e) { Debug.LogException(e); }
+            // a stage just opened (a table joined) takes the messages that follow once it has started, in the next frame
+            if (screens != null && screens.currentStage != stage) break;
         }
     }
 }

@@ -42,6 +42,7 @@ public class SendData
     public static void onInviteFriend(string nick) { send(CMD.INVITE, nick); }
     public static void onAcceptInviteFriend(sbyte gameId, short roomId, short tableId, int money) { send(CMD.ACCEPT_INVITE, gameId, roomId, tableId, money); }
     public static void onGetListInvite() { send(CMD.LIST_INVITE); }
+    public static void onExitTable() { send(CMD.EXIT_TABLE); }
 
     public static void onStartGame() { send(CMD.START); }
     public static void onReady(int ready) { send(CMD.READY, ready); }

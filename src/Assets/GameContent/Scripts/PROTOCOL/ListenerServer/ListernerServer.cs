@@ -1314,7 +1314,7 @@ public class ListernerServer : IChatListener
                     onInfo.phomPlayer[t] = card;
                 }
                 onInfo.turnName = message.reader().ReadUTF();
-                onInfo.time = message.reader().ReadInt();
+                onInfo.turnTime = message.reader().ReadInt();
                 onInfo.hasGetCard = message.reader().ReadBoolean();
                 onInfo.isDrop = message.reader().ReadBoolean();
                 onInfo.isGui = message.reader().ReadBoolean();

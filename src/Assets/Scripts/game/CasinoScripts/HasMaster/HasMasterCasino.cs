@@ -118,13 +118,14 @@ public class HasMasterCasino : CasinoController
 		{
 			string name = playingName[i];
 			Player player = getPlayer(name);
+			if (player.isMyPlayer()) continue; // my own cards come face up with OnInfoMe
 
 			Vector3 pos = cardTransform[player.pos].position;
 			cardGroup.CreateCardArray(null, player.cardNumber, player.cardObjects, new Vector2(pos.x, pos.y),
 			                                        0, true, CARD_SIZE["small"]);
 		}
         
-        if (data.time != 0)
+        if (data.time != 0 && !myPlayerInMatch) // a player in the match gets the turn with his cards (OnInfoMe)
 		{
 			setTurnToPlayer(data.turnName, data.time);
 		}
