@@ -85,6 +85,7 @@ public static class Program
         }
         Engine.arrayLengths["DialogEvent.eventButtons"] = Engine.arrayLengths["MiniPokerCards.cells"] = Engine.arrayLengths["ThreeCells.cellEggs"] = 5;
         GameController gc = Object.Instantiate(Prefab(typeof(GameController))).GetComponent<GameController>();
+        gc.miniGame.textNumQS.transform.SetParent(gc.miniGame.imageBKGNum.transform, false);
         GameObject login = Prefab(typeof(LoginController));
         LoginController lc = login.GetComponent<LoginController>();
         foreach (InputField f in new[] { lc.inputUsername, lc.inputPassword }) f.transform.SetParent(lc.login.transform, false);
@@ -105,6 +106,12 @@ public static class Program
         foreach (Button b in labelled)
         {
             Engine.Prefab(typeof(Text)).transform.SetParent(b.transform, false);
+        }
+        TaiXiu tx = prefab.GetComponent<TaiXiu>();
+        if (tx != null)
+        {
+            tx.textButtonTai.transform.SetParent(tx.buttonBetTai.transform, false);
+            tx.textButtonXiu.transform.SetParent(tx.buttonBetXiu.transform, false);
         }
         return prefab;
     }

@@ -9,7 +9,7 @@ public class QuaySo : MyDialogs
     public Image imageLight;
     public Image imageBackground;
     public Text textLuotQuay;
-    bool isSpin;
+    public bool isSpin;
     Sprite sp1;
     Sprite sp2;
     public Text textMoneyWin;
@@ -67,7 +67,7 @@ public class QuaySo : MyDialogs
         if (type == 2)
         {
             textMoneyWin.gameObject.SetActive(true);
-            textMoneyWin.text = "+" + FormatUtil.formatMoneyDetail(1000);
+            textMoneyWin.text = "+" + FormatUtil.formatMoneyDetail(value);
             textMoneyWin.transform.localPosition = new Vector3(0, -30, 0);
             textMoneyWin.transform.DOLocalMoveY(50, 0.3F);
             yield return new WaitForSeconds(1.5F);

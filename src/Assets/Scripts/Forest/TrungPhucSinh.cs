@@ -12,6 +12,7 @@ public class TrungPhucSinh : MyDialogs
     public Text textPot;
     public Text textMymoney;
     public Text textLine;
+    public Text textLineWin;
     public ThreeCells threeCells;
     public int typeBet;
     public Image[] imageBet;
@@ -36,7 +37,7 @@ public class TrungPhucSinh : MyDialogs
         if (timeSend >= 2)
         {
             timeSend = 0;
-            getInfo();
+            SendData.onGetInfoSlot();
         }
         textMymoney.text = FormatUtil.formatMoneyDetailNoUnit(InfoGame.mainInfo.money);
     }
@@ -56,7 +57,7 @@ public class TrungPhucSinh : MyDialogs
         threeCells.isSpin = false;
         textMoneyWin.gameObject.SetActive(false);
         textLine.text = lineChoose.Length + "";
-        getInfo();
+        SendData.onGetInfoSlot();
     }
 
     public void startSpin()
@@ -67,21 +68,8 @@ public class TrungPhucSinh : MyDialogs
         }
         else
         {
-            Message m = new Message(CMD.START_SLOT);
-            m.writer().WriteByte((sbyte)typeBet);
-            m.writer().WriteByte((sbyte)lineChoose.Length);
-            foreach (sbyte line in lineChoose)
-            {
-                m.writer().WriteByte(line);
-            }
-            NetworkUtil.GI().send(m);
+            SendData.startSlot((sbyte)typeBet, lineChoose);
         }
-    }
-
-    // SendData has no slot requests, so the dialog builds them
-    void getInfo()
-    {
-        NetworkUtil.GI().send(new Message(CMD.INFO_SLOT));
     }
 
     public void onInfo(int[] _moneyPot)
@@ -98,7 +86,7 @@ public class TrungPhucSinh : MyDialogs
             imageBet[i].sprite = Resources.Load<Sprite>(SpritePath.BUTTON_BET_PS);
         }
         imageBet[id].sprite = Resources.Load<Sprite>(SpritePath.BUTTON_BET_FOCUS_PS);
-        getInfo();
+        SendData.onGetInfoSlot();
         textPot.text = FormatUtil.formatMoneyDetailNoUnit(moneyPot[typeBet]);
     }
 
@@ -121,16 +109,19 @@ public class TrungPhucSinh : MyDialogs
         GameController.Instance().dialogManager.getDialogLichSu().addItemTPS(historySlot);
 
         textPhien.text = "#" + idMatch;
+        textLineWin.text = "";
         if (gameObject.activeInHierarchy)
         {
             threeCells.startSpin(target);
-            StartCoroutine(_startMoneyEff(moneyWin));
+            StartCoroutine(_startMoneyEff(moneyWin, lineWin));
         }
     }
 
-    IEnumerator _startMoneyEff(int moneyWin)
+    // when the reels stop: the winning lines (numbered from 1) and the win
+    IEnumerator _startMoneyEff(int moneyWin, sbyte[] lineWin)
     {
         yield return new WaitForSeconds(3);
+        textLineWin.text = string.Join(" ", Array.ConvertAll(lineWin, line => line + 1));
         if (moneyWin > 0)
         {
             textMoneyWin.gameObject.SetActive(true);
@@ -149,7 +140,7 @@ public class TrungPhucSinh : MyDialogs
 
     public void clickBXH()
     {
-        NetworkUtil.GI().send(new Message(CMD.TOP_SLOT));
+        SendData.onGetTopSlot();
         GameController.Instance().dialogManager.getDialogWaiting().OnShow();
     }
 

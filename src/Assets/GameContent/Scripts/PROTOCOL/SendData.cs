@@ -21,6 +21,10 @@ public class SendData
                 m.WriteByte((sbyte)a.Length);
                 foreach (int i in a) m.WriteInt(i);
                 break;
+            case sbyte[] a:
+                m.WriteByte((sbyte)a.Length);
+                foreach (sbyte b in a) m.WriteByte(b);
+                break;
         }
     }
 
@@ -69,6 +73,9 @@ public class SendData
     public static void startMiniPoker(sbyte typeBet) { send(CMD.START_MINI_POKER, typeBet); }
     public static void onGetInfoMiniPoker() { send(CMD.INFO_MINI_POKER); }
     public static void onGetTopMiniPoker() { send(CMD.TOP_MINI_POKER); }
+    public static void startSlot(sbyte typeBet, sbyte[] lines) { send(CMD.START_SLOT, typeBet, lines); }
+    public static void onGetInfoSlot() { send(CMD.INFO_SLOT); }
+    public static void onGetTopSlot() { send(CMD.TOP_SLOT); }
     public static void startQuaySo() { send(CMD.START_VQMM); }
     public static void getInfoVQMM() { send(CMD.INFO_VQMM); }
 

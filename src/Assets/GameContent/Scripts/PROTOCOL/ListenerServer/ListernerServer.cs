@@ -2062,6 +2062,7 @@ public class ListernerServer : IChatListener
             if (res == -1)
             {
                 gameConTroller.dialogManager.getToast().OnShow(message.reader().ReadUTF());
+                gameConTroller.dialogManager.getQuaySo().isSpin = false;
             }
             else
             {
@@ -2278,6 +2279,7 @@ public class ListernerServer : IChatListener
         {
             int numQS = message.reader().ReadByte();
             CONST.DeoLog(numQS + string.Empty);
+            InfoGame.mainInfo.soLuotQuay = numQS;
         }
         catch (System.Exception ex) { Debug.LogException(ex); }
     }
