@@ -212,6 +212,7 @@ public static class Program
             else if (o.GetComponent<Toggle>() != null) content = "toggle " + o.GetComponent<Toggle>().isOn;
             else if (o.GetComponent<Dropdown>() != null) content = "dropdown " + o.GetComponent<Dropdown>().value + ": " + string.Join(" | ", o.GetComponent<Dropdown>().options.Select(x => x.text));
             else if (o.GetComponent<Button>() != null) content = "button";
+            else if (o.GetComponent<CommonCard>() != null) content = o.GetComponent<CommonCard>().faceState != "up" ? "card back" : "card " + new Card(GameController.Instance().gameID, o.GetComponent<CommonCard>().cardId).name2;
             if (content == null) continue;
             string path = o.name;
             for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;

@@ -60,7 +60,8 @@ public class CommonCard : MonoBehaviour
         if (cardUnset) return;
         faceState = "up";
         int face = cardType == 0 ? cardId % 13 : (cardId % 13 + 2) % 13;
-        spriteCard.sprite = Resources.Load<Sprite>(SpritePath.CARD_ALL + "_" + (cardId / 13 * 13 + face));
+        // Chắn (cardType 2) has a face per 4 copies
+        spriteCard.sprite = Resources.Load<Sprite>(SpritePath.CARD_ALL + "_" + (cardType == 2 ? "chan" + cardId / 4 : (cardId / 13 * 13 + face).ToString()));
     }
 
     public void SetCardBlur()

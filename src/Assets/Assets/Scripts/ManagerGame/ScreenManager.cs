@@ -39,6 +39,7 @@ public class ScreenManager : MonoBehaviour
         stateGame = state;
         if (onDone != null)
         {
+            NetworkUtil.GI().hold = true;
             StartCoroutine(afterStart(onDone));
         }
     }
@@ -47,6 +48,7 @@ public class ScreenManager : MonoBehaviour
     IEnumerator afterStart(Action onDone)
     {
         yield return null;
+        NetworkUtil.GI().hold = false;
         onDone();
     }
 

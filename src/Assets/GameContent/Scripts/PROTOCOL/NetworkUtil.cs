@@ -14,12 +14,14 @@ public class NetworkUtil
     TcpClient client;
     MessageHandler handler;
     ConcurrentQueue<Message> queue = new ConcurrentQueue<Message>(); // null: the connection was lost
+    public bool hold; // set while a stage loads: the messages after the one that opened it wait for it
 
     public static NetworkUtil GI() { return instance; }
 
     NetworkUtil()
     {
         Engine.onFrame += update;
+        Engine.onReset += () => hold = false;
     }
 
     public void registerHandler(MessageHandler handler) { this.handler = handler; }
@@ -85,7 +87,7 @@ public class NetworkUtil
     void update()
     {
         Message m;
-        while (queue.TryDequeue(out m))
+        while (!hold && queue.TryDequeue(out m))
         {
             try
             {

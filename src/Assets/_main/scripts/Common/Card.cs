@@ -12,10 +12,16 @@ public class Card
     {
         this.gameID = gameID;
         this.cardId = cardId;
-        if (cardId >= 52)
+        bool chan = GameIDMap.Get(gameID).cardType == 2;
+        if (cardId >= (chan ? 100 : 52))
         {
             //99: a hidden card
             name = name2 = "?";
+            return;
+        }
+        if (chan)
+        {
+            setChan();
             return;
         }
         value = cardId % 13 + (GameIDMap.Get(gameID).cardType == 0 ? 1 : 3);
@@ -24,6 +30,15 @@ public class Card
         sumValue = gameID == 6 ? value : sumTotalValue;
         name = value + getType();
         name2 = LogicUtility.faceName[value] + LogicUtility.suitName2[getTypeInt()];
+    }
+    // Chắn's 100 cards: id / 4 is the face (Nhị to Cửu of Vạn, then of Văn, then of Sách; 24 is Chi chi), id % 4 which of its 4 copies
+    private void setChan()
+    {
+        int face = cardId / 4, suit = face / 8;
+        value = face == 24 ? 1 : face % 8 + 2;
+        sumValue = sumTotalValue = value + (face == 24 ? 0 : LogicUtility.suitModifier[suit]) + LogicUtility.sameIndexValueChan[cardId % 4];
+        name = face == 24 ? "CC" : value + LogicUtility.suitNameChan[suit];
+        name2 = face == 24 ? "Chi chi" : LogicUtility.faceNameChan[value] + " " + LogicUtility.suitName2Chan[suit];
     }
     public int getValue()
     {

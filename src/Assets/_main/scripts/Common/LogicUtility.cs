@@ -7,6 +7,8 @@ public class LogicUtility
     public static float[] sameIndexValueChan = { 0.001f, 0.002f, 0.003f, 0.004f };
     public static string[] suitName = { "B", "T", "R", "C" };
     public static string[] suitNameChan = {"V", "W", "S"};
+    public static string[] suitName2Chan = { "vạn", "văn", "sách" };
+    public static string[] faceNameChan = { string.Empty, string.Empty, "Nhị", "Tam", "Tứ", "Ngũ", "Lục", "Thất", "Bát", "Cửu" };
     public static string[] faceName = {
         string.Empty,"A","2","3","4","5","6","7","8","9","10","J","Q","K","A","2"
     };
