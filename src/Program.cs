@@ -106,7 +106,34 @@ public static class Program
         {
             Engine.Prefab(typeof(Text)).transform.SetParent(b.transform, false);
         }
+        // the tab pages and panels hold their parts; the profile's own-account buttons are buttons
+        DialogDoiThuong dt = prefab.GetComponent<DialogDoiThuong>();
+        if (dt != null)
+        {
+            Into(dt.common.transform, dt.image, dt.textName, dt.textPrice, dt.textSoDu);
+            Into(dt.tab.groups[0].transform, dt.theCaoContent);
+            Into(dt.tab.groups[1].transform, dt.vatPhamContent);
+            Into(dt.tab.groups[2].transform, dt.transContent);
+        }
+        DialogThongTin tt = prefab.GetComponent<DialogThongTin>();
+        if (tt != null)
+        {
+            foreach (GameObject g in new[] { tt.goKichHoat, tt.goDoiMK, tt.goChangeAvatar, tt.goChangeName }) g.AddComponent<Button>();
+        }
+        DialogNapTien nt = prefab.GetComponent<DialogNapTien>();
+        if (nt != null)
+        {
+            Into(nt.goTelco.transform, nt.telcos.Concat(new Component[] { nt.currentTelco }).ToArray());
+            Into(nt.tab.groups[0].transform, nt.inputSeri, nt.inputMaso, nt.tiGiaContent);
+            Into(nt.tab.groups[1].transform, nt.smsContent, nt.textSyntax, nt.textPort);
+            Into(nt.tab.groups[2].transform, nt.tiGiaIAPContent, nt.iapContent);
+        }
         return prefab;
+    }
+
+    static void Into(Transform parent, params Component[] parts)
+    {
+        foreach (Component p in parts) p.transform.SetParent(parent, false);
     }
 
     // A prefab as Unity's asset holds it: its prefab fields set, without the game controller and stages that the code finds or sets itself.

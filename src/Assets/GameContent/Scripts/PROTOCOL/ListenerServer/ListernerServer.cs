@@ -946,7 +946,7 @@ public class ListernerServer : IChatListener
                 int newMessage = message.reader().ReadInt();
                 AlertMess alert = new AlertMess();
                 alert.link = string.Empty;
-                alert.mess = " Bạn có"+ newMessage + " tin nhắn";
+                alert.mess = " Bạn có "+ newMessage + " tin nhắn";
                 InfoGame.alertInfo.addMess(alert );
                 InfoGame.alertInfo.numMess = newMessage;
             }
