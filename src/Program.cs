@@ -200,7 +200,7 @@ public static class Program
         if (m.ReturnType != typeof(void)) Console.WriteLine(result);
     }
 
-    // A line per active object holding a Text, InputField, Toggle, Button or Dropdown: its path, then its content.
+    // A line per active object holding a Text, InputField, Toggle, Button, Dropdown, card or part-filled Image: its path, then its content.
     static void Show()
     {
         foreach (GameObject o in Engine.SceneObjects())
@@ -211,11 +211,21 @@ public static class Program
             else if (o.GetComponent<Text>() != null) content = o.GetComponent<Text>().text;
             else if (o.GetComponent<Toggle>() != null) content = "toggle " + o.GetComponent<Toggle>().isOn;
             else if (o.GetComponent<Dropdown>() != null) content = "dropdown " + o.GetComponent<Dropdown>().value + ": " + string.Join(" | ", o.GetComponent<Dropdown>().options.Select(x => x.text));
-            else if (o.GetComponent<Button>() != null) content = "button";
+            else if (o.GetComponent<Button>() != null) content = o.GetComponent<Button>().interactable ? "button" : "button off";
+            else if (o.GetComponent<CommonCard>() != null) content = card(o.GetComponent<CommonCard>());
+            else if (o.GetComponent<Image>() != null && o.GetComponent<Image>().fillAmount < 1) content = "fill " + o.GetComponent<Image>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
             if (content == null) continue;
             string path = o.name;
             for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
             Console.WriteLine(path + ": " + content);
         }
+    }
+
+    // a card: the seat whose cards hold it (else the table), its face, and whether it is selected or dimmed
+    static string card(CommonCard c)
+    {
+        Player owner = Engine.SceneObjects().Select(o => o.GetComponent<Player>()).FirstOrDefault(p => p != null && p.cardObjects.Contains(c.gameObject));
+        return (owner != null ? owner.name : "table") + " card " + (c.faceState == "up" ? CardPool.Get(GameController.Instance().gameID, c.cardId).name2 : "back")
+            + (c.selected ? " selected" : "") + (c.spriteCard.color.r < 1 ? " dim" : "");
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 public class CasinoTests
 {
     // A table of that game joined by "me" at server seat 2 of 4, with b (master, seat 0) and c (seat 3)
-    static T open<T>(int gameID) where T : CasinoController
+    internal static T open<T>(int gameID) where T : CasinoController
     {
         Engine.Reset();
         Res.IP = "127.0.0.1";
@@ -44,7 +44,7 @@ public class CasinoTests
         return table;
     }
 
-    static void click(SamTLMNController table, int cardId)
+    internal static void click(SamTLMNController table, int cardId)
     {
         table.cardGroup.GetCardObjFromCardId(cardId).GetComponent<CommonCard>().OnClick();
     }

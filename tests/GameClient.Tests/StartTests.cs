@@ -14,7 +14,7 @@ public class StartTests : IDisposable
 {
     TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
     NetworkStream server;
-    GameController gc;
+    internal GameController gc;
     Message first;
 
     public StartTests()
@@ -38,7 +38,7 @@ public class StartTests : IDisposable
         listener.Stop();
     }
 
-    Message Recv(sbyte cmd)
+    internal Message Recv(sbyte cmd)
     {
         byte[] head = new byte[5];
         while (true)
@@ -50,7 +50,7 @@ public class StartTests : IDisposable
         }
     }
 
-    void Send(sbyte cmd, params object[] fields)
+    internal void Send(sbyte cmd, params object[] fields)
     {
         Message m = new Message(cmd);
         foreach (object f in fields)
@@ -67,7 +67,7 @@ public class StartTests : IDisposable
         server.Write(head.Concat(m.getData()).ToArray());
     }
 
-    void Until(Func<bool> done)
+    internal void Until(Func<bool> done)
     {
         for (int i = 0; i < 300 && !done(); i++)
         {

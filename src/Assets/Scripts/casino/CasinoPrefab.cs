@@ -55,6 +55,11 @@ public static class CasinoPrefab
         if (casino is SamController)
         {
             ((SamController)casino).baoSamIcon.gameObject.AddComponent<Button>();
+            SamController sam = (SamController)casino;
+            foreach (Component hidden in new Component[] { sam.buttonBaoSam, sam.buttonHuyBaoSam, sam.baoSamIcon, sam.baoSamCountdown })
+            {
+                hidden.gameObject.SetActive(false);
+            }
         }
         return prefab;
     }

@@ -35,6 +35,7 @@ public class SamTLMNController : HasMasterCasino
     {
         cardGroup.RemoveAllTableCard(allTableHand);
         allTableHand.Clear();
+        if (chosenHand != null) cardGroup.UnselectCardsArr(chosenHand);
         chosenHand = new ChosenHand(gameID);
         tableHand = new ChosenHand(gameID);
         lastFireNick = null;
@@ -51,7 +52,7 @@ public class SamTLMNController : HasMasterCasino
         base.OnInfoMe(data);
         if (data.cardFire.Length != 0)
         {
-            showFireCards(getPlayer(data.nickFire), data.cardFire);
+            showFireCards(getPlayer(data.nickFire), data.cardFire, null);
         }
         createCardEvents();
         enableButtonsOnTurn();
@@ -124,7 +125,8 @@ public class SamTLMNController : HasMasterCasino
     public override void onFireCard(string nick, string turnName, int[] card)
     {
         base.onFireCard(nick, turnName, card);
-        showFireCards(getPlayer(nick), card);
+        Player player = getPlayer(nick);
+        showFireCards(player, card, player.cardObjects);
         setTurn(turnName);
     }
 
@@ -134,8 +136,8 @@ public class SamTLMNController : HasMasterCasino
         enableButtonsOnTurn();
     }
 
-    // the fired cards go to the table, the older ones move aside
-    public void showFireCards(Player player, int[] card)
+    // the fired cards go to the table, the older ones move aside; from: the player's card objects they leave (null: new ones)
+    public void showFireCards(Player player, int[] card, List<GameObject> from)
     {
         cardGroup.MoveOldTableCard(allTableHand);
         tableHand = new ChosenHand(gameID);
@@ -149,7 +151,7 @@ public class SamTLMNController : HasMasterCasino
             chosenHand = new ChosenHand(gameID);
             cardGroup.EnableCardEvents(tableHand, false);
         }
-        cardGroup.UpdateTableCard(card, isMe ? null : player.cardObjects, player.transform.position, tableCardPosition.position,
+        cardGroup.UpdateTableCard(card, from, player.transform.position, tableCardPosition.position,
                                   CARD_SIZE["board"], 0, 0.5f);
         if (isMe)
         {

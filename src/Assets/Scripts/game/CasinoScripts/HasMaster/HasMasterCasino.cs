@@ -118,6 +118,7 @@ public class HasMasterCasino : CasinoController
 		{
 			string name = playingName[i];
 			Player player = getPlayer(name);
+			if (player.isMyPlayer()) continue; // my hand comes face up with onInfoMe
 
 			Vector3 pos = cardTransform[player.pos].position;
 			cardGroup.CreateCardArray(null, player.cardNumber, player.cardObjects, new Vector2(pos.x, pos.y),
