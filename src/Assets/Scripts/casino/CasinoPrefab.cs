@@ -33,6 +33,7 @@ public static class CasinoPrefab
         casino.cardGroup.cardCommonPrefab = casino.cardGroupSpecial.cardCommonPrefab = Engine.Prefab<CommonCard>();
         casino.commonCasino.prefabMoneyTextEff = Engine.Prefab<TextEff>();
         casino.commonCasino.prefabCustomTextEff = Engine.Prefab<TextEffCustom>();
+        casino.tableCardPosition.position = new Vector3(640, 360); // the middle: CardGroup deals from (0,0) without moving
         HasBuyInCasino buyIn = casino as HasBuyInCasino;
         if (buyIn != null)
         {
@@ -51,6 +52,14 @@ public static class CasinoPrefab
             {
                 add(button.transform, Engine.Prefab<Text>());
             }
+        }
+        MauBinhController mauBinh = casino as MauBinhController;
+        if (mauBinh != null)
+        {
+            // the chi texts and "binh lủng" show and hide with their group
+            foreach (Text text in mauBinh.allChiText) text.transform.SetParent(mauBinh.chiTextGroup.transform, false);
+            mauBinh.binhLungText.transform.SetParent(mauBinh.chiTextGroup.transform, false);
+            mauBinh.binhLungText.AddComponent<Text>().text = "Binh lủng";
         }
         if (casino is SamController)
         {

@@ -85,6 +85,8 @@ public class NetworkUtil
     void update()
     {
         Message m;
+        ScreenManager screens = GameController.Instance() == null ? null : GameController.Instance().screenManager;
+        StageController stage = screens == null ? null : screens.currentStage;
         while (queue.TryDequeue(out m))
         {
             try
@@ -93,6 +95,8 @@ public class NetworkUtil
                 else handler.processMessage(m);
             }
             catch (Exception e) { Debug.LogException(e); }
+            // a stage just opened starts in the next frame: the messages after it wait for it
+            if (screens != null && screens.currentStage != stage) break;
         }
     }
 }

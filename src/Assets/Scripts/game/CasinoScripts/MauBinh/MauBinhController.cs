@@ -163,7 +163,7 @@ public class MauBinhController : CasinoController
 
         if (sortCountDownText.gameObject.activeSelf)
         {
-            enableButtonsOnTurn();
+            enableButtonsOnTurn(!data.isDangXep);
         }
         else
         {
@@ -385,6 +385,7 @@ public class MauBinhController : CasinoController
         enableButtonsOnTurn(false);
         setPlayerSortState(myPlayer, true);
         setMyPlayerCardPosition(false);
+        createCardEvents();
     }
 
     public void clickTuDongXep()
