@@ -109,7 +109,7 @@ public class ChanTests : IDisposable
         Recv(CMD.READY);
 
         Send(CMD.START, 19, new sbyte[] { 62, 0, 96, 33, 68, 20, 4, 92, 61, 1, 16, 36, 64, 28, 8, 60, 24, 12, 32 }, (sbyte)2, "an", "me");
-        Frames(2);
+        Frames(4);
         Assert.Equal(("Chi chi|Nhị vạn|Nhị vạn|Nhị văn|Nhị văn|Nhị sách|Tam vạn|Tam văn|Tam sách|Tứ vạn|Ngũ vạn|Lục vạn|Thất vạn|Bát vạn" +
             "|Cửu vạn|Cửu văn|Cửu văn|Cửu văn|Cửu sách").Split('|'), Names(table, table.players[0].cardObjects));
         Assert.Equal("cardall_chan8", table.players[0].cardObjects[3].GetComponent<CommonCard>().spriteCard.sprite.name);

@@ -53,7 +53,7 @@ public class TienLenSamTests : IDisposable
         SamTLMNController t = Join<SamTLMNController>(1, false);
         Start(12, 0, 51, 27, 1, 40, 2, 15, 3, 28, 14, 5, 18);
         net.Send(CMD.SET_TURN, "an");
-        net.Until(() => Turn(t.players[1]));
+        net.Until(() => Turn(t.players[1]) && !Cards(t.players[0]).Contains("?"));
         Assert.Equal("3B 4B 4T 4R 4C 5B 5T 5R 6B 8B 8T 15B 15C", Cards(t.players[0]));
         Assert.Equal(string.Join(" ", Enumerable.Repeat("?", 13)), Cards(t.players[2]));
         Assert.False(Turn(t.players[0]) || t.buttonDanh.gameObject.activeSelf);
