@@ -85,6 +85,7 @@ public static class Program
         }
         Engine.arrayLengths["DialogEvent.eventButtons"] = Engine.arrayLengths["MiniPokerCards.cells"] = Engine.arrayLengths["ThreeCells.cellEggs"] = 5;
         GameController gc = Object.Instantiate(Prefab(typeof(GameController))).GetComponent<GameController>();
+        gc.miniGame.textNumQS.transform.SetParent(gc.miniGame.imageBKGNum.transform, false);
         GameObject login = Prefab(typeof(LoginController));
         LoginController lc = login.GetComponent<LoginController>();
         foreach (InputField f in new[] { lc.inputUsername, lc.inputPassword }) f.transform.SetParent(lc.login.transform, false);
@@ -107,7 +108,40 @@ public static class Program
             Engine.Prefab(typeof(Text)).transform.SetParent(b.transform, false);
         }
         if (type == typeof(DialogCauThoai)) prefab.GetComponent<DialogCauThoai>().scrollHistoryChat.AddComponent<ScrollRect>();
+        TaiXiu tx = prefab.GetComponent<TaiXiu>();
+        if (tx != null)
+        {
+            Into(tx.buttonBetTai.transform, tx.textButtonTai);
+            Into(tx.buttonBetXiu.transform, tx.textButtonXiu);
+        }
+        // the tab pages and panels hold their parts; the profile's own-account buttons are buttons
+        DialogDoiThuong dt = prefab.GetComponent<DialogDoiThuong>();
+        if (dt != null)
+        {
+            Into(dt.common.transform, dt.image, dt.textName, dt.textPrice, dt.textSoDu);
+            Into(dt.tab.groups[0].transform, dt.theCaoContent);
+            Into(dt.tab.groups[1].transform, dt.vatPhamContent);
+            Into(dt.tab.groups[2].transform, dt.transContent);
+        }
+        DialogThongTin tt = prefab.GetComponent<DialogThongTin>();
+        if (tt != null)
+        {
+            foreach (GameObject g in new[] { tt.goKichHoat, tt.goDoiMK, tt.goChangeAvatar, tt.goChangeName }) g.AddComponent<Button>();
+        }
+        DialogNapTien nt = prefab.GetComponent<DialogNapTien>();
+        if (nt != null)
+        {
+            Into(nt.goTelco.transform, nt.telcos.Concat(new Component[] { nt.currentTelco }).ToArray());
+            Into(nt.tab.groups[0].transform, nt.inputSeri, nt.inputMaso, nt.tiGiaContent);
+            Into(nt.tab.groups[1].transform, nt.smsContent, nt.textSyntax, nt.textPort);
+            Into(nt.tab.groups[2].transform, nt.tiGiaIAPContent, nt.iapContent);
+        }
         return prefab;
+    }
+
+    static void Into(Transform parent, params Component[] parts)
+    {
+        foreach (Component p in parts) p.transform.SetParent(parent, false);
     }
 
     // A prefab as Unity's asset holds it: its prefab fields set, without the game controller and stages that the code finds or sets itself.
@@ -201,7 +235,7 @@ public static class Program
         if (m.ReturnType != typeof(void)) Console.WriteLine(result);
     }
 
-    // A line per active object holding a Text, InputField, Toggle, Button or Dropdown: its path, then its content.
+    // A line per active object holding a Text, InputField, Toggle, Button, Dropdown, card or part-filled Image: its path, then its content.
     static void Show()
     {
         foreach (GameObject o in Engine.SceneObjects())
@@ -212,34 +246,25 @@ public static class Program
             else if (o.GetComponent<Text>() != null) content = o.GetComponent<Text>().text;
             else if (o.GetComponent<Toggle>() != null) content = "toggle " + o.GetComponent<Toggle>().isOn;
             else if (o.GetComponent<Dropdown>() != null) content = "dropdown " + o.GetComponent<Dropdown>().value + ": " + string.Join(" | ", o.GetComponent<Dropdown>().options.Select(x => x.text));
-            else if (o.GetComponent<Button>() != null) content = "button";
-            else if (o.GetComponent<CommonCard>() != null) content = Card(o.GetComponent<CommonCard>());
-            else if (o.GetComponent<Image>() != null && (o.transform.parent == null || o.transform.parent.GetComponent<CommonCard>() == null)) content = Image(o.GetComponent<Image>());
+            else if (o.GetComponent<Button>() != null) content = o.GetComponent<Button>().interactable ? "button" : "button off";
+            else if (o.GetComponent<CommonCard>() != null) content = card(o.GetComponent<CommonCard>());
+            else if (o.GetComponent<Image>() != null && o.GetComponent<Image>().fillAmount < 1) content = "fill " + o.GetComponent<Image>().fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+            // other images (a seat's master and ready marks, a rank) by their picture, but not a card's own
+            else if (o.GetComponent<Image>() != null && o.transform.parent?.GetComponent<CommonCard>() == null) content = "image " + (o.GetComponent<Image>().overrideSprite != null ? o.GetComponent<Image>().overrideSprite.name : "");
             if (content == null) continue;
             string path = o.name;
             for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
             // what a table shows over a player (rank, money won) lies on the shared PlayerState layer: where tells whose
-            if (path.Contains("/PlayerState/")) content += At(o.transform);
+            if (path.Contains("/PlayerState/")) content += " at " + (int)o.transform.position.x + "," + (int)o.transform.position.y;
             Console.WriteLine(path + ": " + content);
         }
     }
 
-    // A card as drawn (its face on the sheet, A to K in suit order, or its back) and where it lies.
-    static string Card(CommonCard card)
+    // a card: the seat whose cards hold it (else the table), its face, and whether it is selected or dimmed
+    static string card(CommonCard c)
     {
-        string sprite = card.faceState == "up" ? card.spriteCard.sprite.name : "_-1";
-        int i = int.Parse(sprite.Substring(sprite.LastIndexOf('_') + 1));
-        return "card " + (i < 0 ? "back" : LogicUtility.faceName[i % 13 + 1] + LogicUtility.suitName2[i / 13]) + (card.selected ? " selected" : "") + At(card.transform);
-    }
-
-    static string At(Transform t)
-    {
-        return " at " + (int)t.position.x + "," + (int)t.position.y;
-    }
-
-    // An image: its picture, and how full it is when not full (a count-down).
-    static string Image(Image image)
-    {
-        return "image" + (image.overrideSprite != null ? " " + image.overrideSprite.name : "") + (image.fillAmount < 1 ? " " + Math.Round(image.fillAmount, 2) : "");
+        Player owner = Engine.SceneObjects().Select(o => o.GetComponent<Player>()).FirstOrDefault(p => p != null && p.cardObjects.Contains(c.gameObject));
+        return (owner != null ? owner.name : "table") + " card " + (c.faceState == "up" ? CardPool.Get(GameController.Instance().gameID, c.cardId).name2 : "back")
+            + (c.selected ? " selected" : "") + (c.spriteCard.color.r < 1 ? " dim" : "");
     }
 }

@@ -14,12 +14,14 @@ public class NetworkUtil
     TcpClient client;
     MessageHandler handler;
     ConcurrentQueue<Message> queue = new ConcurrentQueue<Message>(); // null: the connection was lost
+    public bool hold; // set while a stage loads: the messages after the one that opened it wait for it
 
     public static NetworkUtil GI() { return instance; }
 
     NetworkUtil()
     {
         Engine.onFrame += update;
+        Engine.onReset += () => hold = false;
     }
 
     public void registerHandler(MessageHandler handler) { this.handler = handler; }
@@ -85,9 +87,7 @@ public class NetworkUtil
     void update()
     {
         Message m;
-        ScreenManager screens = GameController.Instance() != null ? GameController.Instance().screenManager : null;
-        StageController stage = screens != null ? screens.currentStage : null;
-        while (queue.TryDequeue(out m))
+        while (!hold && queue.TryDequeue(out m))
         {
             try
             {
@@ -95,8 +95,6 @@ public class NetworkUtil
                 else handler.processMessage(m);
             }
             catch (Exception e) { Debug.LogException(e); }
-            // a stage just opened (a table joined) takes the messages that follow once it has started, in the next frame
-            if (screens != null && screens.currentStage != stage) break;
         }
     }
 }

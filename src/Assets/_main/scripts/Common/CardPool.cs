@@ -6,7 +6,7 @@ public class CardPool
 
     public static Card Get(int gameID, int cardId)
     {
-        int key = gameID * 100 + cardId;
+        int key = gameID * 1000 + cardId;
         Card card;
         if (!cards.TryGetValue(key, out card))
         {
