@@ -160,13 +160,13 @@ public class BaCayController : HasBuyInCasino
     public void onFlipCard()
     {
         this.showMyPlayerCardType();
-        this.cardGroup.removeAllCoverCard();
         this.enableButtonsOnTurn(null);
+        this.cardGroup.removeAllCoverCard();
     }
 
     public void onRemoveCoverCard()
     {
-        if (this.cardGroup.getVisibleCoverCard() == 0)
+        if (this.buttonHienBai.gameObject.activeSelf && this.cardGroup.getVisibleCoverCard() == 0)
         {
             this.clickHienBai();
         }

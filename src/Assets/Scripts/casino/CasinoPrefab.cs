@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,6 +38,8 @@ public static class CasinoPrefab
         if (buyIn != null)
         {
             buyIn.chipGroup.chipPrefab = Engine.Prefab<Chip>();
+            add(buyIn.chipGroup.pot.transform, buyIn.chipGroup.potMoneyText.gameObject);
+            if (casino is Joker17Controller) buyIn.myCardMargin = buyIn.showDownMargin = 50f; // its layout is the prefab's
             buyIn.chipGroup.casino.transform.SetParent(null);
             buyIn.chipGroup.casino = null;
             foreach (Button button in buyIn.raiseButtons)
@@ -50,6 +53,10 @@ public static class CasinoPrefab
             foreach (Button button in ((BaCayController)casino).baCayBetButton)
             {
                 add(button.transform, Engine.Prefab<Text>());
+            }
+            foreach (Button button in buyIn.raiseButtons.Append(buyIn.buttonRutTien))
+            {
+                button.gameObject.SetActive(false); // Ba cây bets with its own buttons, without buy-in
             }
         }
         if (casino is SamController)

@@ -249,7 +249,7 @@ public class HasBuyInCasino : CasinoController
 		{
 			if (info.isSkip)
 			{
-				player.SetPlayerState(SpritePath.ACTION_UPBO, true, -50f, 80f);
+				player.SetPlayerStateFold();
 			}
 			chipGroup.pushChip(player.pos, info.moneyCuoc);
 			if (info.cards != null && info.rubbishCard != null)
@@ -285,6 +285,7 @@ public class HasBuyInCasino : CasinoController
 		for (int k = 0; k < data.playerInfo.Length; k++)
 		{
 			Player player = getPlayer(data.playerInfo[k].name);
+			if (player.isMyPlayer()) continue; // my hand comes with onInfoMe
 			float scale = 1f;
 			if (gameID == 7)
 			{
@@ -640,7 +641,7 @@ public class HasBuyInCasino : CasinoController
 	public void onNickSkip(string nick, string turnName, int moneyCuoc)
 	{
 		Player player = getPlayer(nick);
-		player.SetPlayerState(SpritePath.ACTION_UPBO, true, -50f, 80f);
+		player.SetPlayerStateFold();
 		cardGroup.BlurAllCard(player.cardObjects);
 		setTurn(turnName, moneyCuoc);
 	}

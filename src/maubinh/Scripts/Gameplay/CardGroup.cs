@@ -290,7 +290,7 @@ public class CardGroup : MonoBehaviour
         }
         else
         {
-            SetCardPosition(cardObj, new Vector2(moveToX, endPosition.y), scale, angle, faceUpNow, false, 0.1f, false, null);
+            SetCardPosition(cardObj, new Vector2(moveToX, endPosition.y), scale, angle, faceUpNow, false, 0.1f, false, createCoverCard ? tweenCallback : null);
         }
     }
 

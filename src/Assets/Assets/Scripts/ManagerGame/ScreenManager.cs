@@ -34,6 +34,7 @@ public class ScreenManager : MonoBehaviour
         stage.transform.SetParent(transform, false);
         currentStage = stage.GetComponent<StageController>();
         currentCasino = currentStage as CasinoController;
+        NetworkUtil.GI().waitFrame = true;
         // a table goes back to the screen it was opened from, a screen to the one before it
         backState = state > StateGame.ROOM ? stateGame : (StateGame)Math.Max(0, (int)state - 1);
         stateGame = state;

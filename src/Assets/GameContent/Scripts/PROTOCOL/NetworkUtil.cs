@@ -14,6 +14,7 @@ public class NetworkUtil
     TcpClient client;
     MessageHandler handler;
     ConcurrentQueue<Message> queue = new ConcurrentQueue<Message>(); // null: the connection was lost
+    public bool waitFrame; // set: the messages left wait for the next frame (a stage just opened runs its Start first)
 
     public static NetworkUtil GI() { return instance; }
 
@@ -85,7 +86,7 @@ public class NetworkUtil
     void update()
     {
         Message m;
-        while (queue.TryDequeue(out m))
+        while (!waitFrame && queue.TryDequeue(out m))
         {
             try
             {
@@ -94,5 +95,6 @@ public class NetworkUtil
             }
             catch (Exception e) { Debug.LogException(e); }
         }
+        waitFrame = false;
     }
 }
