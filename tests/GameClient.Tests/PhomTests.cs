@@ -268,6 +268,7 @@ public class PhomTests : IDisposable
     public void TheBackKeyAsksToLeaveAndTheServerRegistersItOrTakesMeBack()
     {
         Join(false);
+        start.gc.dialogManager.hideAllDialog(); // the back key closes an open dialog first
         Engine.PressKey(KeyCode.Escape);
         Engine.RunFrame();
         start.Recv(CMD.EXIT_TABLE);
