@@ -254,8 +254,8 @@ public static class Program
             if (content == null) continue;
             string path = o.name;
             for (Transform t = o.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
-            // what a table shows over a player (rank, money won) lies on the shared PlayerState layer: where tells whose
-            if (path.Contains("/PlayerState/")) content += " at " + (int)o.transform.position.x + "," + (int)o.transform.position.y;
+            // where a card lies tells whose pile or phỏm it is on the table; what shows over a player (rank, money won) is on the shared PlayerState layer
+            if (path.Contains("/PlayerState/") || o.GetComponent<CommonCard>() != null) content += " at " + (int)o.transform.position.x + "," + (int)o.transform.position.y;
             Console.WriteLine(path + ": " + content);
         }
     }

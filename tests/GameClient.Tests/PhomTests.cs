@@ -22,6 +22,7 @@ public class PhomTests : IDisposable
         start.LogIn();
         InfoGame.Setting.ready = true;
         start.Send(CMD.GAME_ID, (sbyte)0);
+        start.Send(CMD.JOIN_ROOM, 0); // the room (its table list empty), then the table
         start.Send(CMD.JOIN_TABLE, (sbyte)4, (short)1, 100, (sbyte)0, "an", (sbyte)2, 20, playing, 1000, 100000,
             "an", (sbyte)1, 7000, (sbyte)1, false, 7000, "An", "", "user01", (sbyte)2, 50000, (sbyte)0, false, 50000, "Tèo", "");
         foreach (var m in next) start.Send(m.cmd, m.fields);
@@ -65,7 +66,7 @@ public class PhomTests : IDisposable
     {
         Seat();
         Assert.Equal(new[] { "Tèo", "Bình", "Cúc" }, table.players.Take(3).Select(p => p.commonPlayer.textName.text));
-        Assert.False(table.players[3].commonPlayer.body.activeSelf);
+        Assert.False(table.players[3].commonPlayer.textName.gameObject.activeInHierarchy);
         Assert.True(table.players[3].commonPlayer.invite.activeSelf);
         Assert.True(table.players[0].commonPlayer.imageMaster.gameObject.activeSelf);
         Assert.True(table.buttonBatDau.gameObject.activeSelf);
@@ -276,7 +277,9 @@ public class PhomTests : IDisposable
         start.Until(() => start.Toast() == "Bạn sẽ rời bàn khi hết ván");
         Assert.True(table.haveRegisterLeave);
         start.Send(CMD.USER_EXIT_TABLE, 1, "an", "user01");
-        start.Until(() => start.gc.screenManager.currentCasino == null);
-        Assert.Equal(ScreenManager.StateGame.MENU, start.gc.screenManager.stateGame);
+        // back in the room, which lists the tables the server sends next
+        start.Send(CMD.UPDATE_ROOM, 1, (short)1, (sbyte)1, (sbyte)1, (sbyte)0, 100, 1000, 100000, (sbyte)4);
+        start.Until(() => start.gc.screenManager.room != null && Engine.SceneObjects().Count(o => o.GetComponent<Table>() != null && o.activeInHierarchy) == 1);
+        Assert.Null(start.gc.screenManager.currentCasino);
     }
 }

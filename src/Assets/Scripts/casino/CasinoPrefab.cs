@@ -25,9 +25,8 @@ public static class CasinoPrefab
         casino.gameController.transform.SetParent(null);
         casino.gameController = null;
         add(prefab.transform, Engine.Prefab(typeof(Transform))).name = "PlayerState";
-        // the table as laid out on a 1280x720 screen: the deck in the middle, me at the bottom and the others counterclockwise,
+        // the seats round a 1280x720 screen (the deck in the middle, below): me at the bottom and the others counterclockwise,
         // each seat's cards on it, mine running from its left
-        casino.tableCardPosition.position = new Vector3(640, 360);
         for (int i = 0; i < casino.players.Length; i++)
         {
             float angle = Mathf.PI * (2f * i / casino.players.Length - 0.5f);
@@ -37,7 +36,6 @@ public static class CasinoPrefab
         {
             casino.cardTransform[i].position = casino.cardNumbers[i].position = casino.players[i].transform.position + new Vector3(i == 0 ? -250 : 0, 0);
         }
-        if (casino is PhomController) ((PhomController)casino).drawCardButton.transform.position = casino.tableCardPosition.position;
         foreach (Player player in casino.players)
         {
             CommonPlayer common = add(player.transform, Engine.Prefab<CommonPlayer>()).GetComponent<CommonPlayer>();
@@ -58,6 +56,7 @@ public static class CasinoPrefab
         casino.commonCasino.prefabMoneyTextEff = Engine.Prefab<TextEff>();
         casino.commonCasino.prefabCustomTextEff = Engine.Prefab<TextEffCustom>();
         casino.tableCardPosition.position = new Vector3(640, 360); // the middle: CardGroup deals from (0,0) without moving
+        if (casino is PhomController) ((PhomController)casino).drawCardButton.transform.position = casino.tableCardPosition.position;
         HasBuyInCasino buyIn = casino as HasBuyInCasino;
         if (buyIn != null)
         {

@@ -37,11 +37,8 @@ public class ScreenManager : MonoBehaviour
         // a table goes back to the screen it was opened from, a screen to the one before it
         backState = state > StateGame.ROOM ? stateGame : (StateGame)Math.Max(0, (int)state - 1);
         stateGame = state;
-        if (onDone != null)
-        {
-            NetworkUtil.GI().hold = true;
-            StartCoroutine(afterStart(onDone));
-        }
+        NetworkUtil.GI().hold = true;
+        StartCoroutine(afterStart(onDone));
     }
 
     // the stage's Start runs in the next frame; onDone waits for it
@@ -49,7 +46,7 @@ public class ScreenManager : MonoBehaviour
     {
         yield return null;
         NetworkUtil.GI().hold = false;
-        onDone();
+        if (onDone != null) onDone();
     }
 
     public void SetCasino(int gameID, int numberPlayer, Action onLoaded)
