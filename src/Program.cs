@@ -114,6 +114,14 @@ public static class Program
             Into(tx.buttonBetTai.transform, tx.textButtonTai);
             Into(tx.buttonBetXiu.transform, tx.textButtonXiu);
         }
+        KetQuaItem kq = prefab.GetComponent<KetQuaItem>();
+        if (kq != null)
+        {
+            CardGroup cg = Engine.Prefab<CardGroup>().GetComponent<CardGroup>();
+            Into(kq.cards.transform, cg);
+            cg.cardCommonPrefab = Engine.Prefab<CommonCard>();
+            kq.cards = cg.gameObject;
+        }
         // the tab pages and panels hold their parts; the profile's own-account buttons are buttons
         DialogDoiThuong dt = prefab.GetComponent<DialogDoiThuong>();
         if (dt != null)

@@ -21,7 +21,7 @@ public class NetworkUtil
     NetworkUtil()
     {
         Engine.onFrame += update;
-        Engine.onReset += () => hold = false;
+        Engine.onReset += () => { hold = false; queue.Clear(); };
     }
 
     public void registerHandler(MessageHandler handler) { this.handler = handler; }
