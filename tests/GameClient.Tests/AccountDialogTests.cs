@@ -1,18 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 12's jobs from the start: the server's replies go through ProcessHandler, the requests are read from a TcpListener.
+// Issue 12's jobs from the start: the server's replies go through ProcessHandler, the requests are read from StartTests' server.
 public class AccountDialogTests : IDisposable
 {
-    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    NetworkStream client;
+    StartTests net = new StartTests();
     StringWriter output = new StringWriter();
     TextWriter console = Console.Out;
     GameController gc;
@@ -20,16 +17,8 @@ public class AccountDialogTests : IDisposable
 
     public AccountDialogTests()
     {
-        NetworkUtil.GI().close();
-        Engine.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "account-tests");
-        listener.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)listener.LocalEndpoint).Port;
-        gc = Program.BuildScene();
+        gc = net.gc;
         dm = gc.dialogManager;
-        Engine.RunFrame();
-        client = new NetworkStream(listener.AcceptSocket(), true) { ReadTimeout = 5000 };
         InfoGame.mainInfo = new MainInfo { idPlayer = "user01", namePlayer = "Tèo", money = 50000 };
         InfoGame.alertInfo = new AlertInfo();
         Console.SetOut(output);
@@ -38,38 +27,7 @@ public class AccountDialogTests : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        NetworkUtil.GI().close();
-        client.Dispose();
-        listener.Stop();
-    }
-
-    // a server reply, handled as the frame loop hands it on
-    void Reply(sbyte cmd, params object[] fields)
-    {
-        Message m = new Message(cmd);
-        foreach (object f in fields)
-        {
-            if (f is sbyte b) m.WriteByte(b);
-            else if (f is bool z) m.WriteBoolean(z);
-            else if (f is short h) m.WriteShort(h);
-            else if (f is int i) m.WriteInt(i);
-            else m.WriteUTF((string)f);
-        }
-        ProcessHandler.getInstance().processMessage(m);
-    }
-
-    // the next request of that id the client sent
-    Message Sent(sbyte cmd)
-    {
-        byte[] frame;
-        do
-        {
-            frame = new byte[5];
-            client.ReadExactly(frame);
-            Array.Resize(ref frame, 5 + (frame[1] << 24 | frame[2] << 16 | frame[3] << 8 | frame[4]));
-            client.ReadExactly(frame, 5, frame.Length - 5);
-        } while ((sbyte)frame[0] != cmd);
-        return new Message(cmd, frame[5..]);
+        net.Dispose();
     }
 
     static T[] Rows<T>(Transform content) where T : Component
@@ -81,8 +39,6 @@ public class AccountDialogTests : IDisposable
     {
         return output.ToString().Split('\n').Where(l => l.StartsWith("OpenURL ")).Select(l => l.Substring(8).TrimEnd('\r')).ToArray();
     }
-
-    string Toast() { return dm.getToast().textContain.text; }
 
     DialogConfirm Confirm() { return dm.getDialogConfirm(); }
 
@@ -96,7 +52,7 @@ public class AccountDialogTests : IDisposable
     [Fact]
     public void ProfileShowsMeAndChangesNameAndAvatar()
     {
-        Reply(CMD.DETAIL_USER, "user01", 50000, "Tèo", (sbyte)0, 12, 7, 90000, 4, "01/01 10:00");
+        net.Reply(CMD.DETAIL_USER, "user01", 50000, "Tèo", (sbyte)0, 12, 7, 90000, 4, "01/01 10:00");
         DialogThongTin p = dm.getDialogThongTin();
         Assert.Equal("Tèo 50.000 Xu 12 7", string.Join(" ", p.textName.text, p.textMoney.text, p.textSoLanThang.text, p.textSoLanThua.text));
         Assert.True(p.goChangeName.activeSelf && p.goChangeAvatar.activeSelf && p.goKichHoat.activeSelf);
@@ -104,17 +60,17 @@ public class AccountDialogTests : IDisposable
         DialogTextField field = dm.getDialogTextField();
         field.input.text = "Tèo Mới";
         field.clickOK();
-        Message m = Sent(CMD.UPDATE_PROFILE);
+        Message m = net.Recv(CMD.UPDATE_PROFILE);
         Assert.Equal("1 Tèo Mới", m.ReadInt() + " " + m.ReadUTF());
-        Reply(CMD.UPDATE_PROFILE, (sbyte)1, (sbyte)1, "Tèo Mới");
+        net.Reply(CMD.UPDATE_PROFILE, (sbyte)1, (sbyte)1, "Tèo Mới");
         Assert.Equal("Tèo Mới", InfoGame.mainInfo.namePlayer);
-        Assert.Equal("Cập nhật tên hiển thị thành công", Toast());
+        Assert.Equal("Cập nhật tên hiển thị thành công", net.Toast());
         Assert.False(field.isShowing || p.isShowing);
         p.clickChangeAvatar();
         dm.getDialogThayAvatar().clickButton(3);
-        m = Sent(CMD.UPDATE_PROFILE);
+        m = net.Recv(CMD.UPDATE_PROFILE);
         Assert.Equal("2 3", m.ReadInt() + " " + m.ReadUTF());
-        Reply(CMD.UPDATE_PROFILE, (sbyte)2, (sbyte)1, "3");
+        net.Reply(CMD.UPDATE_PROFILE, (sbyte)2, (sbyte)1, "3");
         Assert.Equal(3, InfoGame.mainInfo.gender);
     }
 
@@ -135,27 +91,27 @@ public class AccountDialogTests : IDisposable
         d.OnShow();
         d.inputMatKhauCu.text = "pass01";
         d.clickOK();
-        Assert.Equal("Bạn hãy nhập đủ thông tin!", Toast());
+        Assert.Equal("Bạn hãy nhập đủ thông tin!", net.Toast());
         d.inputMatKhauMoi.text = "abc123";
         d.inputNhapLaiMK.text = "abc124";
         d.clickOK();
-        Assert.Equal("Mật khẩu mới và nhập lại mật khẩu mới phải giống nhau!", Toast());
+        Assert.Equal("Mật khẩu mới và nhập lại mật khẩu mới phải giống nhau!", net.Toast());
         d.inputNhapLaiMK.text = "abc123";
         d.clickOK();
-        Message m = Sent(CMD.CHANGE_PASS);
+        Message m = net.Recv(CMD.CHANGE_PASS);
         Assert.Equal("pass01 abc123", m.ReadUTF() + " " + m.ReadUTF());
-        Reply(CMD.MESSAGE_SERVER, "Đổi mật khẩu thành công", (sbyte)1);
-        Assert.Equal("Đổi mật khẩu thành công", Toast());
+        net.Reply(CMD.MESSAGE_SERVER, "Đổi mật khẩu thành công", (sbyte)1);
+        Assert.Equal("Đổi mật khẩu thành công", net.Toast());
     }
 
     [Fact]
     public void ActivationOpensTheSmsAfterAConfirmOrThroughThe9029Dialog()
     {
-        Reply(CMD.LOGIN, (sbyte)1, false, "ACT user01", "8085", "Kích hoạt bằng SMS?");
+        net.Reply(CMD.LOGIN, (sbyte)1, false, "ACT user01", "8085", "Kích hoạt bằng SMS?");
         dm.getDialogThongTin().clickKichHoat();
         Assert.Equal("Kích hoạt bằng SMS?", Confirm().text.text);
         Confirm().onClickButtonOK();
-        Reply(CMD.LOGIN, (sbyte)1, true, "ACT user01", "VT user01", "9029", "Kích hoạt 9029");
+        net.Reply(CMD.LOGIN, (sbyte)1, true, "ACT user01", "VT user01", "9029", "Kích hoạt 9029");
         dm.getDialogThongTin().clickKichHoat();
         DialogSMS9029 sms = dm.getDialogSMS9029();
         Assert.Equal("Kích hoạt 9029", sms.text.text);
@@ -167,8 +123,8 @@ public class AccountDialogTests : IDisposable
     [Fact]
     public void InboxListsUnreadFirstReadsAndDeletes()
     {
-        Reply(CMD.UNREAD_MESSAGE, 2);
-        Reply(CMD.INBOX, (sbyte)3, 1, "admin", "01/01", "Thư cũ", (sbyte)1, (sbyte)0, 2, "admin", "02/01", "Thư mới", (sbyte)0, (sbyte)0,
+        net.Reply(CMD.UNREAD_MESSAGE, 2);
+        net.Reply(CMD.INBOX, (sbyte)3, 1, "admin", "01/01", "Thư cũ", (sbyte)1, (sbyte)0, 2, "admin", "02/01", "Thư mới", (sbyte)0, (sbyte)0,
             3, "admin", "03/01", "Quà", (sbyte)0, (sbyte)1);
         DialogHomThu box = dm.getDialogHomThu();
         MessItem[] mail = Rows<MessItem>(box.contentTinNhan.transform);
@@ -176,14 +132,14 @@ public class AccountDialogTests : IDisposable
         Assert.Equal("(1) (1)", box.textNumNT.text + " " + box.textNumTN.text);
         mail[0].onClick();
         Assert.Equal("Thư mới", dm.getDialogDocThu().text.text);
-        Assert.Equal(2, Sent(CMD.READ_MESSAGE).ReadInt());
-        Reply(CMD.READ_MESSAGE);
+        Assert.Equal(2, net.Recv(CMD.READ_MESSAGE).ReadInt());
+        net.Reply(CMD.READ_MESSAGE);
         Assert.Equal(1, InfoGame.alertInfo.numMess);
         mail[1].onDelete();
         Confirm().onClickButtonOK();
-        Assert.Equal(1, Sent(CMD.DEL_MESSAGE).ReadInt());
-        Reply(CMD.INBOX, (sbyte)0);
-        Assert.Equal("Bạn không có thư nào để đọc!", Toast());
+        Assert.Equal(1, net.Recv(CMD.DEL_MESSAGE).ReadInt());
+        net.Reply(CMD.INBOX, (sbyte)0);
+        Assert.Equal("Bạn không có thư nào để đọc!", net.Toast());
     }
 
     static object[] Quest(int id, int type, string name, int process, int status)
@@ -194,15 +150,15 @@ public class AccountDialogTests : IDisposable
     [Fact]
     public void QuestsShowProgressClaimAndGoAndEventsOpenTheirLink()
     {
-        Reply(CMD.NEW_EVENT, new object[] { (sbyte)1, "Nạp x2", "Gấp đôi", "http://event.example", "01/01", "31/01", (sbyte)2 }
+        net.Reply(CMD.NEW_EVENT, new object[] { (sbyte)1, "Nạp x2", "Gấp đôi", "http://event.example", "01/01", "31/01", (sbyte)2 }
             .Concat(Quest(1, 2, "MiniPoker", 4, 0)).Concat(Quest(2, 1, "Đổi tên", 10, 1)).ToArray());
         dm.getDialogQuest().OnShow();
         QuestItem[] quests = Rows<QuestItem>(dm.getDialogQuest().content.transform);
         Assert.Equal("Đổi tên 10/10", quests[0].textName.text + " " + quests[0].textProgress.text);
         Assert.True(quests[0].buttonNhanThuong.gameObject.activeSelf && quests[1].buttonDangLam.gameObject.activeSelf);
         quests[0].clickNhanThuong();
-        Assert.Equal(2, Sent(CMD.COMPLETE_QUEST).ReadInt());
-        Reply(CMD.COMPLETE_QUEST, Quest(2, 1, "Đổi tên", 10, -1));
+        Assert.Equal(2, net.Recv(CMD.COMPLETE_QUEST).ReadInt());
+        net.Reply(CMD.COMPLETE_QUEST, Quest(2, 1, "Đổi tên", 10, -1));
         Engine.RunFrame();
         quests = Rows<QuestItem>(dm.getDialogQuest().content.transform);
         Assert.True(quests[1].buttonDaNhan.gameObject.activeSelf);
@@ -241,8 +197,8 @@ public class AccountDialogTests : IDisposable
     {
         InfoGame.listGift.Clear();
         Menu().clickDoiThuong();
-        Sent(CMD.INFO_GIFT);
-        Reply(CMD.INFO_GIFT, 3, 1, 1, "Thẻ cào Viettel 50K", 0, "VTT", 60000, 10000, "", 2, 1, "Thẻ cào Mobi 20K", 0, "VMS", 25000, 5000, "",
+        net.Recv(CMD.INFO_GIFT);
+        net.Reply(CMD.INFO_GIFT, 3, 1, 1, "Thẻ cào Viettel 50K", 0, "VTT", 60000, 10000, "", 2, 1, "Thẻ cào Mobi 20K", 0, "VMS", 25000, 5000, "",
             3, 2, "Điện thoại X", 0, "", 40000, 5000, "");
         DialogDoiThuong d = dm.getDialogDoiThuong();
         Engine.RunFrame();
@@ -253,25 +209,25 @@ public class AccountDialogTests : IDisposable
         Rows<GiftItem>(d.theCaoContent)[1].onClick();
         d.clickDoiThuong();
         Confirm().onClickButtonOK();
-        Assert.Equal(2, Sent(CMD.SEND_GIFT).ReadInt());
+        Assert.Equal(2, net.Recv(CMD.SEND_GIFT).ReadInt());
         d.tab.setFocus(2);
-        Sent(CMD.LIST_TRANS);
-        Reply(CMD.LIST_TRANS, 2, "T1", "Thẻ cào Viettel 50K", 1, "02/01", "T2", "Thẻ cào Mobi 20K", 5, "01/01");
+        net.Recv(CMD.LIST_TRANS);
+        net.Reply(CMD.LIST_TRANS, 2, "T1", "Thẻ cào Viettel 50K", 1, "02/01", "T2", "Thẻ cào Mobi 20K", 5, "01/01");
         LichSuItem[] rows = Rows<LichSuItem>(d.transContent);
         Assert.Equal("chờ duyệt thành công", rows[0].textTrangThai.text + " " + rows[1].textTrangThai.text);
         Assert.False(rows[1].buttonHuyGiaoDich.gameObject.activeSelf);
         rows[0].clickHuyGD();
         Confirm().onClickButtonOK();
-        Assert.Equal("T1", Sent(CMD.REJECT_TRANS).ReadUTF());
-        Reply(CMD.REJECT_TRANS, (sbyte)99, 60000);
+        Assert.Equal("T1", net.Recv(CMD.REJECT_TRANS).ReadUTF());
+        net.Reply(CMD.REJECT_TRANS, (sbyte)99, 60000);
         Assert.StartsWith("Hủy giao dịch thành công, bạn nhận lại 60.000", Confirm().text.text);
-        Sent(CMD.LIST_TRANS);
+        net.Recv(CMD.LIST_TRANS);
     }
 
     [Fact]
     public void TopUpChecksTheCardSendsItAndOpensTheSmsApp()
     {
-        Reply(CMD.SYNTAX_9029, (sbyte)1, 20000, 16000, "NAP20 ", "VT20 ", (short)9029);
+        net.Reply(CMD.SYNTAX_9029, (sbyte)1, 20000, 16000, "NAP20 ", "VT20 ", (short)9029);
         InfoGame.tygias.Clear();
         InfoGame.tygias.Add(new TyGia(50000, 55000));
         DialogNapTien n = dm.getDialogNapTien();
@@ -280,14 +236,14 @@ public class AccountDialogTests : IDisposable
         Assert.Equal("Thẻ cào 50K", Rows<TiGiaItem>(n.tiGiaContent).Single().textName.text);
         n.inputMaso.text = "1234567890123456";
         n.clickNapThe();
-        Assert.Equal("Mã số thẻ không hợp lệ!", Toast());
+        Assert.Equal("Mã số thẻ không hợp lệ!", net.Toast());
         n.inputMaso.text = "123456789012";
         n.clickNapThe();
-        Assert.Equal("Bạn hãy nhập vào số serial", Toast());
+        Assert.Equal("Bạn hãy nhập vào số serial", net.Toast());
         n.inputSeri.text = "998877";
         n.setTypeTelco(1);
         n.clickNapThe();
-        Message m = Sent(CMD.CHARGING);
+        Message m = net.Recv(CMD.CHARGING);
         Assert.Equal("user01 0 123456789012 998877", m.ReadUTF() + " " + m.ReadInt() + " " + m.ReadUTF() + " " + m.ReadUTF());
         n.tab.setFocus(1);
         Rows<SMSItem>(n.smsContent).Single().onClick();
@@ -325,15 +281,15 @@ public class AccountDialogTests : IDisposable
     public void ServerNoticesShowAConfirmAToastTheMarqueeAndTheUpdate()
     {
         MenuController menu = Menu();
-        Reply(CMD.MESSAGE_SERVER, "Bảo trì lúc 23h", (sbyte)0);
+        net.Reply(CMD.MESSAGE_SERVER, "Bảo trì lúc 23h", (sbyte)0);
         Assert.Equal("Bảo trì lúc 23h", Confirm().text.text);
-        Reply(CMD.MESSAGE_SERVER, "Chào bạn", (sbyte)1);
-        Assert.Equal("Chào bạn", Toast());
-        Reply(CMD.ALERT_LINK, (sbyte)0, 3);
+        net.Reply(CMD.MESSAGE_SERVER, "Chào bạn", (sbyte)1);
+        Assert.Equal("Chào bạn", net.Toast());
+        net.Reply(CMD.ALERT_LINK, (sbyte)0, 3);
         Engine.RunSeconds(1.5f);
         Assert.Equal(" Bạn có 3 tin nhắn", menu.text.text);
         Assert.Equal(3, InfoGame.alertInfo.numMess);
-        Reply(CMD.UPDATE_VERSION, (sbyte)1, "http://game.example/new", "Đã có phiên bản mới");
+        net.Reply(CMD.UPDATE_VERSION, (sbyte)1, "http://game.example/new", "Đã có phiên bản mới");
         Assert.Equal("Đã có phiên bản mới", Confirm().text.text);
         Confirm().onClickButtonOK();
         Assert.Equal(new[] { "http://game.example/new" }, Urls());
@@ -342,7 +298,7 @@ public class AccountDialogTests : IDisposable
     [Fact]
     public void AForcedUpdateAsksForTheUpdateInsteadOfTheLogin()
     {
-        Reply(CMD.INFO_GAME, "Xu", true, true, "http://game.example/update");
+        net.Reply(CMD.INFO_GAME, "Xu", true, true, "http://game.example/update");
         Assert.Null(gc.screenManager.currentStage);
         Confirm().onClickButtonOK();
         Assert.Equal(new[] { "http://game.example/update" }, Urls());

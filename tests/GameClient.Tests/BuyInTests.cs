@@ -1,30 +1,19 @@
 using System;
-using System.Buffers.Binary;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9's jobs: the buy-in tables from the start (Program.BuildScene) against a server played by a TcpListener.
+// Issue 9's jobs: the buy-in tables from the start (Program.BuildScene) against StartTests' server.
 public class BuyInTests : IDisposable
 {
-    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    NetworkStream server;
+    StartTests net = new StartTests();
     GameController gc;
 
     public BuyInTests()
     {
-        NetworkUtil.GI().close();
-        Engine.Reset();
-        listener.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)listener.LocalEndpoint).Port;
-        gc = Program.BuildScene();
-        Engine.RunFrame();
-        server = new NetworkStream(listener.AcceptSocket(), true) { ReadTimeout = 5000 };
+        gc = net.gc;
         InfoGame.mainInfo.idPlayer = "me";
         InfoGame.mainInfo.money = 50000;
         InfoGame.isAutoWithdraw = false;
@@ -32,61 +21,24 @@ public class BuyInTests : IDisposable
 
     public void Dispose()
     {
-        NetworkUtil.GI().close();
-        server.Dispose();
-        listener.Stop();
-    }
-
-    // the next frame the client sends, running frames till it comes
-    Message Next()
-    {
-        for (int i = 0; i < 300 && !server.DataAvailable; i++)
-        {
-            Engine.RunFrame();
-            Thread.Sleep(5);
-        }
-        byte[] head = new byte[5];
-        server.ReadExactly(head);
-        byte[] payload = new byte[BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(1))];
-        server.ReadExactly(payload);
-        return new Message((sbyte)head[0], payload);
-    }
-
-    Message Recv(sbyte cmd)
-    {
-        Message m = Next();
-        return m.command == cmd ? m : Recv(cmd);
+        net.Dispose();
     }
 
     // A frame written as in a stand-in script: "<cmd> b:1 h:2 i:3 z:1 s:text" (s: alone is "").
     void Send(string line)
     {
         string[] words = line.Split(' ');
-        Message m = new Message(sbyte.Parse(words[0]));
-        foreach (string w in words.Skip(1))
-        {
-            string v = w.Substring(2);
-            if (w[0] == 'b') m.WriteByte(sbyte.Parse(v));
-            else if (w[0] == 'h') m.WriteShort(short.Parse(v));
-            else if (w[0] == 'i') m.WriteInt(int.Parse(v));
-            else if (w[0] == 'z') m.WriteBoolean(v == "1");
-            else m.WriteUTF(v);
-        }
-        byte[] frame = new byte[5 + m.getData().Length];
-        frame[0] = (byte)m.command;
-        BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(1), m.getData().Length);
-        m.getData().CopyTo(frame, 5);
-        server.Write(frame);
+        net.Send(sbyte.Parse(words[0]), words.Skip(1).Select(Field).ToArray());
     }
 
-    void Until(Func<bool> done)
+    static object Field(string word)
     {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Engine.RunFrame();
-            Thread.Sleep(5);
-        }
-        Assert.True(done());
+        string v = word.Substring(2);
+        if (word[0] == 'b') return sbyte.Parse(v);
+        if (word[0] == 'h') return short.Parse(v);
+        if (word[0] == 'i') return int.Parse(v);
+        if (word[0] == 'z') return v == "1";
+        return v;
     }
 
     // A 5-seat table of stake 100 (buy-in 1000..100000): an (master, 10000) at seat 3, me (5000) at 0, binh (8000) at 2.
@@ -99,7 +51,7 @@ public class BuyInTests : IDisposable
         Send(string.Format(JOIN, after.Length > 0 ? 1 : 0));
         foreach (string line in after) Send(line);
         Thread.Sleep(50);
-        Until(() => gc.screenManager.currentCasino is T && gc.screenManager.currentCasino.players[0].isSit);
+        net.Until(() => gc.screenManager.currentCasino is T && gc.screenManager.currentCasino.players[0].isSit);
         return (T)gc.screenManager.currentCasino;
     }
 
@@ -140,7 +92,7 @@ public class BuyInTests : IDisposable
     public void BuyInGoesWithTheJoinAndWhenTheServerAsks()
     {
         Send("34 b:8");
-        Until(() => gc.gameID == 8);
+        net.Until(() => gc.gameID == 8);
         Table row = new GameObject().AddComponent<Table>();
         row.tableItem = new TableItem { id = 7, needMoney = 1000, maxMoney = 100000 };
         row.clickTable();
@@ -148,24 +100,24 @@ public class BuyInTests : IDisposable
         Assert.Equal("1000 50000", dialog.moneySlider.minValue + " " + dialog.moneySlider.maxValue);
         dialog.moneySlider.value = 5500;
         dialog.OnClickRutTien();
-        Message join = Recv(CMD.JOIN_TABLE);
+        Message join = net.Recv(CMD.JOIN_TABLE, true);
         Assert.Equal("me 7  5000", join.ReadUTF() + " " + join.ReadShort() + " " + join.ReadUTF() + " " + join.ReadInt());
         PokerController table = Join<PokerController>(8);
         Send("81");
-        Until(() => dialog.isShowing);
+        net.Until(() => dialog.isShowing);
         dialog.moneySlider.value = 2000;
         dialog.OnClickRutTien();
-        Assert.Equal(2000, Recv(CMD.GET_MONEY).ReadInt());
+        Assert.Equal(2000, net.Recv(CMD.GET_MONEY, true).ReadInt());
         table.buttonRutTien.onClick.Invoke();
         Assert.True(dialog.isShowing);
         dialog.OnHide();
         InfoGame.isAutoWithdraw = true;
         InfoGame.mainInfo.money = 3000;
         Send("81");
-        Assert.Equal(3000, Recv(CMD.GET_MONEY).ReadInt());
+        Assert.Equal(3000, net.Recv(CMD.GET_MONEY, true).ReadInt());
         InfoGame.mainInfo.money = 500;
         Send("81");
-        Until(() => gc.dialogManager.getDialogConfirm().isShowing);
+        net.Until(() => gc.dialogManager.getDialogConfirm().isShowing);
         Assert.Equal("Bạn cần nạp thêm tiền để tiếp tục chơi!", gc.dialogManager.getDialogConfirm().text.text);
     }
 
@@ -174,10 +126,10 @@ public class BuyInTests : IDisposable
     {
         PokerController table = Join<PokerController>(8);
         Deal("11 24", "84 s:an s:binh i:300");
-        Until(() => Faces(table.players[0]) == "11 24" && Faces(table.players[3]) == "? ?");
+        net.Until(() => Faces(table.players[0]) == "11 24" && Faces(table.players[3]) == "? ?");
         Assert.Equal(new[] { 100, 200 }, new[] { table.chipGroup.getChipValueFromIndex(3), table.chipGroup.getChipValueFromIndex(2) });
         Send("85 i:3 b:10 b:23 b:36");
-        Until(() => Shown(table).Contains("type_culu"));
+        net.Until(() => Shown(table).Contains("type_culu"));
         Assert.Equal("10 23 36", string.Join(" ", table.tableHand.toCardIdArray()));
         Assert.Null(table.chipGroup.getChipFromIndex(3));
         Assert.Equal("300", table.chipGroup.potMoneyText.text);
@@ -189,14 +141,14 @@ public class BuyInTests : IDisposable
     {
         XiToController table = Join<XiToController>(2);
         Deal("11 24", "82 b:10");
-        Until(() => Faces(table.players[0]) == "11 24");
+        net.Until(() => Faces(table.players[0]) == "11 24");
         Assert.Equal(100, table.chipGroup.getChipValueFromIndex(2));
         Cards(table.players[0])[1].OnClick();
-        Assert.Equal(24, Recv(CMD.FIRE_CARD).ReadInt());
+        Assert.Equal(24, net.Recv(CMD.FIRE_CARD, true).ReadInt());
         Send("83 b:24");
         Send("5 s:an i:40");
         Send("5 s:me i:37");
-        Until(() => Faces(table.players[0]) == "11 24 37" && Faces(table.players[3]) == "? ? 40");
+        net.Until(() => Faces(table.players[0]) == "11 24 37" && Faces(table.players[3]) == "? ? 40");
         Assert.True(Cards(table.players[0])[1].selected);
         Assert.Contains("type_samco", Shown(table));
     }
@@ -207,28 +159,28 @@ public class BuyInTests : IDisposable
     {
         LiengController table = Join<LiengController>(5);
         Deal("4 17 30", "22 s:me i:0");
-        Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ" && Shown(table).Contains("SÁM CÔ"));
+        net.Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ" && Shown(table).Contains("SÁM CÔ"));
         table.raiseButtons[1].onClick.Invoke();
-        Recv(CMD.THEO);
+        net.Recv(CMD.THEO, true);
         Assert.Equal("-|-|-|-", Labels(table));
         Send("80 i:0 s:me s:binh i:0");
         Send("79 i:600 i:300 i:300 s:binh s:an i:300");
-        Until(() => Labels(table) == "ÚP BÀI|ÚP/XEM|THEO 300|THEO HẾT" && table.chipGroup.getChipValueFromIndex(2) == 400);
+        net.Until(() => Labels(table) == "ÚP BÀI|ÚP/XEM|THEO 300|THEO HẾT" && table.chipGroup.getChipValueFromIndex(2) == 400);
         Assert.Contains("action_xembai", Shown(table));
         Assert.Contains("action_to", Shown(table));
         table.raiseButtons[2].onClick.Invoke();
         Send("63 s:an s:me i:300");
-        Recv(CMD.THEO);
+        net.Recv(CMD.THEO, true);
         Assert.True(table.players[3].isFold);
         Send("80 i:300 s:me s:binh i:0");
         Send("80 i:0 s:binh s:me i:0");
-        Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ" && Shown(table).Contains("action_theo"));
+        net.Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ" && Shown(table).Contains("action_theo"));
         table.raiseButtons[3].onClick.Invoke();
         Assert.True(table.sliderRaise.gameObject.activeSelf);
         Assert.Equal("ĐỒNG Ý", Labels(table.raiseButtons[3]));
         table.sliderRaise.slider.value = 1000;
         table.raiseButtons[3].onClick.Invoke();
-        Message raise = Recv(CMD.CUOC);
+        Message raise = net.Recv(CMD.CUOC, true);
         Assert.Equal("-99 1000", raise.ReadInt() + " " + raise.ReadInt());
     }
 
@@ -237,14 +189,14 @@ public class BuyInTests : IDisposable
     {
         LiengController table = Join<LiengController>(5);
         Deal("4 17 30", "22 s:an i:0");
-        Until(() => Labels(table) == "ÚP BÀI|ÚP/XEM|THEO|THEO HẾT");
+        net.Until(() => Labels(table) == "ÚP BÀI|ÚP/XEM|THEO|THEO HẾT");
         table.raiseButtons[2].onClick.Invoke();
         Send("79 i:600 i:300 i:300 s:an s:binh i:300");
-        Until(() => table.chipGroup.getChipValueFromIndex(3) == 400);
+        net.Until(() => table.chipGroup.getChipValueFromIndex(3) == 400);
         Assert.False(table.raiseButtons[2].GetComponentInChildren<Toggle>(true).isOn);
         table.raiseButtons[1].onClick.Invoke();
         Send("80 i:300 s:binh s:me i:300");
-        Recv(CMD.SKIP);
+        net.Recv(CMD.SKIP, true);
     }
 
     [Theory]
@@ -255,7 +207,7 @@ public class BuyInTests : IDisposable
     {
         PokerController table = Join<PokerController>(8);
         Deal("11 24", "79 i:300 i:" + bet + " i:" + bet + " s:an s:me i:" + bet);
-        Until(() => Labels(table) == labels);
+        net.Until(() => Labels(table) == labels);
         Assert.Equal(enabled, string.Join(" ", table.raiseButtons.Select(b => b.interactable)));
     }
 
@@ -266,7 +218,7 @@ public class BuyInTests : IDisposable
         PokerController table = Join<PokerController>(8);
         table.players[0].setMoney(20000);
         Deal("11 24", "63 s:an s:me i:0");
-        Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ");
+        net.Until(() => Labels(table) == "ÚP BÀI|XEM BÀI|THEO|TỐ");
         table.raiseButtons[3].onClick.Invoke();
         Assert.Equal("200 8000", table.sliderRaise.slider.minValue + " " + table.sliderRaise.slider.maxValue);
     }
@@ -276,10 +228,10 @@ public class BuyInTests : IDisposable
     {
         Joker17Controller table = Join<Joker17Controller>(7);
         Deal("0 13 6 33 47", "86 b:10");
-        Until(() => table.countDownStart.gameObject.activeInHierarchy && Faces(table.players[0]) == "0 13 6 33 47");
+        net.Until(() => table.countDownStart.gameObject.activeInHierarchy && Faces(table.players[0]) == "0 13 6 33 47");
         Assert.Equal("-|-|-|-", Labels(table));
         Send("87 b:1 b:5 b:0 b:13 b:26 b:6 b:19");
-        Until(() => Shown(table).Contains("type_culu"));
+        net.Until(() => Shown(table).Contains("type_culu"));
         Assert.Equal("0 13 26 6 19", string.Join(" ", table.playerHand.toCardIdArray()));
         Assert.Equal("ÚP BÀI|ÚP/XEM|THEO|THEO HẾT", Labels(table));
     }
@@ -290,14 +242,14 @@ public class BuyInTests : IDisposable
         BaCayController table = Join<BaCayController>(4);
         Assert.Equal("-|-|-|-|-", Labels(table.raiseButtons.Append(table.buttonRutTien).ToArray()));
         Send("76 b:10");
-        Until(() => table.baCayBetButton.All(b => b.gameObject.activeSelf));
+        net.Until(() => table.baCayBetButton.All(b => b.gameObject.activeSelf));
         Assert.Equal("CƯỢC 100|CƯỢC 200|CƯỢC 500|CƯỢC 1K", Labels(table.baCayBetButton));
         table.baCayBetButton[2].onClick.Invoke();
-        Assert.Equal(500, Recv(CMD.CUOC_3CAY).ReadInt());
+        Assert.Equal(500, net.Recv(CMD.CUOC_3CAY, true).ReadInt());
         Assert.False(table.baCayBetButton[0].gameObject.activeSelf);
         Send("77 b:1 s:me i:500");
         Send("77 b:1 s:binh i:200");
-        Until(() => table.chipGroup.getChipValueFromIndex(3) == 700);
+        net.Until(() => table.chipGroup.getChipValueFromIndex(3) == 700);
         Assert.Equal(500, table.chipGroup.getChipValueFromIndex(0));
     }
 
@@ -309,12 +261,12 @@ public class BuyInTests : IDisposable
     {
         BaCayController table = Join<BaCayController>(4);
         Deal("11 13 28");
-        Until(() => table.cardGroup.coverCardList.Count == 3 && table.buttonHienBai.gameObject.activeSelf);
+        net.Until(() => table.cardGroup.coverCardList.Count == 3 && table.buttonHienBai.gameObject.activeSelf);
         if (peel) table.cardGroup.coverCardList.ToList().ForEach(c => c.GetComponent<CommonCard>().callbackDisappear(null, 0));
         else table.clickHienBai();
-        Recv(CMD.FLIP_3CAY);
+        net.Recv(CMD.FLIP_3CAY, true);
         SendData.onSendMsgChat("x");
-        Assert.Equal(CMD.CHAT, Next().command);
+        Assert.Equal(CMD.CHAT, net.Next(true).command);
         Assert.Contains("9 ĐIỂM", Shown(table));
         Assert.False(table.buttonHienBai.gameObject.activeSelf);
     }
@@ -328,10 +280,10 @@ public class BuyInTests : IDisposable
         Send("32 s:binh i:3 b:8 b:9 b:10");
         Send("33 b:3 s:an b:1 i:300 s:binh b:1 i:200 s:me b:3 i:-400");
         Send("69 b:1 s:me i:45000 i:4600");
-        Until(() => Faces(table.players[2]) == "8 9 10" && table.players[3].commonPlayer.winEffect.gameObject.activeSelf);
+        net.Until(() => Faces(table.players[2]) == "8 9 10" && table.players[3].commonPlayer.winEffect.gameObject.activeSelf);
         Assert.Contains("SẢNH", Shown(table));
         Assert.Contains("- 400 Xu", Shown(table));
-        Until(() => !Engine.SceneObjects().Any(o => o.GetComponent<Chip>() != null));
+        net.Until(() => !Engine.SceneObjects().Any(o => o.GetComponent<Chip>() != null));
         Assert.False(table.chipGroup.pot.activeSelf);
         Assert.Equal("-|-|-|-", Labels(table));
         Assert.True(table.buttonRutTien.gameObject.activeSelf);
@@ -343,7 +295,7 @@ public class BuyInTests : IDisposable
     {
         PokerController table = Join<PokerController>(8, "-100 s:me i:15 b:3 s:an b:1 i:400 s:me b:1 i:0 s:binh b:0 i:0 i:3 b:10 b:23 b:36 b:1 i:600 b:3 s:an s:me s:binh",
             "-88 b:0 b:2 b:11 b:24 b:3 b:10 b:23 b:36 z:0 s:me i:15 i:4800 i:200 i:600");
-        Until(() => table.tableHand != null && table.tableHand.Count == 3);
+        net.Until(() => table.tableHand != null && table.tableHand.Count == 3);
         Assert.Equal("11 24", Faces(table.players[0]));
         Assert.Equal("? ?", Faces(table.players[3]));
         Assert.Equal(new[] { 400, 200 }, new[] { table.chipGroup.getChipValueFromIndex(3), table.chipGroup.getChipValueFromIndex(0) });
@@ -356,10 +308,10 @@ public class BuyInTests : IDisposable
     public void BaCayBackInKeepsMyCardsUnderCoversTillShown()
     {
         BaCayController table = Join<BaCayController>(4, "-100 s: i:0 b:3 s:an i:700 s:me i:500 s:binh i:200", "-88 b:0 b:0 b:8 b:3 b:11 b:13 b:28");
-        Until(() => table.cardGroup.coverCardList.Count == 3);
+        net.Until(() => table.cardGroup.coverCardList.Count == 3);
         Assert.Equal(new[] { 700, 500 }, new[] { table.chipGroup.getChipValueFromIndex(3), table.chipGroup.getChipValueFromIndex(0) });
         table.clickHienBai();
-        Recv(CMD.FLIP_3CAY);
-        Until(() => Faces(table.players[0]) == "11 13 28");
+        net.Recv(CMD.FLIP_3CAY, true);
+        net.Until(() => Faces(table.players[0]) == "11 13 28");
     }
 }

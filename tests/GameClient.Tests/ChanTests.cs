@@ -1,75 +1,26 @@
 using System;
-using System.Buffers.Binary;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the Chắn table (game 9) from the start, its server played by a TcpListener.
+// Issue 10: the Chắn table (game 9) from the start, its server played by StartTests.
 public class ChanTests : IDisposable
 {
-    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    NetworkStream server;
+    StartTests net = new StartTests();
     GameController gc;
 
     public ChanTests()
     {
-        NetworkUtil.GI().close();
-        Engine.Reset();
-        listener.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)listener.LocalEndpoint).Port;
+        gc = net.gc;
         InfoGame.Setting.ready = false;
         InfoGame.mainInfo.idPlayer = "me";
-        gc = Program.BuildScene();
-        Engine.RunFrame();
-        server = new NetworkStream(listener.AcceptSocket(), true) { ReadTimeout = 5000 };
-        Send(CMD.GAME_ID, (sbyte)9);
+        net.Send(CMD.GAME_ID, (sbyte)9);
     }
 
     public void Dispose()
     {
-        NetworkUtil.GI().close();
-        server.Dispose();
-        listener.Stop();
-    }
-
-    // a frame as the server writes it; an int[] is a byte count then a byte per card
-    void Send(sbyte cmd, params object[] fields)
-    {
-        Message m = new Message(cmd);
-        foreach (object f in fields)
-        {
-            if (f is sbyte) m.WriteByte((sbyte)f);
-            else if (f is bool) m.WriteBoolean((bool)f);
-            else if (f is short) m.WriteShort((short)f);
-            else if (f is int) m.WriteInt((int)f);
-            else if (f is sbyte[]) Array.ForEach((sbyte[])f, m.WriteByte);
-            else if (f is int[])
-            {
-                m.WriteByte((sbyte)((int[])f).Length);
-                foreach (int c in (int[])f) m.WriteByte((sbyte)c);
-            }
-            else m.WriteUTF((string)f);
-        }
-        byte[] frame = new byte[5 + m.getData().Length];
-        frame[0] = (byte)cmd;
-        BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(1), m.getData().Length);
-        m.getData().CopyTo(frame, 5);
-        server.Write(frame);
-    }
-
-    // skips the client's frames up to the first of that command
-    void Recv(sbyte cmd)
-    {
-        byte[] head = new byte[5];
-        do
-        {
-            server.ReadExactly(head);
-            server.ReadExactly(new byte[BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(1))]);
-        } while ((sbyte)head[0] != cmd);
+        net.Dispose();
     }
 
     // what the server sent so far reaches the client together, then frames run
@@ -82,7 +33,7 @@ public class ChanTests : IDisposable
     // a table of 4 where the master "an" sits at server seat 0 and I at seat 1
     void Join(bool playing)
     {
-        Send(CMD.JOIN_TABLE, (sbyte)4, (short)1, 100, (sbyte)0, "an", (sbyte)2, 20, playing, 1000, 100000,
+        net.Send(CMD.JOIN_TABLE, (sbyte)4, (short)1, 100, (sbyte)0, "an", (sbyte)2, 20, playing, 1000, 100000,
             "an", (sbyte)0, 7000, (sbyte)1, false, 7000, "An", "", "me", (sbyte)1, 50000, (sbyte)0, false, 50000, "Tôi", "");
     }
 
@@ -106,9 +57,9 @@ public class ChanTests : IDisposable
         Assert.Equal(table.players[3], table.getPlayer("an"));
         table.clickOnButton("CMD_READY");
         Assert.False(table.buttonSanSang.gameObject.activeSelf);
-        Recv(CMD.READY);
+        net.Recv(CMD.READY);
 
-        Send(CMD.START, 19, new sbyte[] { 62, 0, 96, 33, 68, 20, 4, 92, 61, 1, 16, 36, 64, 28, 8, 60, 24, 12, 32 }, (sbyte)2, "an", "me");
+        net.Send(CMD.START, 19, new sbyte[] { 62, 0, 96, 33, 68, 20, 4, 92, 61, 1, 16, 36, 64, 28, 8, 60, 24, 12, 32 }, (sbyte)2, "an", "me");
         Frames(4);
         Assert.Equal(("Chi chi|Nhị vạn|Nhị vạn|Nhị văn|Nhị văn|Nhị sách|Tam vạn|Tam văn|Tam sách|Tứ vạn|Ngũ vạn|Lục vạn|Thất vạn|Bát vạn" +
             "|Cửu vạn|Cửu văn|Cửu văn|Cửu văn|Cửu sách").Split('|'), Names(table, table.players[0].cardObjects));
@@ -129,19 +80,19 @@ public class ChanTests : IDisposable
             Assert.Equal(text, table.textThongBao.text);
             Assert.Equal(text, gc.dialogManager.getToast().textContain.text);
         };
-        Send(CMD.BOC_CAI_CHAN, (sbyte)23, "an", 97);
+        net.Send(CMD.BOC_CAI_CHAN, (sbyte)23, "an", 97);
         shows("an bốc cái Chi chi, nọc còn 23 lá");
-        Send(CMD.BAO_U_CHAN, (sbyte)1, "an", 5000);
+        net.Send(CMD.BAO_U_CHAN, (sbyte)1, "an", 5000);
         shows("an ù, thắng 5K Xu");
-        Send(CMD.BAO_U_CHAN, (sbyte)2, "me", 8000, "thiên ù");
+        net.Send(CMD.BAO_U_CHAN, (sbyte)2, "me", 8000, "thiên ù");
         shows("me ù thiên ù, thắng 8K Xu");
-        Send(CMD.BAO_U_CHAN, (sbyte)0, 0);
+        net.Send(CMD.BAO_U_CHAN, (sbyte)0, 0);
         shows("Không ai ù");
-        Send(CMD.LOI_CHAN, (sbyte)1, "me", "1.000 Xu");
+        net.Send(CMD.LOI_CHAN, (sbyte)1, "me", "1.000 Xu");
         shows("me bị bắt lỗi, phạt 1.000 Xu");
-        Send(CMD.GA_CHAN, (sbyte)1, 2000, (sbyte)2, "an", "me");
+        net.Send(CMD.GA_CHAN, (sbyte)1, 2000, (sbyte)2, "an", "me");
         shows("Gà 2K Xu: an, me");
-        Send(CMD.GA_CHAN, (sbyte)-1, 3000);
+        net.Send(CMD.GA_CHAN, (sbyte)-1, 3000);
         shows("Gà 3K Xu");
     }
 
@@ -151,11 +102,11 @@ public class ChanTests : IDisposable
     {
         Join(true);
         // dropped, dropped again, chíu, the chắn groups and the cạ groups of each player
-        Send(CMD.INFO_CARD_PLAYER_IN_TBL, "an", 15, (sbyte)2,
+        net.Send(CMD.INFO_CARD_PLAYER_IN_TBL, "an", 15, (sbyte)2,
             "an", new[] { 8, 12 }, new int[0], new[] { 16, 17, 18 }, (sbyte)1, new[] { 20, 21 }, (sbyte)1, new[] { 24, 56 },
             "me", new[] { 40 }, new[] { 44 }, new int[0], (sbyte)2, new[] { 60, 61 }, new[] { 64, 65 }, (sbyte)0,
             (sbyte)23, (sbyte)-1, (sbyte)0);
-        Send(CMD.INFO_ME, (sbyte)0, new[] { 97, 1, 0, 96 }, new[] { 40 }, new[] { 44 }, new int[0],
+        net.Send(CMD.INFO_ME, (sbyte)0, new[] { 97, 1, 0, 96 }, new[] { 40 }, new[] { 44 }, new int[0],
             (sbyte)2, new[] { 60, 61 }, new[] { 64, 65 }, (sbyte)0, "an", 15);
         Frames(1);
         ChanController table = Table();

@@ -1,18 +1,14 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: the Mậu binh table from the start, the server played on a socket.
+// Issue 8: the Mậu binh table from the start, the server played by StartTests.
 public class MauBinhTableTests : IDisposable
 {
-    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    NetworkStream server;
+    StartTests net = new StartTests();
     static int mark;
     MauBinhController table => (MauBinhController)GameController.Instance().screenManager.currentCasino;
     // me (seat 1 of 4) with an (0) and binh (3); my cards in the server's order: 333 44 (chi 1), 8-Q♠ (chi 2), AAA (chi 3): lủng
@@ -20,47 +16,20 @@ public class MauBinhTableTests : IDisposable
 
     public MauBinhTableTests()
     {
-        NetworkUtil.GI().close();
-        Engine.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "maubinh-tests");
-        listener.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)listener.LocalEndpoint).Port;
-        Program.BuildScene();
-        Engine.RunFrame();
-        server = new NetworkStream(listener.AcceptSocket(), true) { ReadTimeout = 5000 };
         InfoGame.mainInfo.idPlayer = "me";
         got(CMD.GAME_ID, (sbyte)3);
     }
 
     public void Dispose()
     {
-        NetworkUtil.GI().close();
-        server.Dispose();
-        listener.Stop();
-    }
-
-    void send(sbyte cmd, params object[] fields)
-    {
-        Message m = new Message(cmd);
-        foreach (object f in fields)
-        {
-            if (f is sbyte) m.WriteByte((sbyte)f);
-            else if (f is bool) m.WriteBoolean((bool)f);
-            else if (f is int) m.WriteInt((int)f);
-            else if (f is short) m.WriteShort((short)f);
-            else if (f is string) m.WriteUTF((string)f);
-            else foreach (int card in (int[])f) m.WriteByte((sbyte)card);
-        }
-        byte[] data = m.getData();
-        server.Write(new byte[] { (byte)cmd, 0, 0, (byte)(data.Length >> 8), (byte)data.Length }.Concat(data).ToArray());
+        net.Dispose();
     }
 
     // the messages sent so far reach the table: the unread-mail count that follows them shows when
     void got(sbyte cmd, params object[] fields)
     {
-        send(cmd, fields);
-        send(CMD.UNREAD_MESSAGE, ++mark);
+        net.Send(cmd, fields);
+        net.Send(CMD.UNREAD_MESSAGE, ++mark);
         for (int i = 0; i < 500 && InfoGame.alertInfo.numMess != mark; i++)
         {
             Thread.Sleep(5);
@@ -70,7 +39,7 @@ public class MauBinhTableTests : IDisposable
 
     void join(bool playing)
     {
-        send(CMD.JOIN_TABLE, (sbyte)4, (short)1, 100, (sbyte)0, "an", (sbyte)3, 20, playing, 1000, 100000,
+        net.Send(CMD.JOIN_TABLE, (sbyte)4, (short)1, 100, (sbyte)0, "an", (sbyte)3, 20, playing, 1000, 100000,
             "an", (sbyte)0, 7000, (sbyte)1, true, 7000, "An", "", "me", (sbyte)1, 50000, (sbyte)0, false, 50000, "Tôi", "",
             "binh", (sbyte)3, 9000, (sbyte)0, true, 9000, "Bình", "");
     }
@@ -78,21 +47,15 @@ public class MauBinhTableTests : IDisposable
     void start(sbyte time)
     {
         join(false);
-        got(CMD.START, 13, myCards, (sbyte)3, "an", "me", "binh", time);
+        got(CMD.START, 13, StartTests.Bytes(myCards), (sbyte)3, "an", "me", "binh", time);
         Engine.RunSeconds(2);
     }
 
     // the frame of my arrangement: its cards
     int[] sent()
     {
-        byte[] head = new byte[5];
-        while (true)
-        {
-            server.ReadExactly(head);
-            byte[] payload = new byte[head[4]];
-            server.ReadExactly(payload);
-            if ((sbyte)head[0] == CMD.FINAL_MAUBINH) return Enumerable.Range(0, payload[0]).Select(i => (int)payload[4 + 4 * i]).ToArray();
-        }
+        Message m = net.Recv(CMD.FINAL_MAUBINH);
+        return Enumerable.Range(0, m.ReadByte()).Select(i => m.ReadInt()).ToArray();
     }
 
     string[] chiTexts()
@@ -194,12 +157,12 @@ public class MauBinhTableTests : IDisposable
     public void CompareShowsLungEachChiWithItsMoneySapChiAndAWin()
     {
         start(60);
-        got(CMD.CARD_ALL_MAUBINH, 13, new[] { 9, 8, 7, 6, 5, 11, 24, 37, 14, 1, 26, 13, 0 });
+        got(CMD.CARD_ALL_MAUBINH, 13, StartTests.Bytes(9, 8, 7, 6, 5, 11, 24, 37, 14, 1, 26, 13, 0));
         Assert.Equal(new[] { "3. Xám chi cuối", "2. Cù lũ chi 2", "1. Thùng phá sảnh" }, chiTexts());
         Assert.False(table.sortCountDownText.gameObject.activeSelf);
         got(CMD.RANK_MAUBINH, (sbyte)5, (sbyte)3, "binh", -300, "an", 150, "me", 150);
-        got(CMD.RANK_MAUBINH, (sbyte)1, (sbyte)3, "me", (sbyte)8, 0, (sbyte)5, new[] { 9, 8, 7, 6, 5 },
-            "an", (sbyte)5, -100, (sbyte)5, new[] { 48, 46, 44, 42, 40 }, "binh", (sbyte)-1, -100, (sbyte)5, new[] { 33, 18, 17, 25, 12 });
+        got(CMD.RANK_MAUBINH, (sbyte)1, (sbyte)3, "me", (sbyte)8, 0, new[] { 9, 8, 7, 6, 5 },
+            "an", (sbyte)5, -100, new[] { 48, 46, 44, 42, 40 }, "binh", (sbyte)-1, -100, new[] { 33, 18, 17, 25, 12 });
         Engine.RunSeconds(1);
         Player an = table.getPlayer("an");
         Assert.Equal(new[] { 40, 42, 44, 46, 48 }, an.cardObjects.Skip(8).Select(o => o.GetComponent<CommonCard>().cardId));
@@ -217,8 +180,8 @@ public class MauBinhTableTests : IDisposable
     public void BackIntoAGameRebuildsTheTableAndMyHand()
     {
         join(true);
-        send(CMD.INFO_CARD_PLAYER_IN_TBL, "", 40, (sbyte)3, "an", false, "me", true, "binh", true);
-        got(CMD.INFO_ME, (sbyte)0, true, (sbyte)13, myCards);
+        net.Send(CMD.INFO_CARD_PLAYER_IN_TBL, "", 40, (sbyte)3, "an", false, "me", true, "binh", true);
+        got(CMD.INFO_ME, (sbyte)0, true, myCards);
         Engine.RunFrame();
         Assert.StartsWith("Thời gian xếp: 3", table.sortCountDownText.text);
         Assert.Equal(new[] { "3. Xám chi cuối", "2. Thùng phá sảnh chi 2", "1. Cù lũ" }, chiTexts());
@@ -232,8 +195,8 @@ public class MauBinhTableTests : IDisposable
     public void BackIntoAGameIHadFinishedOffersArrangingAgain()
     {
         join(true);
-        send(CMD.INFO_CARD_PLAYER_IN_TBL, "", 40, (sbyte)1, "me", false);
-        got(CMD.INFO_ME, (sbyte)0, false, (sbyte)13, myCards);
+        net.Send(CMD.INFO_CARD_PLAYER_IN_TBL, "", 40, (sbyte)1, "me", false);
+        got(CMD.INFO_ME, (sbyte)0, false, myCards);
         Assert.True(table.buttonXepLai.gameObject.activeSelf);
         Assert.False(table.buttonXepXong.gameObject.activeSelf);
     }

@@ -1,36 +1,23 @@
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 // Issue 11's jobs: the mini-games opened from the floating button of the started scene (Program.BuildScene);
-// the server's replies go through the real handler, the requests are read from a TcpListener.
+// the server's replies go through the real handler, the requests are read from StartTests' server.
 public class MiniGameTests : IDisposable
 {
-    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-    Socket socket;
+    StartTests net = new StartTests();
     GameController gc;
     DialogManager dm;
 
     public MiniGameTests()
     {
-        NetworkUtil.GI().close();
-        Engine.Reset();
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "minigame-tests");
-        listener.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)listener.LocalEndpoint).Port;
-        gc = Program.BuildScene();
+        gc = net.gc;
         dm = gc.dialogManager;
-        Engine.RunFrame();
-        socket = listener.AcceptSocket();
         InfoGame.mainInfo.money = 50000;
         InfoGame.mainInfo.soLuotQuay = 0;
         Sent();
@@ -38,9 +25,7 @@ public class MiniGameTests : IDisposable
 
     public void Dispose()
     {
-        NetworkUtil.GI().close();
-        socket.Close();
-        listener.Stop();
+        net.Dispose();
     }
 
     // The requests sent since the last call.
@@ -48,15 +33,7 @@ public class MiniGameTests : IDisposable
     {
         Thread.Sleep(100);
         List<Message> sent = new List<Message>();
-        using NetworkStream s = new NetworkStream(socket, false);
-        byte[] head = new byte[5];
-        while (socket.Available > 0)
-        {
-            s.ReadExactly(head);
-            byte[] payload = new byte[BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(1))];
-            s.ReadExactly(payload);
-            sent.Add(new Message((sbyte)head[0], payload));
-        }
+        while (net.server.DataAvailable) sent.Add(net.Next());
         return sent;
     }
 
@@ -65,33 +42,10 @@ public class MiniGameTests : IDisposable
         return Sent().Select(m => m.command).ToArray();
     }
 
-    void Reply(sbyte cmd, params object[] fields)
-    {
-        Message m = new Message(cmd);
-        foreach (object f in fields)
-        {
-            if (f is sbyte) m.WriteByte((sbyte)f);
-            else if (f is int) m.WriteInt((int)f);
-            else if (f is long) m.WriteLong((long)f);
-            else m.WriteUTF((string)f);
-        }
-        ProcessHandler.getInstance().processMessage(m);
-    }
-
-    static sbyte[] B(params int[] v)
-    {
-        return v.Select(x => (sbyte)x).ToArray();
-    }
-
     static T[] Rows<T>() where T : Component
     {
         Engine.RunFrame();
         return Engine.SceneObjects().Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
-    }
-
-    string Toast()
-    {
-        return dm.getToast().textContain.text;
     }
 
     [Fact]
@@ -103,7 +57,7 @@ public class MiniGameTests : IDisposable
         Assert.Equal(new[] { CMD.INFO_TX }, Ids());
         Engine.RunSeconds(2.1f);
         Assert.Equal(new[] { CMD.INFO_TX }, Ids());
-        Reply(CMD.INFO_TX, 0, 0, 120000, 80000, 12, 7, (sbyte)3, (sbyte)4, (sbyte)5, 25000, 0, (sbyte)3, (sbyte)1, (sbyte)0, (sbyte)2, 1234);
+        net.Reply(CMD.INFO_TX, 0, 0, 120000, 80000, 12, 7, (sbyte)3, (sbyte)4, (sbyte)5, 25000, 0, (sbyte)3, (sbyte)1, (sbyte)0, (sbyte)2, 1234);
         Engine.RunSeconds(1.6f);
         Assert.Equal("120.000 80.000 12 7 #1234", string.Join(" ", tx.textAllBetTai.text, tx.textAllBetXiu.text, tx.textSoNgTai.text, tx.textSoNgXiu.text, tx.textPhien.text));
         Assert.True(tx.textTimeBet.gameObject.activeSelf);
@@ -119,14 +73,14 @@ public class MiniGameTests : IDisposable
         tx.pickMoney.clickOK();
         Message rise = Sent().Single(m => m.command == CMD.RISE_TX);
         Assert.Equal(new[] { 1, 1500 }, new[] { rise.ReadInt(), rise.ReadInt() });
-        Reply(CMD.RISE_TX, (sbyte)1, (sbyte)1, 1500, 48500);
+        net.Reply(CMD.RISE_TX, (sbyte)1, (sbyte)1, 1500, 48500);
         Engine.RunSeconds(1.6f);
         Assert.Equal("1.500", tx.textMyBetTai.text);
         Assert.False(tx.pickMoney.gameObject.activeSelf);
-        Reply(CMD.RISE_TX, (sbyte)-1, "Hết thời gian đặt cược!");
-        Assert.Equal("Hết thời gian đặt cược!", Toast());
+        net.Reply(CMD.RISE_TX, (sbyte)-1, "Hết thời gian đặt cược!");
+        Assert.Equal("Hết thời gian đặt cược!", net.Toast());
 
-        Reply(CMD.MINI_GAME_FINISH, (sbyte)1, (sbyte)6, (sbyte)5, (sbyte)4, 121500, 80000, 13, 7);
+        net.Reply(CMD.MINI_GAME_FINISH, (sbyte)1, (sbyte)6, (sbyte)5, (sbyte)4, 121500, 80000, 13, 7);
         Assert.True(tx.xucXac.gameObject.activeSelf);
         Assert.Equal("xx04", tx.xucXac.imageXX3.sprite.name);
         Engine.RunSeconds(2.15f);
@@ -135,7 +89,7 @@ public class MiniGameTests : IDisposable
         HistoryItem row = Rows<HistoryItem>().Single();
         Assert.Equal("#1234 Tài 6-5-4 Tài 1.500", string.Join(" ", row.textPhien.text, row.textCuaDat.text, row.textKetQua.text, row.textDat.text));
 
-        Reply(CMD.START_MINI_GAME, 30000);
+        net.Reply(CMD.START_MINI_GAME, 30000);
         Assert.Equal("0", tx.textMyBetTai.text);
         tx.OnHide();
         Engine.RunFrame();
@@ -154,12 +108,12 @@ public class MiniGameTests : IDisposable
         pm.clickKeyboard("9");
         pm.clickKeyboard("9");
         pm.clickOK();
-        Assert.Equal("Không thể cược ít hơn 100 Xu trong 1 lượt cược!", Toast());
+        Assert.Equal("Không thể cược ít hơn 100 Xu trong 1 lượt cược!", net.Toast());
         for (int i = 0; i < 6; i++) pm.clickKeyboard("0");
         pm.clickKeyboard("0");
         Assert.Equal("99.999.999", tx.textButtonXiu.text);
         pm.clickOK();
-        Assert.Equal("Không thể cược nhiều hơn 2.000.000 Xu trong 1 lượt cược!", Toast());
+        Assert.Equal("Không thể cược nhiều hơn 2.000.000 Xu trong 1 lượt cược!", net.Toast());
         Sent();
         for (int i = 0; i < 4; i++) pm.clickKeyboard("Xóa");
         Assert.Equal("9.999", tx.textButtonXiu.text);
@@ -192,15 +146,15 @@ public class MiniGameTests : IDisposable
         Engine.RunFrame();
         mp.setTypeBet(1);
         Assert.Equal(new[] { CMD.INFO_MINI_POKER, CMD.INFO_MINI_POKER }, Ids());
-        Reply(CMD.INFO_MINI_POKER, (sbyte)3, 500000, 5000000, 25000000);
+        net.Reply(CMD.INFO_MINI_POKER, (sbyte)3, 500000, 5000000, 25000000);
         Engine.RunSeconds(1.6f);
         Assert.Equal("5.000.000", mp.textPot.text);
 
         mp.startSpin();
         Assert.Equal(new sbyte[] { 1 }, Sent().Single(m => m.command == CMD.START_MINI_POKER).getData().Select(b => (sbyte)b));
-        Reply(CMD.START_MINI_POKER, (sbyte)0, (sbyte)1, 777L, (sbyte)5, (sbyte)12, (sbyte)25, (sbyte)38, (sbyte)51, (sbyte)11, (sbyte)7, 4000, 46000, "");
+        net.Reply(CMD.START_MINI_POKER, (sbyte)0, (sbyte)1, 777L, (sbyte)5, (sbyte)12, (sbyte)25, (sbyte)38, (sbyte)51, (sbyte)11, (sbyte)7, 4000, 46000, "");
         mp.startSpin();
-        Assert.Equal("Vui lòng chờ quay hết ván!", Toast());
+        Assert.Equal("Vui lòng chờ quay hết ván!", net.Toast());
         Engine.RunSeconds(2.1f);
         Assert.Equal("cardall_1", mp.miniPokerCards.cells[0].image.sprite.name);
         Assert.Equal("+4.000 Xu", mp.textMoneyWin.text);
@@ -210,8 +164,8 @@ public class MiniGameTests : IDisposable
         HistoryMiniPokerItem row = Rows<HistoryMiniPokerItem>().Single();
         Assert.Equal("#777 1.000 2♠ 2♣ 2♦ 2♥ A♠ 4.000", string.Join(" ", row.textPhien.text, row.textMucCuoc.text, row.textKetQua.text, row.textNhan.text));
 
-        Reply(CMD.START_MINI_POKER, (sbyte)-1, "Bạn không đủ tiền!");
-        Assert.Equal("Bạn không đủ tiền!", Toast());
+        net.Reply(CMD.START_MINI_POKER, (sbyte)-1, "Bạn không đủ tiền!");
+        Assert.Equal("Bạn không đủ tiền!", net.Toast());
         Sent();
         mp.tgAuto.isOn = true;
         Engine.RunSeconds(4.1f);
@@ -224,17 +178,17 @@ public class MiniGameTests : IDisposable
         gc.miniGame.openTrungPhucSinh();
         TrungPhucSinh tps = dm.getTrungPhucSinh();
         Assert.Equal(new[] { CMD.INFO_SLOT }, Ids());
-        Reply(CMD.INFO_SLOT, (sbyte)3, 300000, 3000000, 15000000);
+        net.Reply(CMD.INFO_SLOT, (sbyte)3, 300000, 3000000, 15000000);
         Engine.RunSeconds(1.6f);
         Assert.Equal("300.000", tps.textPot.text);
-        Assert.Equal(B(0, 2, 1, 4), Spin(tps, d => { d.clickHuy(); Item(d, 1).onClick(); Item(d, 4).onClick(); }));
+        Assert.Equal(StartTests.Bytes(0, 2, 1, 4), Spin(tps, d => { d.clickHuy(); Item(d, 1).onClick(); Item(d, 4).onClick(); }));
         Assert.Equal("2", tps.textLine.text);
 
-        Reply(CMD.START_SLOT, (sbyte)0, (sbyte)0, 555L, (sbyte)3, (sbyte)5, (sbyte)1, (sbyte)2, (sbyte)3, (sbyte)4, (sbyte)5,
+        net.Reply(CMD.START_SLOT, (sbyte)0, (sbyte)0, 555L, (sbyte)3, (sbyte)5, (sbyte)1, (sbyte)2, (sbyte)3, (sbyte)4, (sbyte)5,
             (sbyte)5, (sbyte)1, (sbyte)1, (sbyte)1, (sbyte)1, (sbyte)1, (sbyte)5, (sbyte)2, (sbyte)3, (sbyte)4, (sbyte)5, (sbyte)6,
             (sbyte)2, (sbyte)1, (sbyte)4, (sbyte)3, 1200, 48800, "");
         tps.startSpin();
-        Assert.Equal("Vui lòng chờ quay hết ván!", Toast());
+        Assert.Equal("Vui lòng chờ quay hết ván!", net.Toast());
         Engine.RunSeconds(3.1f);
         Assert.Equal("2", tps.threeCells.cellEggs[0].images[0].sprite.name);
         Assert.Equal("2 5 +1.200 Xu", tps.textLineWin.text + " " + tps.textMoneyWin.text);
@@ -271,10 +225,10 @@ public class MiniGameTests : IDisposable
     {
         gc.miniGame.openTrungPhucSinh();
         TrungPhucSinh tps = dm.getTrungPhucSinh();
-        Assert.Equal(B(0, 10, 0, 2, 4, 6, 8, 10, 12, 14, 16, 18), Spin(tps, d => d.clickLe()));
-        Assert.Equal(B(0, 10, 1, 3, 5, 7, 9, 11, 13, 15, 17, 19), Spin(tps, d => d.clickChan()));
-        Assert.Equal(B(new[] { 0, 20 }.Concat(Enumerable.Range(0, 20)).ToArray()), Spin(tps, d => d.clickAll()));
-        Assert.Equal(B(0, 0), Spin(tps, d => d.clickHuy()));
+        Assert.Equal(StartTests.Bytes(0, 10, 0, 2, 4, 6, 8, 10, 12, 14, 16, 18), Spin(tps, d => d.clickLe()));
+        Assert.Equal(StartTests.Bytes(0, 10, 1, 3, 5, 7, 9, 11, 13, 15, 17, 19), Spin(tps, d => d.clickChan()));
+        Assert.Equal(StartTests.Bytes(new[] { 0, 20 }.Concat(Enumerable.Range(0, 20)).ToArray()), Spin(tps, d => d.clickAll()));
+        Assert.Equal(StartTests.Bytes(0, 0), Spin(tps, d => d.clickHuy()));
         Assert.Equal("0", tps.textLine.text);
     }
 
@@ -288,9 +242,9 @@ public class MiniGameTests : IDisposable
         Assert.Equal("2", gc.miniGame.textNumQS.text);
         qs.startSpin();
         qs.startSpin();
-        Assert.Equal("Xin chờ quay xong!", Toast());
+        Assert.Equal("Xin chờ quay xong!", net.Toast());
         Assert.Equal(new[] { CMD.START_VQMM }, Ids());
-        Reply(CMD.START_VQMM, (sbyte)0, (sbyte)3, "5.000 Xu", (sbyte)2, 5000);
+        net.Reply(CMD.START_VQMM, (sbyte)0, (sbyte)3, "5.000 Xu", (sbyte)2, 5000);
         Engine.RunSeconds(5.1f);
         Assert.Equal(75, qs.imageBackground.transform.localRotation.eulerAngles.z, 1);
         Assert.Equal("+5.000 Xu", qs.textMoneyWin.text);
@@ -298,11 +252,11 @@ public class MiniGameTests : IDisposable
         Engine.RunSeconds(1.6f);
 
         qs.startSpin();
-        Reply(CMD.START_VQMM, (sbyte)-1, "Bạn đã hết lượt quay!");
-        Assert.Equal("Bạn đã hết lượt quay!", Toast());
+        net.Reply(CMD.START_VQMM, (sbyte)-1, "Bạn đã hết lượt quay!");
+        Assert.Equal("Bạn đã hết lượt quay!", net.Toast());
         qs.startSpin();
         Assert.Equal(new[] { CMD.START_VQMM, CMD.START_VQMM }, Ids());
-        Reply(CMD.UPDATE_NUM_QS, (sbyte)3);
+        net.Reply(CMD.UPDATE_NUM_QS, (sbyte)3);
         Engine.RunFrame();
         Assert.Equal("3", gc.miniGame.textNumQS.text);
     }
@@ -314,20 +268,20 @@ public class MiniGameTests : IDisposable
         dm.getTaiXiu().clickBXH();
         Assert.True(waiting.activeSelf);
         Assert.Equal(new[] { CMD.TOP_TX }, Ids());
-        Reply(CMD.TOP_TX, (sbyte)2, "an", 900000, "binh", 500000);
+        net.Reply(CMD.TOP_TX, (sbyte)2, "an", 900000, "binh", 500000);
         Assert.False(waiting.activeSelf);
         Assert.Equal(new[] { "1 an 900.000 Xu", "2 binh 500.000 Xu" }, Rows<RankItem>().Select(r => r.textRank.text + " " + r.textName.text + " " + r.textMoney.text));
 
         dm.getMiniPoker().clickBXH();
         Assert.Equal(new[] { CMD.TOP_MINI_POKER }, Ids());
-        Reply(CMD.TOP_MINI_POKER, (sbyte)1, "an", 1000, 4000, "10:00", (sbyte)5, (sbyte)12, (sbyte)25, (sbyte)38, (sbyte)51, (sbyte)11);
+        net.Reply(CMD.TOP_MINI_POKER, (sbyte)1, "an", 1000, 4000, "10:00", (sbyte)5, (sbyte)12, (sbyte)25, (sbyte)38, (sbyte)51, (sbyte)11);
         RankMiniPokerItem mp = Rows<RankMiniPokerItem>().Single();
         Assert.Equal("an 2♠ 2♣ 2♦ 2♥ A♠", mp.textName.text + " " + mp.textCards.text);
         Assert.Empty(Rows<RankItem>());
 
         dm.getTrungPhucSinh().clickBXH();
         Assert.Equal(new[] { CMD.TOP_SLOT }, Ids());
-        Reply(CMD.TOP_SLOT, (sbyte)1, "binh", 2000, 90000, "09:00");
+        net.Reply(CMD.TOP_SLOT, (sbyte)1, "binh", 2000, 90000, "09:00");
         Assert.Equal("binh 90.000 Xu", Rows<RankTPSItem>().Single().textName.text + " " + Rows<RankTPSItem>().Single().textWin.text);
         Assert.True(dm.getDialogBXH().titleTrungPhucSinh.activeSelf);
     }

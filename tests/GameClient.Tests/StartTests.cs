@@ -38,19 +38,30 @@ public class StartTests : IDisposable
         listener.Stop();
     }
 
-    internal Message Recv(sbyte cmd)
+    // the next frame the client sends; when run, frames run till it comes
+    internal Message Next(bool run = false)
     {
-        byte[] head = new byte[5];
-        while (true)
+        for (int i = 0; run && i < 300 && !server.DataAvailable; i++)
         {
-            server.ReadExactly(head);
-            byte[] payload = new byte[BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(1))];
-            server.ReadExactly(payload);
-            if ((sbyte)head[0] == cmd) return new Message(cmd, payload);
+            Engine.RunFrame();
+            Thread.Sleep(5);
         }
+        byte[] head = new byte[5];
+        server.ReadExactly(head);
+        byte[] payload = new byte[BinaryPrimitives.ReadInt32BigEndian(head.AsSpan(1))];
+        server.ReadExactly(payload);
+        return new Message((sbyte)head[0], payload);
     }
 
-    internal void Send(sbyte cmd, params object[] fields)
+    // the client's frames skipped up to the first of that command
+    internal Message Recv(sbyte cmd, bool run = false)
+    {
+        Message m = Next(run);
+        return m.command == cmd ? m : Recv(cmd, run);
+    }
+
+    // the fields of a server message: an sbyte[] is its bytes, an int[] a byte count then a byte each
+    static Message Encode(sbyte cmd, object[] fields)
     {
         Message m = new Message(cmd);
         foreach (object f in fields)
@@ -59,12 +70,38 @@ public class StartTests : IDisposable
             else if (f is bool) m.WriteBoolean((bool)f);
             else if (f is short) m.WriteShort((short)f);
             else if (f is int) m.WriteInt((int)f);
+            else if (f is long) m.WriteLong((long)f);
+            else if (f is sbyte[]) Array.ForEach((sbyte[])f, m.WriteByte);
+            else if (f is int[])
+            {
+                m.WriteByte((sbyte)((int[])f).Length);
+                foreach (int c in (int[])f) m.WriteByte((sbyte)c);
+            }
             else m.WriteUTF((string)f);
         }
+        return m;
+    }
+
+    // numbers (cards) written one byte each
+    internal static sbyte[] Bytes(params int[] v)
+    {
+        return v.Select(x => (sbyte)x).ToArray();
+    }
+
+    // a server message written to the client
+    internal void Send(sbyte cmd, params object[] fields)
+    {
+        byte[] data = Encode(cmd, fields).getData();
         byte[] head = new byte[5];
         head[0] = (byte)cmd;
-        BinaryPrimitives.WriteInt32BigEndian(head.AsSpan(1), m.getData().Length);
-        server.Write(head.Concat(m.getData()).ToArray());
+        BinaryPrimitives.WriteInt32BigEndian(head.AsSpan(1), data.Length);
+        server.Write(head.Concat(data).ToArray());
+    }
+
+    // a server message handled at once, as the frame loop hands it on
+    internal void Reply(sbyte cmd, params object[] fields)
+    {
+        ProcessHandler.getInstance().processMessage(Encode(cmd, fields));
     }
 
     internal void Until(Func<bool> done)
