@@ -126,7 +126,7 @@ public class BuyInTests : IDisposable
     {
         PokerController table = Join<PokerController>(8);
         Deal("11 24", "84 s:an s:binh i:300");
-        net.Until(() => Faces(table.players[0]) == "11 24" && Faces(table.players[3]) == "? ?");
+        net.Until(() => Faces(table.players[0]) == "11 24" && Faces(table.players[3]) == "? ?" && table.chipGroup.getChipValueFromIndex(2) != 0);
         Assert.Equal(new[] { 100, 200 }, new[] { table.chipGroup.getChipValueFromIndex(3), table.chipGroup.getChipValueFromIndex(2) });
         Send("85 i:3 b:10 b:23 b:36");
         net.Until(() => Shown(table).Contains("type_culu"));
@@ -141,7 +141,7 @@ public class BuyInTests : IDisposable
     {
         XiToController table = Join<XiToController>(2);
         Deal("11 24", "82 b:10");
-        net.Until(() => Faces(table.players[0]) == "11 24");
+        net.Until(() => Faces(table.players[0]) == "11 24" && Cards(table.players[0])[1].eventFunction != null);
         Assert.Equal(100, table.chipGroup.getChipValueFromIndex(2));
         Cards(table.players[0])[1].OnClick();
         Assert.Equal(24, net.Recv(CMD.FIRE_CARD, true).ReadInt());
