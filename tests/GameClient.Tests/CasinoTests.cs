@@ -9,9 +9,10 @@ public class CasinoTests
         Engine.Reset();
         Res.IP = "127.0.0.1";
         Res.PORT = 1;
-        Program.BuildScene().gameID = gameID;
+        GameController gc = Program.BuildScene();
+        gc.gameID = gameID;
         InfoGame.mainInfo.idPlayer = "me";
-        T table = Object.Instantiate(CasinoPrefab.Make(typeof(T))).GetComponent<T>();
+        T table = Object.Instantiate(gc.screenManager.prefabStages[(int)ScreenManager.StateGame.PHOM + gameID]).GetComponent<T>();
         Engine.RunFrame();
         table.OnJoinTableSuccess(new TableInfo
         {

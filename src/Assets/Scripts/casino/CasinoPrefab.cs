@@ -4,11 +4,11 @@ using UnityEngine.UI;
 
 // For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types; this adds
 // the seats and buttons per table, the prefabs its GameObject fields take, each seat's CommonPlayer (with its timer
-// and chat parts), the PlayerState layer that Player finds by its tag, and the buttons' labels and toggles, and drops
-// the game controller and table that the code finds or sets itself.
+// and chat parts), the PlayerState layer that Player finds by its tag, and the buttons' labels and toggles. The start's
+// Complete then drops the game controller and table that the code finds or sets itself.
 public static class CasinoPrefab
 {
-    public static GameObject Make(System.Type type)
+    static CasinoPrefab()
     {
         foreach (string table in new[] { "XiTo", "BaCay", "Lieng", "Joker17", "Poker" })
         {
@@ -20,10 +20,12 @@ public static class CasinoPrefab
         Engine.arrayLengths["HasBuyInCasino.raiseButtons"] = 4;
         Engine.arrayLengths["BaCayController.baCayBetButton"] = 4;
         Engine.arrayLengths["MauBinhController.allChiText"] = 3;
+    }
+
+    public static GameObject Make(System.Type type)
+    {
         GameObject prefab = Engine.Prefab(type);
         CasinoController casino = prefab.GetComponent<CasinoController>();
-        casino.gameController.transform.SetParent(null);
-        casino.gameController = null;
         add(prefab.transform, Engine.Prefab(typeof(Transform))).name = "PlayerState";
         // the seats round a 1280x720 screen (the deck in the middle, below): me at the bottom and the others counterclockwise,
         // each seat's cards on it, mine running from its left
@@ -63,8 +65,6 @@ public static class CasinoPrefab
             buyIn.chipGroup.chipPrefab = Engine.Prefab<Chip>();
             add(buyIn.chipGroup.pot.transform, buyIn.chipGroup.potMoneyText.gameObject);
             if (casino is Joker17Controller) buyIn.myCardMargin = buyIn.showDownMargin = 50f; // its layout is the prefab's
-            buyIn.chipGroup.casino.transform.SetParent(null);
-            buyIn.chipGroup.casino = null;
             foreach (Button button in buyIn.raiseButtons)
             {
                 add(button.transform, Engine.Prefab<Text>());
@@ -90,10 +90,10 @@ public static class CasinoPrefab
             mauBinh.binhLungText.transform.SetParent(mauBinh.chiTextGroup.transform, false);
             mauBinh.binhLungText.AddComponent<Text>().text = "Binh lủng";
         }
-        if (casino is SamController)
+        SamController sam = casino as SamController;
+        if (sam != null)
         {
-            ((SamController)casino).baoSamIcon.gameObject.AddComponent<Button>();
-            SamController sam = (SamController)casino;
+            sam.baoSamIcon.gameObject.AddComponent<Button>();
             foreach (Component hidden in new Component[] { sam.buttonBaoSam, sam.buttonHuyBaoSam, sam.baoSamIcon, sam.baoSamCountdown })
             {
                 hidden.gameObject.SetActive(false);
