@@ -45,7 +45,7 @@ public class ChanTests : IDisposable
     static string[] Names(ChanController table, System.Collections.Generic.IEnumerable<GameObject> cards)
     {
         return cards.Where(o => o.activeSelf).Select(o => o.GetComponent<CommonCard>()).Where(c => c.faceState == "up")
-            .Select(c => new Card(table.gameID, c.cardId).name2).ToArray();
+            .Select(c => CardPool.Get(table.gameID, c.cardId).name2).ToArray();
     }
 
     [Fact]

@@ -30,9 +30,16 @@ public class GameIDMap
             "Chọn mức cược rồi quay; các hàng trứng giống nhau mang về tiền thưởng theo bảng thưởng."),
     };
 
+    static GameIDMap()
+    {
+        for (int i = 0; i < games.Length; i++)
+        {
+            games[i].stateGame = ScreenManager.StateGame.PHOM + i;
+        }
+    }
+
     public static GameData Get(int gameID)
     {
-        games[gameID].stateGame = ScreenManager.StateGame.PHOM + gameID;
         return games[gameID];
     }
 }

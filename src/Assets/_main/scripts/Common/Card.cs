@@ -12,7 +12,8 @@ public class Card
     {
         this.gameID = gameID;
         this.cardId = cardId;
-        bool chan = GameIDMap.Get(gameID).cardType == 2;
+        int cardType = GameIDMap.Get(gameID).cardType;
+        bool chan = cardType == 2;
         if (cardId >= (chan ? 100 : 52))
         {
             //99: a hidden card
@@ -24,7 +25,7 @@ public class Card
             setChan();
             return;
         }
-        value = cardId % 13 + (GameIDMap.Get(gameID).cardType == 0 ? 1 : 3);
+        value = cardId % 13 + (cardType == 0 ? 1 : 3);
         sumTotalValue = value + LogicUtility.suitModifier[getTypeInt()];
         //Sâm has no suit order
         sumValue = gameID == 6 ? value : sumTotalValue;

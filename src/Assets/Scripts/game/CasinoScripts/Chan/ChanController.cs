@@ -9,7 +9,7 @@ public class ChanController : HasMasterCasino
 
     public void onBocCaiChan(sbyte length, string nick, int card)
     {
-        showText(nick + " bốc cái " + new Card(gameID, card).name2 + ", nọc còn " + length + " lá");
+        showText(nick + " bốc cái " + CardPool.Get(gameID, card).name2 + ", nọc còn " + length + " lá");
     }
 
     public void onBaoUChan(sbyte status, string name, int m)
