@@ -1,9 +1,6 @@
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -102,45 +99,31 @@ public class NetworkTests
     [Fact]
     public void NetworkUtilSendsFramesAndHandsRepliesOverOnAFrame()
     {
-        Engine.Reset();
+        using StartTests net = new StartTests();
         Recorder rec = listen();
-        NetworkUtil.GI().registerHandler(ProcessHandler.getInstance());
-        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)server.LocalEndpoint).Port;
-
-        NetworkUtil.GI().connect(SendData.getMessageInfoGame(40, 100));
-        using TcpClient client = server.AcceptTcpClient();
-        NetworkStream s = client.GetStream();
+        NetworkUtil.GI().send(SendData.getMessageInfoGame(40, 100));
         byte[] frame = new byte[13];
-        s.ReadExactly(frame);
+        net.server.ReadExactly(frame);
         Assert.Equal(new byte[] { (byte)CMD.INFO_GAME, 0, 0, 0, 8, 0, 0, 0, 40, 0, 0, 0, 100 }, frame);
 
-        s.Write(new byte[] { (byte)CMD.LOGIN_FAIL, 0, 0, 0, 9, 0, 0, 0, 3, 0, 3, (byte)'s', (byte)'a', (byte)'i' });
+        net.Send(CMD.LOGIN_FAIL, 3, "sai");
         Thread.Sleep(300);
         Assert.Empty(rec.calls);
         Engine.RunFrame();
         Assert.Equal("onLoginFail", rec.calls[0].name);
         Assert.Equal(new object[] { 3, "sai" }, rec.calls[0].args);
 
-        client.Close();
+        net.server.Close();
         Thread.Sleep(300);
         Engine.RunFrame();
         Assert.Equal("onDisConnect", rec.calls[1].name);
-        server.Stop();
     }
 
     [Fact]
     public void AConnectionThatCannotOpenReportsConnectionFail()
     {
+        new StartTests().Dispose(); // its port is closed now
         Recorder rec = listen();
-        NetworkUtil.GI().registerHandler(ProcessHandler.getInstance());
-        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-        closed.Start();
-        Res.IP = "127.0.0.1";
-        Res.PORT = ((IPEndPoint)closed.LocalEndpoint).Port;
-        closed.Stop();
         NetworkUtil.GI().connect(new Message(CMD.LOGIN));
         Assert.Equal("onConnectionFail", rec.calls[0].name);
     }

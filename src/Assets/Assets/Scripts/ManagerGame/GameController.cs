@@ -38,6 +38,7 @@ public class GameController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        NetworkUtil.GI().update();
         backButtonHandle();
     }
 

@@ -7,7 +7,7 @@ using System.Threading;
 using UnityEngine;
 
 // The connection to the game server. A frame is the command id (1 byte), the payload length (int, big-endian), the payload.
-// A background thread reads frames into a queue; each frame of the loop hands them to the registered handler.
+// A background thread reads frames into a queue; each frame GameController hands them to the registered handler.
 public class NetworkUtil
 {
     static NetworkUtil instance = new NetworkUtil();
@@ -17,12 +17,6 @@ public class NetworkUtil
     public bool hold; // set while a stage loads: the messages after the one that opened it wait for it
 
     public static NetworkUtil GI() { return instance; }
-
-    NetworkUtil()
-    {
-        Engine.onFrame += update;
-        Engine.onReset += () => { hold = false; queue.Clear(); };
-    }
 
     public void registerHandler(MessageHandler handler) { this.handler = handler; }
 
@@ -60,6 +54,8 @@ public class NetworkUtil
     {
         TcpClient c = Interlocked.Exchange(ref client, null);
         if (c != null) c.Close();
+        hold = false;
+        queue.Clear();
     }
 
     void run(TcpClient c)
@@ -84,7 +80,8 @@ public class NetworkUtil
         }
     }
 
-    void update()
+    // called each frame by GameController.Update
+    public void update()
     {
         Message m;
         while (!hold && queue.TryDequeue(out m))
