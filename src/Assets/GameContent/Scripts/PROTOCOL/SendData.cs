@@ -11,20 +11,19 @@ public class SendData
 
     static void write(Message m, object f)
     {
-        switch (f)
+        if (f is string) m.WriteUTF((string)f);
+        else if (f is int) m.WriteInt((int)f);
+        else if (f is short) m.WriteShort((short)f);
+        else if (f is sbyte) m.WriteByte((sbyte)f);
+        else if (f is int[])
         {
-            case string s: m.WriteUTF(s); break;
-            case int i: m.WriteInt(i); break;
-            case short h: m.WriteShort(h); break;
-            case sbyte b: m.WriteByte(b); break;
-            case int[] a:
-                m.WriteByte((sbyte)a.Length);
-                foreach (int i in a) m.WriteInt(i);
-                break;
-            case sbyte[] a:
-                m.WriteByte((sbyte)a.Length);
-                foreach (sbyte b in a) m.WriteByte(b);
-                break;
+            m.WriteByte((sbyte)((int[])f).Length);
+            foreach (int i in (int[])f) m.WriteInt(i);
+        }
+        else if (f is sbyte[])
+        {
+            m.WriteByte((sbyte)((sbyte[])f).Length);
+            foreach (sbyte b in (sbyte[])f) m.WriteByte(b);
         }
     }
 

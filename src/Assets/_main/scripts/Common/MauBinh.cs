@@ -1,4 +1,3 @@
-using System.Numerics;
 //Mậu binh: 13 cards, indices 0-2 are chi 3 (3 cards), 3-7 chi 2 and 8-12 chi 1; chi 1 >= chi 2 >= chi 3 or the hand is "lủng"
 public class MauBinh
 {
@@ -43,23 +42,23 @@ public class MauBinh
         int[] score = new int[all + 1];
         for (int mask = 0; mask <= all; mask++)
         {
-            int count = BitOperations.PopCount((uint)mask);
+            int count = countCards(mask);
             if (count == 3 || count == 5) score[mask] = PokerXito.getScore(PokerXito.pick(hand, mask));
         }
-        (int, int, int) bestKey = (-1, 0, 0);
-        int best1 = 0, best2 = 0;
+        int best1 = 0, best2 = 0, bestScore1 = -1, bestScore2 = 0, bestScore3 = 0;
         for (int m1 = 0; m1 <= all; m1++)
         {
-            if (BitOperations.PopCount((uint)m1) != 5) continue;
+            if (countCards(m1) != 5) continue;
             int rest = all ^ m1;
             for (int m2 = rest; m2 > 0; m2 = (m2 - 1) & rest)
             {
                 int m3 = rest ^ m2;
-                if (BitOperations.PopCount((uint)m2) != 5 || score[m1] < score[m2] || score[m2] < score[m3]) continue;
-                (int, int, int) key = (score[m1], score[m2], score[m3]);
-                if (key.CompareTo(bestKey) > 0)
+                if (countCards(m2) != 5 || score[m1] < score[m2] || score[m2] < score[m3]) continue;
+                if (score[m1] != bestScore1 ? score[m1] > bestScore1 : score[m2] != bestScore2 ? score[m2] > bestScore2 : score[m3] > bestScore3)
                 {
-                    bestKey = key;
+                    bestScore1 = score[m1];
+                    bestScore2 = score[m2];
+                    bestScore3 = score[m3];
                     best1 = m1;
                     best2 = m2;
                 }
@@ -69,6 +68,14 @@ public class MauBinh
         result.addCards(PokerXito.pick(hand, best2));
         result.addCards(PokerXito.pick(hand, best1));
         return sortHand(result, null);
+    }
+
+    //How many cards a mask picks
+    private static int countCards(int mask)
+    {
+        int count = 0;
+        for (; mask != 0; mask &= mask - 1) count++;
+        return count;
     }
 
     //The cards in the server's order (the table reversed them on arrival)
