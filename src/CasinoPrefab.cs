@@ -2,26 +2,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types; this adds
-// the seats and buttons per table, the prefabs its GameObject fields take, each seat's CommonPlayer (with its timer
+// For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types (as many seats and
+// buttons as BuildScene names); this places the seats and adds the prefabs its GameObject fields take, each seat's CommonPlayer (with its timer
 // and chat parts), the PlayerState layer that Player finds by its tag, and the buttons' labels and toggles. The start's
 // Complete then drops the game controller and table that the code finds or sets itself.
 public static class CasinoPrefab
 {
-    static CasinoPrefab()
-    {
-        foreach (string table in new[] { "XiTo", "BaCay", "Lieng", "Joker17", "Poker" })
-        {
-            Engine.arrayLengths[table + "Controller.players"] = 9;
-        }
-        Engine.arrayLengths["CasinoController.players"] = 4;
-        Engine.arrayLengths["CasinoController.cardTransform"] = 4;
-        Engine.arrayLengths["CasinoController.cardNumbers"] = 4;
-        Engine.arrayLengths["HasBuyInCasino.raiseButtons"] = 4;
-        Engine.arrayLengths["BaCayController.baCayBetButton"] = 4;
-        Engine.arrayLengths["MauBinhController.allChiText"] = 3;
-    }
-
     public static GameObject Make(System.Type type)
     {
         GameObject prefab = Engine.Prefab(type);
@@ -38,6 +24,8 @@ public static class CasinoPrefab
         {
             casino.cardTransform[i].position = casino.cardNumbers[i].position = casino.players[i].transform.position + new Vector3(i == 0 ? -250 : 0, 0);
         }
+        // where my seat stands while playing: Mậu binh moves it left of my three rows of cards
+        casino.myPlayerPositionPlaying.position = casino.players[0].transform.position + new Vector3(casino is MauBinhController ? -180 : 0, 0);
         foreach (Player player in casino.players)
         {
             CommonPlayer common = add(player.transform, Engine.Prefab<CommonPlayer>()).GetComponent<CommonPlayer>();
@@ -64,7 +52,12 @@ public static class CasinoPrefab
         {
             buyIn.chipGroup.chipPrefab = Engine.Prefab<Chip>();
             add(buyIn.chipGroup.pot.transform, buyIn.chipGroup.potMoneyText.gameObject);
-            if (casino is Joker17Controller) buyIn.myCardMargin = buyIn.showDownMargin = 50f; // its layout is the prefab's
+            if (casino is Joker17Controller)
+            {
+                // its layout is the prefab's: my five cards centred on my seat
+                buyIn.myCardMargin = buyIn.showDownMargin = 50f;
+                buyIn.myPlayerCardPosition = casino.players[0].transform.position + new Vector3(-buyIn.myCardMargin * 2, 0);
+            }
             foreach (Button button in buyIn.raiseButtons)
             {
                 add(button.transform, Engine.Prefab<Text>());

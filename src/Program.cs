@@ -84,6 +84,16 @@ public static class Program
             Engine.arrayLengths[tab] = 3;
         }
         Engine.arrayLengths["DialogEvent.eventButtons"] = Engine.arrayLengths["MiniPokerCards.cells"] = Engine.arrayLengths["ThreeCells.cellEggs"] = 5;
+        // the tables: the buy-in games seat nine, the others four
+        foreach (string table in new[] { "XiTo", "BaCay", "Lieng", "Joker17", "Poker" })
+        {
+            Engine.arrayLengths[table + "Controller.players"] = 9;
+        }
+        foreach (string part in new[] { "CasinoController.players", "CasinoController.cardTransform", "CasinoController.cardNumbers", "HasBuyInCasino.raiseButtons", "BaCayController.baCayBetButton" })
+        {
+            Engine.arrayLengths[part] = 4;
+        }
+        Engine.arrayLengths["MauBinhController.allChiText"] = 3;
         GameController gc = Object.Instantiate(Prefab(typeof(GameController))).GetComponent<GameController>();
         gc.miniGame.textNumQS.transform.SetParent(gc.miniGame.imageBKGNum.transform, false);
         GameObject login = Prefab(typeof(LoginController));

@@ -229,6 +229,7 @@ public class BuyInTests : IDisposable
         Joker17Controller table = Join<Joker17Controller>(7);
         Deal("0 13 6 33 47", "86 b:10");
         net.Until(() => table.countDownStart.gameObject.activeInHierarchy && Faces(table.players[0]) == "0 13 6 33 47");
+        Assert.Equal(640, table.players[0].cardObjects.Average(o => o.transform.position.x), 1); // centred on my seat
         Assert.Equal("-|-|-|-", Labels(table));
         Send("87 b:1 b:5 b:0 b:13 b:26 b:6 b:19");
         net.Until(() => Shown(table).Contains("type_culu"));
@@ -280,9 +281,8 @@ public class BuyInTests : IDisposable
         Send("32 s:binh i:3 b:8 b:9 b:10");
         Send("33 b:3 s:an b:1 i:300 s:binh b:1 i:200 s:me b:3 i:-400");
         Send("69 b:1 s:me i:45000 i:4600");
-        net.Until(() => Faces(table.players[2]) == "8 9 10" && table.players[3].commonPlayer.winEffect.gameObject.activeSelf);
+        net.Until(() => Faces(table.players[2]) == "8 9 10" && table.players[3].commonPlayer.winEffect.gameObject.activeSelf && Shown(table).Contains("- 400 Xu"));
         Assert.Contains("SẢNH", Shown(table));
-        Assert.Contains("- 400 Xu", Shown(table));
         net.Until(() => !Engine.SceneObjects().Any(o => o.GetComponent<Chip>() != null));
         Assert.False(table.chipGroup.pot.activeSelf);
         Assert.Equal("-|-|-|-", Labels(table));

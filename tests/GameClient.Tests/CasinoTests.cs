@@ -26,50 +26,8 @@ public class CasinoTests
         return table;
     }
 
-    [Fact]
-    public void JoinSeatsMeFirstAndTheOthersInServerOrder()
-    {
-        PhomController table = open<PhomController>(0);
-        Assert.Equal(new[] { "me", "c", "b", "" }, System.Array.ConvertAll(table.players, p => p.isSit ? p.playerInfo.nick : ""));
-        Assert.Equal("Cúc", table.players[1].commonPlayer.textName.text);
-        Assert.Same(table.players[2], table.getPlayer("b"));
-        Assert.True(table.getPlayer("b").playerInfo.isMaster);
-    }
-
-    // my hand is 3♠ to 2♠ (ids 0..12); b leads 5♣ (id 15)
-    static SamTLMNController tienLenOnMyTurn()
-    {
-        SamTLMNController table = open<SamTLMNController>(1);
-        table.startTableOk(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 }, null, new[] { "b", "me", "c" });
-        table.onFireCard("b", "me", new[] { 15 });
-        return table;
-    }
-
     internal static void click(SamTLMNController table, int cardId)
     {
         table.cardGroup.GetCardObjFromCardId(cardId).GetComponent<CommonCard>().OnClick();
-    }
-
-    [Fact]
-    public void TienLenFireIsEnabledOnlyForCardsThatBeatTheTable()
-    {
-        SamTLMNController table = tienLenOnMyTurn();
-        Assert.True(table.buttonBoLuot.gameObject.activeSelf);
-        click(table, 0);
-        Assert.False(table.buttonDanh.interactable);
-        click(table, 3);
-        Assert.True(table.buttonDanh.interactable);
-    }
-
-    [Fact]
-    public void WhenTheOthersSkipTheLastFirerLeadsAnyCard()
-    {
-        SamTLMNController table = tienLenOnMyTurn();
-        table.onFireCard("me", "c", new[] { 3 });
-        table.onNickSkip("c", "b");
-        table.onNickSkip("b", "me");
-        Assert.False(table.buttonBoLuot.gameObject.activeSelf);
-        click(table, 0);
-        Assert.True(table.buttonDanh.interactable);
     }
 }

@@ -64,6 +64,7 @@ public class ChanTests : IDisposable
         Assert.Equal(("Chi chi|Nhị vạn|Nhị vạn|Nhị văn|Nhị văn|Nhị sách|Tam vạn|Tam văn|Tam sách|Tứ vạn|Ngũ vạn|Lục vạn|Thất vạn|Bát vạn" +
             "|Cửu vạn|Cửu văn|Cửu văn|Cửu văn|Cửu sách").Split('|'), Names(table, table.players[0].cardObjects));
         Assert.Equal("cardall_chan8", table.players[0].cardObjects[3].GetComponent<CommonCard>().spriteCard.sprite.name);
+        Assert.InRange(table.players[0].cardObjects.Max(o => o.transform.position.x) + table.CARD_SIZE["bigWidth"] / 2, 0, 1280);
         Assert.Equal(19, table.players[3].cardObjects.Count);
         Assert.Empty(Names(table, table.players[3].cardObjects));
     }
@@ -77,15 +78,14 @@ public class ChanTests : IDisposable
         Action<string> shows = text =>
         {
             Frames(0.1f);
-            Assert.Equal(text, table.textThongBao.text);
             Assert.Equal(text, gc.dialogManager.getToast().textContain.text);
         };
         net.Send(CMD.BOC_CAI_CHAN, (sbyte)23, "an", 97);
         shows("an bốc cái Chi chi, nọc còn 23 lá");
         net.Send(CMD.BAO_U_CHAN, (sbyte)1, "an", 5000);
         shows("an ù, thắng 5K Xu");
-        net.Send(CMD.BAO_U_CHAN, (sbyte)2, "me", 8000, "thiên ù");
-        shows("me ù thiên ù, thắng 8K Xu");
+        net.Send(CMD.BAO_U_CHAN, (sbyte)2, "me", 5100, "thiên ù");
+        shows("me ù thiên ù, thắng 5,1K Xu");
         net.Send(CMD.BAO_U_CHAN, (sbyte)0, 0);
         shows("Không ai ù");
         net.Send(CMD.LOI_CHAN, (sbyte)1, "me", "1.000 Xu");

@@ -100,6 +100,7 @@ public class MauBinhTableTests : IDisposable
         Assert.Equal(myCards.Reverse(), table.playerHand.toIdArray());
         Assert.All(myCards, id => Assert.Equal("up", card(id).faceState));
         Assert.Equal(13, table.getPlayer("binh").cardObjects.Count(o => o.GetComponent<CommonCard>().faceState == "down"));
+        Assert.All(table.players[0].cardObjects, o => Assert.InRange(o.transform.position.y - table.CARD_SIZE["bigHeight"] / 2, 0, 720));
         Assert.True(table.buttonXepXong.gameObject.activeSelf && table.buttonTuDongXep.gameObject.activeSelf);
     }
 
@@ -197,6 +198,8 @@ public class MauBinhTableTests : IDisposable
         join(true);
         net.Send(CMD.INFO_CARD_PLAYER_IN_TBL, "", 40, (sbyte)1, "me", false);
         got(CMD.INFO_ME, (sbyte)0, false, myCards);
+        Assert.Equal(13, table.players[0].cardObjects.Count);
+        Assert.Equal(new[] { "xepxong" }, images());
         Assert.True(table.buttonXepLai.gameObject.activeSelf);
         Assert.False(table.buttonXepXong.gameObject.activeSelf);
     }

@@ -217,12 +217,12 @@ public class StartTests : IDisposable
     }
 
     // Table rows: id, status, players, lock, stake, money needed, max money, seats.
-    void SendTables(sbyte cmd, params int[] stakes)
+    void SendTables(sbyte cmd, sbyte players, params int[] stakes)
     {
         object[] fields = new object[] { stakes.Length };
         for (int i = 0; i < stakes.Length; i++)
         {
-            fields = fields.Concat(new object[] { (short)(i + 1), (sbyte)1, (sbyte)1, (sbyte)0, stakes[i], stakes[i] * 10, stakes[i] * 100, (sbyte)4 }).ToArray();
+            fields = fields.Concat(new object[] { (short)(i + 1), (sbyte)1, players, (sbyte)0, stakes[i], stakes[i] * 10, stakes[i] * 100, (sbyte)4 }).ToArray();
         }
         Send(cmd, fields);
     }
@@ -237,15 +237,18 @@ public class StartTests : IDisposable
     {
         LogIn();
         Send(CMD.GAME_ID, (sbyte)1);
-        SendTables(CMD.JOIN_ROOM, 100, 1000, 10000);
+        SendTables(CMD.JOIN_ROOM, 1, 100, 1000, 10000);
         Until(() => Rows().Length == 2);
         RoomController room = gc.screenManager.room;
         Assert.Equal(ScreenManager.StateGame.ROOM, gc.screenManager.stateGame);
         room.dropDown.value = 2;
         room.onMucCuocChange();
         Recv(CMD.UPDATE_ROOM);
-        SendTables(CMD.UPDATE_ROOM, 100, 1000, 10000);
+        SendTables(CMD.UPDATE_ROOM, 1, 100, 1000, 10000);
         Until(() => Rows().Length == 1 && Rows()[0].tableItem.money == 1000);
+        // three empty tables of a kind show as two
+        SendTables(CMD.UPDATE_ROOM, 0, 1000, 1000, 1000);
+        Until(() => Rows().Length == 2 && Rows().All(t => t.tableItem.nUser == 0));
         room.playNow();
         Recv(CMD.AUTO_JOIN_TABLE);
     }
@@ -255,7 +258,7 @@ public class StartTests : IDisposable
     {
         LogIn();
         Send(CMD.GAME_ID, (sbyte)8);
-        SendTables(CMD.JOIN_ROOM, 100, 1000);
+        SendTables(CMD.JOIN_ROOM, 1, 100, 1000);
         Until(() => Rows().Length == 2);
         Rows()[0].clickTable();
         Assert.True(gc.dialogManager.getDialogRutTien().isShowing);

@@ -23,7 +23,7 @@ public class FormatUtil
     {
         string[] units = { "", "K", "M", "B" };
         int unit = 0;
-        double value = money;
+        decimal value = money;
         while (Math.Abs(value) >= 1000 && unit < units.Length - 1)
         {
             value /= 1000;

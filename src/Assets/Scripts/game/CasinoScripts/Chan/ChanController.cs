@@ -1,11 +1,14 @@
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
-// Chắn (game 9): the server's table events are shown in the table's text
+// Chắn (game 9): the server's table events are shown in a toast
 public class ChanController : HasMasterCasino
 {
-    public Text textThongBao;
+    public override void initCasino()
+    {
+        base.initCasino();
+        cardMargin = CARD_SIZE["bigWidth"] * 0.5f; // my 19 cards fit on the screen
+    }
 
     public void onBocCaiChan(sbyte length, string nick, int card)
     {
@@ -34,8 +37,7 @@ public class ChanController : HasMasterCasino
 
     public void showText(string text)
     {
-        textThongBao.text = text;
-        if (gameController != null) gameController.dialogManager.getToast().OnShow(text);
+        gameController.dialogManager.getToast().OnShow(text);
     }
 
     // my hand sorted so that a chắn's cards sit side by side
@@ -71,12 +73,19 @@ public class ChanController : HasMasterCasino
     // a row each for the dropped, the second dropped, the chíu, the chắn and the cạ cards, going away from the player's place
     void showTableCards(Player player, int[] drop, int[] drop2, int[] chiu, int[][] chan, int[][] ca)
     {
-        int[][] rows = { drop, drop2, chiu, chan.SelectMany(c => c).ToArray(), ca.SelectMany(c => c).ToArray() };
+        int[][] rows = { drop, drop2, chiu, join(chan), join(ca) };
         Vector3 pos = cardTransform[player.pos].position;
         float rowHeight = (player.pos == 0 ? 1 : -1) * CARD_SIZE["boardHeight"];
         for (int i = 0; i < rows.Length; i++)
         {
             cardGroup.UpdateTableCard(rows[i], null, Vector2.zero, new Vector2(pos.x, pos.y + (i + 1) * rowHeight), 0, 0, 0.6f);
         }
+    }
+
+    static int[] join(int[][] groups)
+    {
+        List<int> cards = new List<int>();
+        foreach (int[] group in groups) cards.AddRange(group);
+        return cards.ToArray();
     }
 }

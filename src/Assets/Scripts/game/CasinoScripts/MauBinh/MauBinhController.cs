@@ -120,6 +120,7 @@ public class MauBinhController : CasinoController
         {
             string playerName = playingName[nameIndex];
             Player player = getPlayer(playerName);
+            if (player.isMyPlayer()) continue; // my hand and its state come with onInfoMe
             PlayerInfoTable playerInfoTable = data.playerInfo[nameIndex];
             setPlayerSortState(player, playerInfoTable.isDangXep);
 
