@@ -2,10 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types (as many seats and
-// buttons as BuildScene names); this places the seats and adds the prefabs its GameObject fields take, each seat's CommonPlayer (with its timer
-// and chat parts), the PlayerState layer that Player finds by its tag, and the buttons' labels and toggles. The start's
-// Complete then drops the game controller and table that the code finds or sets itself.
+// For the start: a table prefab as Unity's asset holds it. Engine.Prefab fills the fields from the types, with as many
+// seats and buttons as BuildScene names; this places the seats and adds the prefabs its GameObject fields take, each
+// seat's CommonPlayer (with its timer and chat parts), the PlayerState layer that Player finds by its tag, and the
+// buttons' labels and toggles. The start's Complete then drops the game controller and table that the code finds or sets itself.
 public static class CasinoPrefab
 {
     public static GameObject Make(System.Type type)
