@@ -22,6 +22,8 @@ public static class Program
             else if (args[i] == "--port") Res.PORT = int.Parse(args[i + 1]);
             else if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
         }
+        // the saved settings hold the password: a new data folder is its user's alone
+        if (!OperatingSystem.IsWindows()) System.IO.Directory.CreateDirectory(Application.persistentDataPath, System.IO.UnixFileMode.UserRead | System.IO.UnixFileMode.UserWrite | System.IO.UnixFileMode.UserExecute);
         BuildScene();
         BlockingCollection<string> lines = new BlockingCollection<string>();
         new Thread(() =>
@@ -234,7 +236,7 @@ public static class Program
         else if (held is Toggle) ((Toggle)held).isOn = bool.Parse(value);
         else if (held is Slider) ((Slider)held).value = float.Parse(value, CultureInfo.InvariantCulture);
         else if (held is Dropdown) ((Dropdown)held).value = int.Parse(value);
-        else f.SetValue(c, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+        else f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
     }
 
     static void Call(string name, string[] args)

@@ -67,6 +67,10 @@ namespace UnityEngine
         public string text => "";
         public string error => "no network in the engine stand-in";
         public Texture2D texture { get; } = new Texture2D();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class WWWForm

@@ -51,7 +51,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath = System.IO.Path.GetTempPath();
+        public static string persistentDataPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameClient");
 
         public static void OpenURL(string url)
         {

@@ -117,6 +117,11 @@ namespace UnityEngine.UI
             options.AddRange(list);
         }
 
+        public void SetValueWithoutNotify(int input)
+        {
+            value = Math.Max(0, Math.Min(input, options.Count - 1));
+        }
+
         public class OptionData
         {
             public string text;

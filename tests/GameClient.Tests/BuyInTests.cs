@@ -289,6 +289,18 @@ public class BuyInTests : IDisposable
         Assert.True(table.buttonRutTien.gameObject.activeSelf);
     }
 
+    [Fact]
+    public void WithNoChipsInThePotTheWinnersCardsRiseStillTilted()
+    {
+        PokerController table = Join<PokerController>(8);
+        Deal("11 24");
+        net.Until(() => Faces(table.players[0]) == "11 24");
+        Send("33 b:3 s:an b:2 i:-100 s:binh b:3 i:-200 s:me b:1 i:300");
+        net.Until(() => Cards(table.players[0]).All(c => c.selected));
+        Engine.RunSeconds(1);
+        Assert.Equal(new[] { 20f, 345f }, Cards(table.players[0]).Select(c => (float)System.Math.Round(c.transform.eulerAngles.z)));
+    }
+
     // the game in progress comes with the join, in the same read
     [Fact]
     public void BackInAGameRebuildsCardsBetsPotAndTurn()

@@ -152,6 +152,12 @@ public class MauBinhTableTests : IDisposable
         Assert.StartsWith("3. Đôi", chiTexts()[0]);
         table.clickXepXong(true);
         Assert.Contains(0, sent().Take(5));
+        // arranging again and letting the count-down run out sends the hand by itself
+        got(CMD.FINAL_MAUBINH, "me");
+        table.clickXepLai();
+        table.onStartSortCountDown(1);
+        Engine.RunFrame();
+        Assert.Equal(13, sent().Length);
     }
 
     [Fact]

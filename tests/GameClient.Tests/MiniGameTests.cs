@@ -299,5 +299,7 @@ public class MiniGameTests : IDisposable
         dm.getTrungPhucSinh().clickLuatChoi();
         Assert.Equal(GameIDMap.Get(12).luatchoi, rules.textLuatChoi.text);
         Assert.True(rules.ruleTPS1.gameObject.activeSelf);
+        dm.getTrungPhucSinh().clickLuatChoi();
+        Assert.True(rules.ruleTPS1.gameObject.activeSelf);
     }
 }

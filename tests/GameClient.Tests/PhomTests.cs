@@ -244,6 +244,18 @@ public class PhomTests : IDisposable
         confirm.onClickButtonOK();
         Message accept = start.Recv(CMD.ACCEPT_INVITE);
         Assert.Equal("0 1 5 -1", accept.ReadByte() + " " + accept.ReadShort() + " " + accept.ReadShort() + " " + accept.ReadInt());
+        Assert.True(start.gc.dialogManager.getDialogWaiting().gameObject.activeSelf);
+        // a buy-in table's invitation asks how much to bring
+        InfoGame.mainInfo.money = 50000;
+        start.Send(CMD.INVITE, "dung", (sbyte)8, (short)1, (short)6, 100, 1000, 100000);
+        start.Until(() => confirm.isShowing);
+        confirm.onClickButtonOK();
+        DialogRutTien buyIn = start.gc.dialogManager.getDialogRutTien();
+        Assert.True(buyIn.isShowing);
+        buyIn.moneySlider.value = 2000;
+        buyIn.OnClickRutTien();
+        accept = start.Recv(CMD.ACCEPT_INVITE);
+        Assert.Equal("8 1 6 2000", accept.ReadByte() + " " + accept.ReadShort() + " " + accept.ReadShort() + " " + accept.ReadInt());
     }
 
     [Fact]

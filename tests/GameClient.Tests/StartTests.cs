@@ -246,6 +246,7 @@ public class StartTests : IDisposable
         Recv(CMD.UPDATE_ROOM);
         SendTables(CMD.UPDATE_ROOM, 1, 100, 1000, 10000);
         Until(() => Rows().Length == 1 && Rows()[0].tableItem.money == 1000);
+        Assert.Equal(2, room.dropDown.value);
         // three empty tables of a kind show as two
         SendTables(CMD.UPDATE_ROOM, 0, 1000, 1000, 1000);
         Until(() => Rows().Length == 2 && Rows().All(t => t.tableItem.nUser == 0));

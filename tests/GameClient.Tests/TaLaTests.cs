@@ -33,6 +33,13 @@ public class TaLaTests
     }
 
     [Fact]
+    public void AnEatenCardInNoPhomLeavesTheHandWhole()
+    {
+        Assert.Equal(6, TaLa.sortPlayerHand(H("5T 5B 5C 9B 12C 1R"), Ids("5T 9B")).Count);
+        Assert.Equal(LogicUtility.RES_CODE.TALA_CARD_NOT_IN_ANY_TAKEN_MATCH, TaLa.checkCardUseable(CardPool.Get(0, "1R"), Ids("5T 9B 7R"), new[] { H("5T 5B 5C"), null, H("7R 8R 9R") }));
+    }
+
+    [Fact]
     public void CardIsTakableOnlyWithoutBreakingAnEatenPhom()
     {
         Hand hand = H("7B 5T 9C 8T 7T 3C 8R 7R 5B");

@@ -61,6 +61,10 @@ public class GiftItem : MonoBehaviour {
 		yield return null;
 		WWW www = new WWW (url);
 		yield return www;
-		image.overrideSprite = Sprite.Create(www.texture , new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0));
+		if (string.IsNullOrEmpty(www.error)) {
+			Texture2D texture = www.texture;
+			image.overrideSprite = Sprite.Create(texture , new Rect(0,0,texture.width,texture.height),new Vector2(0,0));
+		}
+		www.Dispose();
 	}
 }

@@ -209,8 +209,8 @@ public class TaLa
             memory[i] = 0;
         }
 
-        List<Hand> finalResultMatchs = null;
-        Hand finalTrashHand = new Hand(0);
+        List<Hand> finalResultMatchs = new List<Hand>();
+        Hand finalTrashHand = new Hand(0, playerHand);
         int finalFaceValue = 969;
         int finalFaceValueWin = 969;
         bool perfectWin = false;
@@ -798,7 +798,7 @@ public class TaLa
             case 3: {
                     for (int i = 0, iCount = winCardsMatch.Length; i < iCount; i++)
                     {
-                        if (winCardsMatch[i].IndexOf(card) != -1) {
+                        if (winCardsMatch[i] != null && winCardsMatch[i].IndexOf(card) != -1) {
                             return LogicUtility.RES_CODE.FAILED_TALA_TAKEN_CARD;
                         }
                     }

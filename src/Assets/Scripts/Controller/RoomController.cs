@@ -127,6 +127,7 @@ public class RoomController : StageController
         }
         dropDown.ClearOptions();
         dropDown.AddOptions(dropDowns);
+        dropDown.SetValueWithoutNotify(mucCuocs.IndexOf(mucCuoc));
     }
 
     public void onMucCuocChange()

@@ -532,7 +532,7 @@ public class SamTLMN {
 							else if (cardValue == lastSum+1)
 							{
 								int val = cardValue+1;
-								ChosenHand straightCards = liftStraightCards(val,chosenHand);
+								ChosenHand straightCards = liftStraightCards(val,playerHand);
 								chosenHand.addCards(straightCards);
 							}
 							else

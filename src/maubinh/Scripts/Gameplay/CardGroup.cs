@@ -140,6 +140,7 @@ public class CardGroup : MonoBehaviour
                 {
                     onHandChanged();
                 }
+                mauBinhSelectCardObj2 = null;
             }
             SetCardPosition(cardObj.gameObject, cardObj.originalPosition, 0, 0, true, true, 0.1f);
             BringCardsToFront(playerHand);
@@ -789,7 +790,7 @@ public class CardGroup : MonoBehaviour
             x -= delta * Mathf.Sin(angle / 180 * Mathf.PI) * RATIO;
             y += delta * Mathf.Cos(angle / 180 * Mathf.PI) * RATIO;
         }
-        SetCardPosition(cardObj, new Vector2(x, y), 0, 0, false, true, .1f, true, () =>
+        SetCardPosition(cardObj, new Vector2(x, y), 0, angle, false, true, .1f, true, () =>
         {
             commonCardObj.cardToggling = false;
         });

@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
             float timeLeft = (float)(DateTime.Now - timeReceiveTurn).TotalMilliseconds / 1000f;
             if (timeLeft < duration)
             {
-                if(isMyPlayer() && timeLeft / this.timerTurnTable > 0.75f && GameController.Instance())   
+                if(isMyPlayer() && (timeLeft + this.timerTurnTable - duration) / this.timerTurnTable > 0.75f && GameController.Instance())   
                 {
                     GameController.Instance().audioManager.startIfNotPlaying(AudioManager.AUDIO_TYPE.COUNT_DOWN);
                 }
@@ -193,7 +193,7 @@ public class Player : MonoBehaviour
     {
         if (currentStateImage != null && currentStateImage.gameObject != null)
         {
-            Destroy(currentStateImage);
+            Destroy(currentStateImage.gameObject);
         }
     }
 

@@ -34,7 +34,7 @@ public class DialogDoiMK : MyDialogs
             GameController.Instance().dialogManager.getToast().OnShow("Mật khẩu mới và nhập lại mật khẩu mới phải giống nhau!");
             return;
         }
-        GameController.Instance().dialogManager.getDialogWaiting().OnHide();
+        GameController.Instance().dialogManager.getDialogWaiting().OnShow();
         SendData.changePass(oldPass, newPass);
     }
 

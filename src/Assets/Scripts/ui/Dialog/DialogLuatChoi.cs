@@ -64,16 +64,16 @@ public class DialogLuatChoi : MyDialogs
 
     public void SetFocus(int gameID)
     {
-        ruleMiniPoker.gameObject.SetActive(false);
-        ruleTPS1.gameObject.SetActive(false);
-        ruleTPS2.gameObject.SetActive(false);
-       
         currentGameID = gameID;
         Button buttonLuatChoi = listButtonLuatChoi[gameID];
         if (currentButton != null && currentButton == buttonLuatChoi)
         {
             return;
         }
+        ruleMiniPoker.gameObject.SetActive(false);
+        ruleTPS1.gameObject.SetActive(false);
+        ruleTPS2.gameObject.SetActive(false);
+       
         if (currentButton != null) {
             currentButton.interactable = true;
         }

@@ -72,7 +72,7 @@ public class DialogDoiThuong : MyDialogs
     public void clickDoiThuong()
     {
         int tongCong = temp.price + temp.reqMoney;
-        if (InfoGame.mainInfo.money <= tongCong)
+        if (InfoGame.mainInfo.money < tongCong)
         {
             GameController.Instance().dialogManager.getDialogConfirm().OnShow("Bạn cần phải có ít nhất " + FormatUtil.formatMoneyDetail(tongCong) + " để đổi lấy phần quà này");
         }
@@ -148,7 +148,12 @@ public class DialogDoiThuong : MyDialogs
         yield return null;
 		WWW www = new WWW(url);
 		yield return www;
-		image.overrideSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+		if (string.IsNullOrEmpty(www.error))
+		{
+			Texture2D texture = www.texture;
+			image.overrideSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+		}
+		www.Dispose();
     }
 
     GiftItem getGiftItem(GiftInfo giftInfo)

@@ -498,8 +498,15 @@ public class ListernerServer : IChatListener
                         SendData.onAcceptInviteFriend(gameid, roomid, tblid, -1);
                         gameConTroller.dialogManager.getDialogWaiting().OnShow();
                     }
-                    
-                    gameConTroller.dialogManager.getDialogWaiting().OnHide();
+                    else
+                    {
+                        gameConTroller.dialogManager.getDialogWaiting().OnHide();
+                        gameConTroller.dialogManager.getDialogRutTien().OnShow(minMoney, maxMoney, (int money) =>
+                        {
+                            gameConTroller.dialogManager.getDialogWaiting().OnShow();
+                            SendData.onAcceptInviteFriend(gameid, roomid, tblid, money);
+                        });
+                    }
                 });
 
             gameConTroller.dialogManager.getDialogConfirm().setType(1);

@@ -106,9 +106,10 @@ public class ChipGroup : MonoBehaviour {
             return;
         }
         int oldValue = chip.value;
-        int totalValue = chip.value = oldValue + value;
+        int totalValue = oldValue + value;
         int type = getTypeFromValue(totalValue);
         chip.reOpen(totalValue, type);
+        chip.value = totalValue;
         maxChipValue = Mathf.Max(maxChipValue, totalValue);
     }
 
@@ -140,7 +141,7 @@ public class ChipGroup : MonoBehaviour {
 
     public void sendChipToWinners(int[] winnerArray, TweenCallback callback = null){
         setPotValue(0);
-        int length = potChipArray.Count;
+        int length = winnerArray == null || winnerArray.Length == 0 ? 0 : potChipArray.Count;
         int winnerTotalTurn;
         if(winnerArray == null || winnerArray.Length == 0){
             winnerTotalTurn = 1;
@@ -152,6 +153,9 @@ public class ChipGroup : MonoBehaviour {
         int remain = length - remainTurn;
 
         potChipArray.Sort((a, b) => b.coinType - a.coinType);
+        if(turnEach == 0 && callback != null){
+            callback();
+        }
 
         for (int i = 0; i < winnerTotalTurn; i++)
         {

@@ -383,6 +383,7 @@ public class MauBinhController : CasinoController
     {
         Player myPlayer = players[0];
 
+        hasSendCard = false;
         enableButtonsOnTurn(false);
         setPlayerSortState(myPlayer, true);
         setMyPlayerCardPosition(false);
@@ -532,7 +533,7 @@ public class MauBinhController : CasinoController
 
             if (canResort)
             {
-                text.color = new Color(0, 255, 180);
+                text.color = new Color(0, 1, 180 / 255f);
                 //+ Show ten chi
                 if (cIndex == 1) handText += " chi 2";
                 if (cIndex == 0) handText = "3. Xám chi cuối";
