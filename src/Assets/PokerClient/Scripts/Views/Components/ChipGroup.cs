@@ -141,10 +141,11 @@ public class ChipGroup : MonoBehaviour {
 
     public void sendChipToWinners(int[] winnerArray, TweenCallback callback = null){
         setPotValue(0);
-        int length = winnerArray == null || winnerArray.Length == 0 ? 0 : potChipArray.Count;
+        int length = potChipArray.Count;
         int winnerTotalTurn;
         if(winnerArray == null || winnerArray.Length == 0){
             winnerTotalTurn = 1;
+            length = 0;
         }else{
             winnerTotalTurn = winnerArray.Length;
         }
