@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 12's jobs from the start: the server's replies go through ProcessHandler, the requests are read from StartTests' server.
+// The account dialogs from the start: the server's replies go through ProcessHandler, the requests are read from StartTests' server.
 public class AccountDialogTests : IDisposable
 {
     StartTests net = new StartTests();

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9's jobs: the buy-in tables from the start (Program.BuildScene) against StartTests' server.
+// The buy-in tables from the start (Program.BuildScene) against StartTests' server.
 public class BuyInTests : IDisposable
 {
     StartTests net = new StartTests();

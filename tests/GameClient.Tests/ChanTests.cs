@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Issue 10: the Chắn table (game 9) from the start, its server played by StartTests.
+// The Chắn table (game 9) from the start, its server played by StartTests.
 public class ChanTests : IDisposable
 {
     StartTests net = new StartTests();

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: the Mậu binh table from the start, the server played by StartTests.
+// The Mậu binh table from the start, the server played by StartTests.
 public class MauBinhTableTests : IDisposable
 {
     StartTests net = new StartTests();

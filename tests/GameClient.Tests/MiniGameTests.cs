@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 11's jobs: the mini-games opened from the floating button of the started scene (Program.BuildScene);
+// The mini-games opened from the floating button of the started scene (Program.BuildScene);
 // the server's replies go through the real handler, the requests are read from StartTests' server.
 public class MiniGameTests : IDisposable
 {

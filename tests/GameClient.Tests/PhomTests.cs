@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6's jobs: the Phỏm table and what every table shares, from the start against StartTests' server.
+// The Phỏm table and what every table shares, from the start against StartTests' server.
 public class PhomTests : IDisposable
 {
     StartTests start = new StartTests();

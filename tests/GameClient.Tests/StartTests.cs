@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5's jobs, each from the start (Program.BuildScene) against a server played by a TcpListener.
+// Login, register, the lobby and joining a table, each from the start (Program.BuildScene) against a server played by a TcpListener.
 public class StartTests : IDisposable
 {
     TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

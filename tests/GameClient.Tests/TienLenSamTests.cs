@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 7's jobs: the Tiến lên (1) and Sâm (6) tables from the start, the server played over the real network.
+// The Tiến lên (1) and Sâm (6) tables from the start, the server played over the real network.
 public class TienLenSamTests : IDisposable
 {
     StartTests net = new StartTests();
