@@ -54,7 +54,7 @@ public class Table : MonoBehaviour
         {
             return;
         }
-        if ((int)this.tableItem.maxUser == (int)this.tableItem.nUser)
+        if (this.tableItem.maxUser == this.tableItem.nUser)
         {
             this.bar.overrideSprite = Resources.Load<Sprite>(SpritePath.BAR_TABLE2);
         }
@@ -62,8 +62,8 @@ public class Table : MonoBehaviour
         {
             this.bar.overrideSprite = Resources.Load<Sprite>(SpritePath.BAR_TABLE1);
         }
-        this.textNguoiChoi.text = string.Concat(this.tableItem.nUser, "/", this.tableItem.maxUser);
-        this.barRectTransform.sizeDelta = new Vector2((float)(int)(265 * this.tableItem.nUser / this.tableItem.maxUser), 31f);
+        this.textNguoiChoi.text = this.tableItem.nUser + "/" + this.tableItem.maxUser;
+        this.barRectTransform.sizeDelta = new Vector2(265 * this.tableItem.nUser / this.tableItem.maxUser, 31f);
         if (this.tableItem.nUser == 0)
         {
             this.bar.gameObject.SetActive(false);
@@ -76,14 +76,14 @@ public class Table : MonoBehaviour
 
     public void clickTable()
     {
-        List<int> nums = new List<int>()
+        List<int> buyInGames = new List<int>()
         {
             8,
             5,
-            2,
+            Res.XITO,
             7
         };
-        if (nums.IndexOf(GameController.Instance().gameID) == -1)
+        if (buyInGames.IndexOf(GameController.Instance().gameID) == -1)
         {
             GameController.Instance().dialogManager.getDialogWaiting().OnShow();
             SendData.onJoinTable(InfoGame.mainInfo.idPlayer, this.tableItem.id, string.Empty, -1);
@@ -97,7 +97,7 @@ public class Table : MonoBehaviour
         }
         else
         {
-            GameController.Instance().dialogManager.getDialogConfirm().OnShow("Số tiền của bạn không đủ để vào bàn, vui lòng nạp thêm!", new DialogConfirm.CallBack(() => GameController.Instance().dialogManager.getDialogNapTien().OnShow()));
+            GameController.Instance().dialogManager.getDialogConfirm().OnShow("Số tiền của bạn không đủ để vào bàn, vui lòng nạp thêm!", () => GameController.Instance().dialogManager.getDialogNapTien().OnShow());
         }
     }
 }

@@ -18,7 +18,6 @@ public class TextEffCustom : TextEff
         this.text.text = _text;
         this.text.transform.localScale = Vector3.zero;
         ShortcutExtensions.DOScale(this.text.transform, Vector3.one, 0.3f);
-        Tweener tweener = ShortcutExtensions46.DOFade(this.text, 0f, 0.5f).SetDelay<Tweener>(3f);
-        tweener.OnComplete<Tweener>(() => UnityEngine.Object.Destroy(base.gameObject));
+        ShortcutExtensions46.DOFade(this.text, 0f, 0.5f).SetDelay<Tweener>(3f).OnComplete<Tweener>(() => UnityEngine.Object.Destroy(base.gameObject));
     }
 }

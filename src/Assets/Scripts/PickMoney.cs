@@ -59,14 +59,12 @@ public class PickMoney : MonoBehaviour {
 
 	public void clickKeyboard(string value){
 		if (!value.Equals ("Xóa")) {
-			string text = currentMoney + value;
-			currentMoney = int.Parse (text);
+			currentMoney = int.Parse (currentMoney + value);
 		} else {
 			if (currentMoney < 10) {
 				currentMoney = 0;
 			} else {
-				string text = (currentMoney + "").Substring (0, (currentMoney + "").Length - 1);
-				currentMoney = int.Parse(text);
+				currentMoney = int.Parse((currentMoney + "").Substring (0, (currentMoney + "").Length - 1));
 			}
 		}
 

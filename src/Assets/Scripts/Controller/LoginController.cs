@@ -47,7 +47,7 @@ public class LoginController : StageController
     public void doLoginFB(string token)
     {
         gameController.dialogManager.getDialogWaiting().OnShow();
-        Message msg = new Message(-1);
+        Message msg = new Message(CMD.FACEBOOK_LOGIN);
         try
         {
             msg.writer().WriteUTF(token);
@@ -147,7 +147,7 @@ public class LoginController : StageController
         Preference.getInstance().dataGame.userName = username;
         Preference.getInstance().dataGame.passWord = password;
         Preference.getInstance().saveData();
-        Message mess = new Message(0);
+        Message mess = new Message(CMD.LOGIN);
         try
         {
             mess.writer().WriteUTF(username);

@@ -46,12 +46,12 @@ public class RoomController : StageController
             {
                 continue;
             }
-            GameObject item = (GameObject)Instantiate(prefabTable);
+            GameObject item = Instantiate(prefabTable);
             item.transform.SetParent(content.transform, false);
 
-            Table isp = item.GetComponent<Table>();
-            isp.setInfo(mListTable[i]);
-            this.listTable.Add(isp);
+            Table table = item.GetComponent<Table>();
+            table.setInfo(mListTable[i]);
+            this.listTable.Add(table);
         }
     }
 

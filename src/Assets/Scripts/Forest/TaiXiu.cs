@@ -41,10 +41,10 @@ public class TaiXiu : MyDialogs
         imageDot = new Image[20];
         for (int i = 0; i < 20; i++)
         {
-            GameObject tmp = new GameObject("dot");
-            tmp.AddComponent<Image>();
-            tmp.transform.SetParent(dotParent.transform);
-            imageDot[i] = tmp.GetComponent<Image>();
+            GameObject dot = new GameObject("dot");
+            dot.AddComponent<Image>();
+            dot.transform.SetParent(dotParent.transform);
+            imageDot[i] = dot.GetComponent<Image>();
             imageDot[i].overrideSprite = Resources.Load<Sprite>(SpritePath.TX_DOT_TAI);
             imageDot[i].SetNativeSize();
             imageDot[i].transform.localScale = Vector3.one;

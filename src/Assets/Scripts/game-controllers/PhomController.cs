@@ -218,9 +218,9 @@ public class PhomController : HasMasterCasino
     enableButtonsOnTurn();
   }
 
-  public void onEatCardSuccess(string from, string to, int card) {
-    Player toP = getPlayer(from);
-    Player fromP = getPlayer(to);
+  public void onEatCardSuccess(string eater, string eatenFrom, int card) {
+    Player toP = getPlayer(eater);
+    Player fromP = getPlayer(eatenFrom);
     bool isPlayerMe = toP.isMyPlayer();
     isHasGetCard = true;
     Hand playerWinHand = playerWinCards[toP.pos];
@@ -257,10 +257,10 @@ public class PhomController : HasMasterCasino
     // Add cardObject
     Hand tableCardHand = tableHand[player.pos];
     if(player.isMyPlayer()) {
-      Card cardPlayerID = playerHand.getCard(card[0]);
-      playerHand.removeCard(cardPlayerID);
-      cardGroup.EnableCardEvents(new Hand(gameID, cardPlayerID.cardId), false);
-      tableCardHand.addCard(cardPlayerID);
+      Card firedCard = playerHand.getCard(card[0]);
+      playerHand.removeCard(firedCard);
+      cardGroup.EnableCardEvents(new Hand(gameID, firedCard.cardId), false);
+      tableCardHand.addCard(firedCard);
       setPlayerCardPosition();
     } else {
       tableCardHand.addCard(card[0]);
@@ -317,9 +317,9 @@ public class PhomController : HasMasterCasino
   }
 
   #region Card action failed
-  public void dropPhomFailed(string readUTF) {
+  public void dropPhomFailed(string reason) {
     if(gameController != null)
-    gameController.dialogManager.getToast().OnShow(readUTF);
+    gameController.dialogManager.getToast().OnShow(reason);
     enableButtonsOnTurn();
   }
   public override void onFireCardFail() {
@@ -607,25 +607,25 @@ public class PhomController : HasMasterCasino
       Debug.Log("CLICKED ON CARD: " + card.name + " --- " + card.cardToggling + " --- " + isSelected);
       if(card.cardToggling) { return; }
       if(currentPlayerState == "CMD_EAT_CARD") { return; }
-      int cardIndex = card.cardId;
-      int index2 = selectingCards.IndexOf(cardIndex);
+      int cardId = card.cardId;
+      int selectedIndex = selectingCards.IndexOf(cardId);
       switch(currentPlayerState) {
         case "CMD_DROP_PHOM":
         case "CMD_GUI_CARD":
         case "CMD_U":
-          if(index2 == -1) {
+          if(selectedIndex == -1) {
             cardGroup.SelectCard(cardGameObj, 30f);
-            selectingCards.Add(cardIndex);
+            selectingCards.Add(cardId);
           } else {
             cardGroup.UnselectCard(cardGameObj, 30f);
-            selectingCards.Remove(cardIndex);
+            selectingCards.Remove(cardId);
           }
           break;
         default:
           unselectAllCards();
-          if(index2 == -1) {
+          if(selectedIndex == -1) {
             cardGroup.SelectCard(cardGameObj, 30f);
-            selectingCards.Add(cardIndex);
+            selectingCards.Add(cardId);
           }
           break;
       }

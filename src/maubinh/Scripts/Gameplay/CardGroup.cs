@@ -384,7 +384,7 @@ public class CardGroup : MonoBehaviour
         Tweener tweener = commonCardObj.moveTween = cardObj.transform.DOMove(new Vector3(position.x, position.y, 1), tweenTime).SetDelay(timeDelay);
         if (angle != cardObj.transform.eulerAngles.z)
         {
-            Tweener tweener2 = commonCardObj.rotateTween = cardObj.transform.DORotate(new Vector3(0, 0, angle), tweenTime).SetDelay(timeDelay);
+            commonCardObj.rotateTween = cardObj.transform.DORotate(new Vector3(0, 0, angle), tweenTime).SetDelay(timeDelay);
         }
         if (!toggleCardVisible)
         {

@@ -593,7 +593,7 @@ public class MauBinhController : CasinoController
                         onStartCreateCard();
                     };
                 }
-                dealCardObj(player, faceUp, callback, playerHand[i].cardId, i, (float) (i + j) * 0.05f);
+                dealCardObj(player, faceUp, callback, playerHand[i].cardId, i, (i + j) * 0.05f);
             }
         }
         //+ Update chi, cardType
