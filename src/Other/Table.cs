@@ -20,8 +20,6 @@ public class Table : MonoBehaviour
 
     public Image bar;
 
-    private static DialogConfirm.CallBack dc;
-
     private void Start()
     {
     }
