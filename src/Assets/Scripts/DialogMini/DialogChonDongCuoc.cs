@@ -11,7 +11,7 @@ public class DialogChonDongCuoc : MyDialogs
         listItem = new ChonDongItem[20];
         for (int i = 0; i < 20; i++)
         {
-            GameObject item = (GameObject)Instantiate(prefab_chonDongItem);
+            GameObject item = Instantiate(prefab_chonDongItem);
             item.transform.SetParent(chonDongParent.transform, false);
             listItem[i] = item.GetComponent<ChonDongItem>();
             listItem[i].init(i);
@@ -80,17 +80,17 @@ public class DialogChonDongCuoc : MyDialogs
                 dem++;
             }
         }
-        sbyte[] we = new sbyte[dem];
+        sbyte[] chosenLines = new sbyte[dem];
         dem = 0;
         for (int i = 0; i < 20; i++)
         {
             if (listItem[i].isChoose)
             {
-                we[dem] = (sbyte)i;
+                chosenLines[dem] = (sbyte)i;
                 dem++;
             }
         }
-        GameController.Instance().dialogManager.getTrungPhucSinh().setLineChoose(we);
+        GameController.Instance().dialogManager.getTrungPhucSinh().setLineChoose(chosenLines);
         base.OnHide();
     }
 }

@@ -37,11 +37,11 @@ public class DialogBXH : MyDialogs {
         destroyAll();
         for (int i = 0; i < infos.Count; i++)
         {
-            GameObject item = (GameObject)Instantiate(prefabRankItem);
+            GameObject item = Instantiate(prefabRankItem);
             item.transform.SetParent(content.transform, false);
-            RankItem isp = item.GetComponent<RankItem>();		
-            isp.setInfo(i, infos[i]);
-            this.listItems.Add(isp);
+            RankItem rankItem = item.GetComponent<RankItem>();		
+            rankItem.setInfo(i, infos[i]);
+            this.listItems.Add(rankItem);
         }
     }
 
@@ -50,11 +50,11 @@ public class DialogBXH : MyDialogs {
         destroyAll();
         for (int i = 0; i < infos.Count; i++)
         {
-            GameObject item = (GameObject)Instantiate(prefabRankMiniPokerItem);
+            GameObject item = Instantiate(prefabRankMiniPokerItem);
             item.transform.SetParent(content.transform, false);
-            RankMiniPokerItem isp = item.GetComponent<RankMiniPokerItem>();
-            isp.setInfo(i, infos[i]);
-            this.listItemsMiniPoker.Add(isp);
+            RankMiniPokerItem rankItem = item.GetComponent<RankMiniPokerItem>();
+            rankItem.setInfo(i, infos[i]);
+            this.listItemsMiniPoker.Add(rankItem);
         }
     }
 
@@ -81,11 +81,11 @@ public class DialogBXH : MyDialogs {
         destroyAll();
         for (int i = 0; i < infos.Count; i++)
         {
-            GameObject item = (GameObject)Instantiate(prefabRankTrungPhucSinh);
+            GameObject item = Instantiate(prefabRankTrungPhucSinh);
             item.transform.SetParent(content.transform, false);
-            RankTPSItem isp = item.GetComponent<RankTPSItem>();
-            isp.setInfo(i, infos[i]);
-            this.listItemsTPS.Add(isp);
+            RankTPSItem rankItem = item.GetComponent<RankTPSItem>();
+            rankItem.setInfo(i, infos[i]);
+            this.listItemsTPS.Add(rankItem);
         }
     }
 

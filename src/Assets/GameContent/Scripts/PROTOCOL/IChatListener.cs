@@ -29,7 +29,7 @@ public interface IChatListener
     void onAllCardPlayerFinish(Message message);
     void onFinishGame(Message message);
     void onDropPhomSuccess(string nick, int[][] arrayPhom);
-    void onDropPhomChanSuccess(string nn, int[] cdp);
+    void onDropPhomChanSuccess(string nick, int[] cards);
     void onInvite(string nickInvite, sbyte gameid, short roomid, short tblid, int money, int minMoney, int maxMoney);
     void onRegSuccess(Message msg);
     void onRegFail(string info);
@@ -53,16 +53,16 @@ public interface IChatListener
     void onNickTheo(int money, string nick, string turnName, int moneyCuoc);
     void onNickSkip(string nick, string turnName);
     void onNickSkip(string nick, string turnName, int moneyCuoc);
-    void onUpdateMoneyMessage(string readstring, int readInt);
+    void onUpdateMoneyMessage(string idPlayer, int money);
     void onUpdateVersion(Message message);
     void onGetPass(Message message);
     void onListInvite(Message msg);
     void onInfoPockerTbale(Message message);
     void onAddCardTbl(Message message);
-    void onChangeRuleTbl(sbyte readByte);
+    void onChangeRuleTbl(sbyte rule);
     void onUpdateMoneyTblNonEff(Message message);
     void onUpdateMoneyTbl(Message message);
-    void onUpdateRoom(int readShort, Message message);
+    void onUpdateRoom(int tableCount, Message message);
     void onGetPhoneCSKH(Message message);
     void onGetAlertLink(Message message);
     void onGetBoxGift(Message message);
@@ -102,7 +102,7 @@ public interface IChatListener
     void onRejectTrans(Message message);
     void onResponseUpdate(Message message);
     void onListChat(Message message);
-    void onDropPhomFailed(string readUTF);
+    void onDropPhomFailed(string reason);
     void onResponseExit(Message message);
     void onStartMiniGame(Message message);
     void onMiniGameFinish(Message message);
@@ -121,7 +121,7 @@ public interface IChatListener
     void onChangeCards(Message message);
     void onUpdateNumQS(Message message);
     void onUpdateOK(Message message);
-    void onPassFail(string readUTF);
+    void onPassFail(string info);
     void onStartSlot(Message message);
     void onInfoSlot(Message message);
     void onTopSlot(Message message);

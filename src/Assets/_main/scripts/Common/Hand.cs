@@ -265,7 +265,7 @@ public class Hand : List<Card>
     public virtual string getPrintCardArray()
     {
         string str = string.Empty;
-        if (gameID == 0)
+        if (gameID == Res.PHOM)
         {
             str += " Hand Type: " + getMatchTypeStr();
         }

@@ -86,7 +86,7 @@ public class DialogManager : MonoBehaviour
     {
         if (dialog == null)
         {
-            GameObject dialogGO = Instantiate(prefab) as GameObject;
+            GameObject dialogGO = Instantiate(prefab);
             dialogGO.transform.SetParent(canvas.transform, false);
             dialogGO.gameObject.SetActive(false);
             dialog = dialogGO.GetComponent<MyDialogs>();
