@@ -317,17 +317,17 @@ public class TaLa
             Hand trashCards = new Hand(0, trashMatch);
 
             //xử lý check nếu phát hiện quân Ù trong bài uk bỏ đi lần xếp này (vì nó đã nằm trên tay rùi ^^)
-            bool bLoop2 = true;
+            bool winCardsAllUsed = true;
             for (int j = 0, jCount = winCards.Count; j < jCount; j++)
             {
                 if (trashMatch.getCard(winCards[j]) != null)
                 {
-                    bLoop2 = false;
+                    winCardsAllUsed = false;
                     break;
                 }
             }
 
-            if (!bLoop2)
+            if (!winCardsAllUsed)
             {
                 continue;
             }
@@ -549,7 +549,7 @@ public class TaLa
         for (int i = 0, iCount = playerTrashHand.Count; i < iCount; i++)
         {
             Card card = playerTrashHand[i];
-            if (checkCardCanBeSend(card, allPhomDaHa, 0) != null)// match type = 0: type bất kì
+            if (checkCardCanBeSend(card, allPhomDaHa, LogicUtility.Constant.MATCH_TYPE_NONE) != null)// match type = 0: type bất kì
             {
                 return true;
             }
@@ -741,12 +741,12 @@ public class TaLa
                         return checkCardUseable_MultiMatchNoCollide(card, winCards, hands);
                     }
                     switch (matchType1 * 10 + matchType2) {
-                        case 22: return LogicUtility.RES_CODE.FAILED_TALA_UNCAUGHT_ERROR;
-                        case 11: {
+                        case LogicUtility.MATCH_TYPE_TALA.KIND_KIND: return LogicUtility.RES_CODE.FAILED_TALA_UNCAUGHT_ERROR;
+                        case LogicUtility.MATCH_TYPE_TALA.STRAIGHT_STRAIGHT: {
                                 return checkCardUseable_TwoStraight(card, winCards, winCardMatch1, winCardMatch2);
                             }
-                        case 12:
-                        case 21: {
+                        case LogicUtility.MATCH_TYPE_TALA.STRAIGHT_KIND:
+                        case LogicUtility.MATCH_TYPE_TALA.KIND_STRAIGHT: {
                                 Hand straightMatch;
                                 Hand kindMatch;
                                 //2 phỏm tách biệt nha;
@@ -759,8 +759,8 @@ public class TaLa
                                 }
                                 return checkCardUseable_StraightKind(card, winCards, straightMatch, kindMatch, hand);
                             }
-                        case 13:
-                        case 31: {
+                        case LogicUtility.MATCH_TYPE_TALA.STRAIGHT_CROSS:
+                        case LogicUtility.MATCH_TYPE_TALA.CROSS_STRAIGHT: {
                                 Hand straightMatch;
                                 Hand crossMatch;
                                 //2 phỏm tách biệt nha;
@@ -773,8 +773,8 @@ public class TaLa
                                 }
                                 return checkCardUseable_StraightCross(card, winCards, straightMatch, crossMatch, hand);
                             }
-                        case 23:
-                        case 32: {
+                        case LogicUtility.MATCH_TYPE_TALA.KIND_CROSS:
+                        case LogicUtility.MATCH_TYPE_TALA.CROSS_KIND: {
                                 Hand kindMatch;
                                 Hand crossMatch;
                                 //2 phỏm tách biệt nha;
@@ -787,7 +787,7 @@ public class TaLa
                                 }
                                 return checkCardUseable_KindCross(card, winCards, kindMatch, crossMatch, hand);
                             }
-                        case 33: {
+                        case LogicUtility.MATCH_TYPE_TALA.CROSS_CROSS: {
                                 return checkCardUseable_CrossCross(card, winCards, winCardMatch1, winCardMatch2, hand, crossCrossSameKindInvalidCards);
                             }
                         default: {
@@ -1000,20 +1000,20 @@ public class TaLa
         
 
         int smaller = count;
-        bool f = false;
+        bool usable = false;
         if (indexCard < min) {
             smaller = indexCard + 1;
         } else if (indexCard < max) {
             if (indexCard >= 3 && indexCard < count - 3) {
-                f = true;
+                usable = true;
             }
         } else {
             smaller = count - indexCard;
         }
 
-        f = f ? true : !(count - smaller < 6);
+        usable = usable || count - smaller >= 6;
 
-        if (f) {
+        if (usable) {
             return LogicUtility.RES_CODE.TALA_STRAIGHT_STRAIGHT_USABLE_1;
         }
         return LogicUtility.RES_CODE.FAILED_TALA_STRAIGHT_STRAIGHT_2;
@@ -1056,20 +1056,20 @@ public class TaLa
                     return LogicUtility.RES_CODE.TALA_KIND_USABLE_1;
                 }
             case LogicUtility.Constant.MATCH_TYPE_STRAIGHT: {
-                    int trivialCount = winCardMatch.Count;
-                    if (trivialCount == 3) {
+                    int matchCount = winCardMatch.Count;
+                    if (matchCount == 3) {
                         return LogicUtility.RES_CODE.FAILED_TALA_STRAIGHT_1;
                     }
-                    int trivialIndex, trivialBalance;
+                    int cardIndex, cutCount;
                     //match kiểu straight
-                    trivialIndex = winCardMatch.IndexOf(card);
-                    int trivialWinCardIndex = winCardMatch.IndexOf(winCardMatch.winCard);
-                    if (trivialIndex < trivialWinCardIndex) {
-                        trivialBalance = trivialIndex + 1;
+                    cardIndex = winCardMatch.IndexOf(card);
+                    int winCardIndex = winCardMatch.IndexOf(winCardMatch.winCard);
+                    if (cardIndex < winCardIndex) {
+                        cutCount = cardIndex + 1;
                     } else {
-                        trivialBalance = trivialCount - trivialIndex;
+                        cutCount = matchCount - cardIndex;
                     }
-                    int remain = trivialCount - trivialBalance;
+                    int remain = matchCount - cutCount;
                     if (remain < 3) {
                         return LogicUtility.RES_CODE.FAILED_TALA_STRAIGHT_2;
                     }
@@ -1287,14 +1287,14 @@ public class TaLa
             Card card = handCard[i];
             Hand hand = null;
 
-            bool f = false;
+            bool alreadyGrouped = false;
             for (int j = 0; j < handList.Count; j++) {
                 if (handList[j].getCard(card.cardId) != null) {
-                    f = true;
+                    alreadyGrouped = true;
                     break;
                 }
             }
-            if (f) {
+            if (alreadyGrouped) {
                 continue;
             }
 

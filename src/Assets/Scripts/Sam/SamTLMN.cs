@@ -447,22 +447,22 @@ public class SamTLMN {
 							if (Mathf.Abs(card.getValue() - firstCard.getValue()) == 1
 								|| Mathf.Abs(card.getValue() - firstCard.getValue()) == 12)
 							{
-								int value2 = Mathf.Max(card.getValue(), firstCard.getValue()) + 1;
+								int startValue = Mathf.Max(card.getValue(), firstCard.getValue()) + 1;
 
 								if (isSam)
 								{
-									int value = Mathf.Max(card.getValue(), firstCard.getValue());
-									int value1 = Mathf.Min(card.getValue(), firstCard.getValue());
-									if (value==15)
+									int maxValue = Mathf.Max(card.getValue(), firstCard.getValue());
+									int minValue = Mathf.Min(card.getValue(), firstCard.getValue());
+									if (maxValue==15)
 									{
-										if (value1==14)
-											value2 = 3;
-										if (value1==3)
-											value2 = 4;
+										if (minValue==14)
+											startValue = 3;
+										if (minValue==3)
+											startValue = 4;
 									}
 								}
 
-								ChosenHand straightCards = liftStraightCards(value2,playerHand);
+								ChosenHand straightCards = liftStraightCards(startValue,playerHand);
 
 								if (straightCards.Count==0)
 								{
@@ -679,7 +679,7 @@ public class SamTLMN {
 			});
 		}
 
-		int cardId = straightCards.IndexOf(card);
+		int cardIndex = straightCards.IndexOf(card);
 		int value = card.getValue()+1;
 
 		if (isSam && card.getValue()==15)
@@ -687,7 +687,7 @@ public class SamTLMN {
 			value = 3;
 		}
 
-		for (int i=cardId+1; i<straightCards.Count; i++)
+		for (int i=cardIndex+1; i<straightCards.Count; i++)
 		{
 			Card iCard = straightCards[i];
 			int iVal = iCard.getValue();
@@ -716,9 +716,9 @@ public class SamTLMN {
 		Card lastChoose = chosenHand[chosenHand.Count-1];
 		if (lastChoose.getSumValue()<tableHand.value)
 		{
-			int lastId = straightCards.IndexOf(lastChoose);
+			int lastIndex = straightCards.IndexOf(lastChoose);
 			chosenHand.removeCard(lastChoose);
-			for (int i=lastId+1; i<straightCards.Count; i++)
+			for (int i=lastIndex+1; i<straightCards.Count; i++)
 			{
 				Card iCard = straightCards[i];
 				if (iCard.getSumValue()>tableHand.value)
@@ -735,7 +735,7 @@ public class SamTLMN {
 
 			if (isSam)
 			{
-				for (int i=cardId-1; i>=0; i--)
+				for (int i=cardIndex-1; i>=0; i--)
 				{
 					Card iCard = straightCards[i];
 					if (iCard.getValue()==value || (iCard.getValue()==15 && value==2 ))
@@ -749,8 +749,8 @@ public class SamTLMN {
 			}
 			else
 			{
-				Card preCard = straightCards[cardId-1];
-				for (int i=cardId-1; i>=0; i--)
+				Card preCard = straightCards[cardIndex-1];
+				for (int i=cardIndex-1; i>=0; i--)
 				{
 					Card iCard = straightCards[i];
 					if (iCard.getValue()<value)
