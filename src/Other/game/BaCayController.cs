@@ -11,10 +11,6 @@ public class BaCayController : HasBuyInCasino
 
     private int[] raiseValue = new int[] { 1, 2, 5, 10 };
 
-    public BaCayController()
-    {
-    }
-
     public void clickCuoc(int value)
     {
         SendData.onSendCuocBC(value);
@@ -29,7 +25,7 @@ public class BaCayController : HasBuyInCasino
 
     public void enableBetButton(bool enable = true)
     {
-        for (int i = 0; i < (int)this.baCayBetButton.Length; i++)
+        for (int i = 0; i < this.baCayBetButton.Length; i++)
         {
             this.baCayBetButton[i].gameObject.SetActive(enable);
         }
@@ -38,14 +34,13 @@ public class BaCayController : HasBuyInCasino
     public void enableButtonsOnTurn(string turnName = null)
     {
         this.removeButtons();
-        string str = turnName;
-        if (str == null)
+        if (turnName == null)
         {
             return;
         }
-        if (str != "bet")
+        if (turnName != "bet")
         {
-            if (str != "show")
+            if (turnName != "show")
             {
                 return;
             }
@@ -110,11 +105,11 @@ public class BaCayController : HasBuyInCasino
     public override void onJoinTableSuccess(string master)
     {
         base.onJoinTableSuccess(master);
-        for (int i = 0; i < (int)this.raiseValue.Length; i++)
+        for (int i = 0; i < this.raiseValue.Length; i++)
         {
-            int num = this.raiseValue[i] * base.tableInfo.moneyTable;
-            this.baCayBetButton[i].GetComponentInChildren<Text>().text = string.Concat("CƯỢC ", FormatUtil.formatMoneyNoUnit(num));
-            this.baCayBetButton[i].onClick.AddListener(() => this.clickCuoc(num));
+            int bet = this.raiseValue[i] * this.tableInfo.moneyTable;
+            this.baCayBetButton[i].GetComponentInChildren<Text>().text = "CƯỢC " + FormatUtil.formatMoneyNoUnit(bet);
+            this.baCayBetButton[i].onClick.AddListener(() => this.clickCuoc(bet));
         }
         this.enableButtonsOnTurn(null);
     }
@@ -124,13 +119,13 @@ public class BaCayController : HasBuyInCasino
         this.initNewBaCayGame();
         if (turnTime != -1)
         {
-            string str = "Xin chờ người chơi khác đặt cược!";
+            string message = "Xin chờ người chơi khác đặt cược!";
             if (!this.players[0].playerInfo.isMaster)
             {
-                str = string.Empty;
+                message = string.Empty;
                 this.enableButtonsOnTurn("bet");
             }
-            this.countDownText.text = str;
+            this.countDownText.text = message;
             this.countDownText.gameObject.SetActive(true);
             this.countDownStart.StartCountDown(turnTime);
         }
@@ -143,17 +138,17 @@ public class BaCayController : HasBuyInCasino
 
     public void onCuoc3Cay(int success, string nickCuoc, int moneyCuoc, string msg)
     {
-        MonoBehaviour.print(success + "-" + nickCuoc + "-" + moneyCuoc);
+        print(success + "-" + nickCuoc + "-" + moneyCuoc);
         if (success != 1)
         {
             this.enableButtonsOnTurn("bet");
         }
         else
         {
-            Player player = this.getPlayer(base.tableInfo.master);
-            Player player1 = this.getPlayer(nickCuoc);
-            this.chipGroup.pushChip(player.pos, moneyCuoc);
-            this.chipGroup.pushChip(player1.pos, moneyCuoc);
+            Player master = this.getPlayer(this.tableInfo.master);
+            Player bettor = this.getPlayer(nickCuoc);
+            this.chipGroup.pushChip(master.pos, moneyCuoc);
+            this.chipGroup.pushChip(bettor.pos, moneyCuoc);
         }
     }
 

@@ -10,16 +10,16 @@ public class HasBuyInCasino : CasinoController
 	{
 		public string text;
 
-		public string text2;
+		public string textBeforeTurn;
 
 		public string command;
 
 		public Button button;
 
-		public ButtonData(string text, string text2, string command)
+		public ButtonData(string text, string textBeforeTurn, string command)
 		{
 			this.text = text;
-			this.text2 = text2;
+			this.textBeforeTurn = textBeforeTurn;
 			this.command = command;
 		}
 	}
@@ -99,16 +99,16 @@ public class HasBuyInCasino : CasinoController
 			players[7].transform.position + new Vector3(CONST.PLAYER_WIDTH * 0.8f * CONST.RATIO, CONST.PLAYER_HEIGHT * 0.52f * CONST.RATIO),
 			players[8].transform.position + new Vector3(CONST.PLAYER_WIDTH * 0.2f * CONST.RATIO, CONST.PLAYER_HEIGHT * 0.7f * CONST.RATIO)
 		};
-		ButtonData[] array = new ButtonData[4]
+		ButtonData[] buttons = new ButtonData[4]
 		{
 			new ButtonData(STATIC_TEXT.TXT_FOLD, STATIC_TEXT.TXT_FOLD, "fold"),
 			new ButtonData(STATIC_TEXT.TXT_CHECK, STATIC_TEXT.TXT_CHECK_FOLD, "check"),
 			new ButtonData(STATIC_TEXT.TXT_CALL, STATIC_TEXT.TXT_CALL, "call"),
 			new ButtonData(STATIC_TEXT.TXT_RAISE, STATIC_TEXT.TXT_CALL_ANY, "raise")
 		};
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			ButtonData buttonData = array[i];
+			ButtonData buttonData = buttons[i];
 			buttonData.button = raiseButtons[i];
 			buttonData.button.GetComponentInChildren<Text>(true).text = buttonData.text;
 			buttonList.Add(buttonData.command, buttonData);
@@ -131,16 +131,16 @@ public class HasBuyInCasino : CasinoController
 			CopyPosition(4, 2);
 			CopyPosition(5, 3);
 			CopyPosition(7, 4);
-			Player[] array = new Player[5];
+			Player[] keptPlayers = new Player[5];
 			for (int i = 0; i < 5; i++)
 			{
-				array[i] = players[i];
+				keptPlayers[i] = players[i];
 			}
 			for (int j = 5; j < players.Length; j++)
 			{
-				UnityEngine.Object.Destroy(players[j].gameObject);
+				Destroy(players[j].gameObject);
 			}
-			players = array;
+			players = keptPlayers;
 		}
 		base.OnJoinTableSuccess(info);
 		chipGroup.Init(this);
@@ -205,7 +205,7 @@ public class HasBuyInCasino : CasinoController
 			}
 			buttonData.button.GetComponentInChildren<Text>(true).text = STATIC_TEXT.TXT_DONGY;
 			sliderRaise.gameObject.SetActive(true);
-			sliderRaise.slider.minValue = (float)(tableInfo.moneyTable * 2 + chipGroup.getCurrentBetMoney(0));
+			sliderRaise.slider.minValue = tableInfo.moneyTable * 2 + chipGroup.getCurrentBetMoney(0);
 			sliderRaise.slider.maxValue = maxRaiseValue;
 		}
 		else
@@ -229,10 +229,10 @@ public class HasBuyInCasino : CasinoController
 		List<Player> list = new List<Player>();
 		for (int i = 0; i < playingName.Count; i++)
 		{
-			Player player2 = getPlayer(playingName[i]);
-			int chipValueFromIndex = chipGroup.getChipValueFromIndex(player2.pos);
-			player2.currentRoundMoney = player2.playerInfo.folowMoney + chipValueFromIndex;
-			list.Add(player2);
+			Player playingPlayer = getPlayer(playingName[i]);
+			int chipValueFromIndex = chipGroup.getChipValueFromIndex(playingPlayer.pos);
+			playingPlayer.currentRoundMoney = playingPlayer.playerInfo.folowMoney + chipValueFromIndex;
+			list.Add(playingPlayer);
 		}
 		list.Sort((Player a, Player b) => (!a.isFold && !b.isFold) ? (b.currentRoundMoney - a.currentRoundMoney) : (Convert.ToInt32(a.isFold) - Convert.ToInt32(b.isFold)));
 		if (!list[0].isMyPlayer())
@@ -292,27 +292,27 @@ public class HasBuyInCasino : CasinoController
 				player.cardNumber = data.playerInfo[k].cardNumber;
 			}
 			int[] cards = data.playerInfo[k].cards;
-			bool flag = cards != null && cards.Length != 0;
-			int num = player.cardNumber;
-			if (flag)
+			bool hasCards = cards != null && cards.Length != 0;
+			int cardCount = player.cardNumber;
+			if (hasCards)
 			{
-				num = cards.Length + 1;
+				cardCount = cards.Length + 1;
 			}
-			getCardListGroupUse(player).CreateCardArray(null, num, player.cardObjects, cardPlayerPosition[player.pos], scale * cardMargin, false, CARD_SIZE["small"], otherPlayerCardAngle, false, null, alignCenter);
-			if (!flag)
+			getCardListGroupUse(player).CreateCardArray(null, cardCount, player.cardObjects, cardPlayerPosition[player.pos], scale * cardMargin, false, CARD_SIZE["small"], otherPlayerCardAngle, false, null, alignCenter);
+			if (!hasCards)
 			{
 				continue;
 			}
 			player.hand = new Hand(gameID, cards);
 			for (int l = 0; l < cards.Length; l++)
 			{
-				int num2 = cards[l];
-				if (num2 != 99)
+				int cardId = cards[l];
+				if (cardId != 99)
 				{
 					GameObject cardObject = player.cardObjects[l + 1];
-					CommonCard component = cardObject.GetComponent<CommonCard>();
-					component.SetCard(num2);
-					component.ForceFaceUp();
+					CommonCard card = cardObject.GetComponent<CommonCard>();
+					card.SetCard(cardId);
+					card.ForceFaceUp();
 				}
 			}
 		}
@@ -363,24 +363,24 @@ public class HasBuyInCasino : CasinoController
 	public override void DealCard()
 	{
 		base.DealCard();
-		int num = playerHand.Count;
-		for (int i = 0; i < num; i++)
+		int cardCount = playerHand.Count;
+		for (int i = 0; i < cardCount; i++)
 		{
 			for (int j = 0; j < playingName.Count; j++)
 			{
 				Player player = getPlayer(playingName[j]);
-				bool flag = player.isMyPlayer();
-				int[] array = (flag ? myPlayerCardAngle : otherPlayerCardAngle);
-				float angle = ((array != null && array.Length != 0) ? array[i] : 0);
+				bool isMe = player.isMyPlayer();
+				int[] cardAngles = (isMe ? myPlayerCardAngle : otherPlayerCardAngle);
+				float angle = ((cardAngles != null && cardAngles.Length != 0) ? cardAngles[i] : 0);
 				TweenCallback coverCardCallback = null;
-				if (flag && gameIsBaCay)
+				if (isMe && gameIsBaCay)
 				{
 					coverCardCallback = delegate
 					{
 						((BaCayController)this).onRemoveCoverCard();
 					};
 				}
-				dealCardObj(player, flag, null, flag && gameIsBaCay, coverCardCallback, playerHand[i].cardId, i, num, 0.1f * (float)(i + j), angle);
+				dealCardObj(player, isMe, null, isMe && gameIsBaCay, coverCardCallback, playerHand[i].cardId, i, cardCount, 0.1f * (i + j), angle);
 			}
 		}
 		if (!gameIsBaCay)
@@ -391,14 +391,14 @@ public class HasBuyInCasino : CasinoController
 
 	public void dealCardObj(Player player, bool faceUp, TweenCallback faceUpCallback, bool createCoverCard, TweenCallback coverCardCallback, int cardId, int cardIndex, int cardNumber, float timeDelay, float angle)
 	{
-		bool flag = player.isMyPlayer();
-		Vector3 vector = (flag ? myPlayerCardPosition : cardPlayerPosition[player.pos]);
-		int num = 1;
+		bool isMe = player.isMyPlayer();
+		Vector3 cardPosition = (isMe ? myPlayerCardPosition : cardPlayerPosition[player.pos]);
+		int direction = 1;
 		if (gameID == 7 && player.pos == 1)
 		{
-			num = -1;
+			direction = -1;
 		}
-		getCardListGroupUse(player).CreateNewCard(cardIndex, cardNumber, player.cardObjects, cardId, faceUp, dealerPosition.position, vector, faceUpCallback, createCoverCard, coverCardCallback, (float)num * (flag ? myCardMargin : cardMargin), timeDelay, false, flag ? CARD_SIZE["big"] : CARD_SIZE["small"], angle, alignCenter);
+		getCardListGroupUse(player).CreateNewCard(cardIndex, cardNumber, player.cardObjects, cardId, faceUp, dealerPosition.position, cardPosition, faceUpCallback, createCoverCard, coverCardCallback, direction * (isMe ? myCardMargin : cardMargin), timeDelay, false, isMe ? CARD_SIZE["big"] : CARD_SIZE["small"], angle, alignCenter);
 	}
 
 	public void setPlayerCardPosition(int[] card, Player player, bool skipSetCard, float cardMargin)
@@ -406,12 +406,12 @@ public class HasBuyInCasino : CasinoController
 		Vector3 position = player.transform.position;
 		float x = position.x + showDownStartX;
 		float y = (player.isMyPlayer() ? myPlayerCardPosition.y : position.y);
-		float num = 1f;
+		float direction = 1f;
 		if (gameID == 7 && player.pos == 1)
 		{
-			num = -1f;
+			direction = -1f;
 		}
-		getCardListGroupUse(player).ShowDownCards(player.cardObjects, card, skipSetCard, num * cardMargin, new Vector2(x, y), player.isMyPlayer() ? CARD_SIZE["big"] : CARD_SIZE["show"], 0f, alignCenter);
+		getCardListGroupUse(player).ShowDownCards(player.cardObjects, card, skipSetCard, direction * cardMargin, new Vector2(x, y), player.isMyPlayer() ? CARD_SIZE["big"] : CARD_SIZE["show"], 0f, alignCenter);
 	}
 
 	public void sendChipToWinners(PlayerInfoOver[] playerInfo)
@@ -428,11 +428,11 @@ public class HasBuyInCasino : CasinoController
 			}
 			if (playerInfoOver.money > 0)
 			{
-				PlayerInfoOver playerInfoOver2 = new PlayerInfoOver();
-				playerInfoOver2.money = playerInfoOver.money;
-				playerInfoOver2.rank = playerInfoOver.rank;
-				playerInfoOver2.pos = player.pos;
-				list.Add(playerInfoOver2);
+				PlayerInfoOver winnerInfo = new PlayerInfoOver();
+				winnerInfo.money = playerInfoOver.money;
+				winnerInfo.rank = playerInfoOver.rank;
+				winnerInfo.pos = player.pos;
+				list.Add(winnerInfo);
 			}
 		}
 		list.Sort((PlayerInfoOver a, PlayerInfoOver b) => b.money - a.money);
@@ -440,14 +440,14 @@ public class HasBuyInCasino : CasinoController
 		{
 			return;
 		}
-		int[] array = new int[list.Count];
+		int[] winnerPositions = new int[list.Count];
 		for (int j = 0; j < list.Count; j++)
 		{
-			array[j] = list[j].pos;
+			winnerPositions[j] = list[j].pos;
 		}
-		chipGroup.sendChipToWinners(array, delegate
+		chipGroup.sendChipToWinners(winnerPositions, delegate
 		{
-			if (!(winner == string.Empty))
+			if (winner != string.Empty)
 			{
 				highlightWinnerCards(winner);
 			}
@@ -506,7 +506,7 @@ public class HasBuyInCasino : CasinoController
 		case "raise":
 			if (sliderRaise.gameObject.activeSelf)
 			{
-				SendData.onCuocXT(-99, Mathf.FloorToInt(sliderRaise.slider.value - (float)chipGroup.getCurrentBetMoney(0)));
+				SendData.onCuocXT(-99, Mathf.FloorToInt(sliderRaise.slider.value - chipGroup.getCurrentBetMoney(0)));
 				break;
 			}
 			toggleScroll(true);
@@ -553,12 +553,12 @@ public class HasBuyInCasino : CasinoController
 		{
 			if (selectingButton != null)
 			{
-				string text = selectingButton;
+				string command = selectingButton;
 				unselectCurrentButton();
-				switch (text)
+				switch (command)
 				{
 				case "fold":
-					clickOnButton(text);
+					clickOnButton(command);
 					return;
 				case "raise":
 				case "call":
@@ -567,7 +567,7 @@ public class HasBuyInCasino : CasinoController
 				case "check":
 					if (moneyCuoc == 0)
 					{
-						clickOnButton(text);
+						clickOnButton(command);
 					}
 					else
 					{
@@ -654,14 +654,14 @@ public class HasBuyInCasino : CasinoController
 		{
 			return;
 		}
-		Text componentInChildren = buttonList["call"].button.GetComponentInChildren<Text>(true);
+		Text callText = buttonList["call"].button.GetComponentInChildren<Text>(true);
 		if (currentBetMoney >= player.playerInfo.folowMoney)
 		{
-			componentInChildren.text = STATIC_TEXT.TXT_ALLIN;
+			callText.text = STATIC_TEXT.TXT_ALLIN;
 		}
 		else
 		{
-			componentInChildren.text = STATIC_TEXT.TXT_CALL + " " + FormatUtil.formatMoneyNoUnit(currentBetMoney);
+			callText.text = STATIC_TEXT.TXT_CALL + " " + FormatUtil.formatMoneyNoUnit(currentBetMoney);
 		}
 	}
 
@@ -684,7 +684,7 @@ public class HasBuyInCasino : CasinoController
 		foreach (KeyValuePair<string, ButtonData> entry in buttonList)
 		{
 			ButtonData buttonInfo = entry.Value;
-			buttonInfo.button.GetComponentInChildren<Text>(true).text = (inturn ? buttonInfo.text : buttonInfo.text2);
+			buttonInfo.button.GetComponentInChildren<Text>(true).text = (inturn ? buttonInfo.text : buttonInfo.textBeforeTurn);
 			buttonInfo.button.GetComponentInChildren<Toggle>(true).gameObject.SetActive(!inturn);
 			buttonInfo.button.onClick.RemoveAllListeners();
 			if (inturn)

@@ -53,15 +53,15 @@ public class Player : MonoBehaviour
     {
         if (isTurns)
         {
-            float timeLeft = (float)(DateTime.Now - timeReceiveTurn).TotalMilliseconds / 1000f;
-            if (timeLeft < duration)
+            float elapsed = (float)(DateTime.Now - timeReceiveTurn).TotalMilliseconds / 1000f;
+            if (elapsed < duration)
             {
-                if(isMyPlayer() && (timeLeft + this.timerTurnTable - duration) / this.timerTurnTable > 0.75f && GameController.Instance())   
+                if(isMyPlayer() && (elapsed + this.timerTurnTable - duration) / this.timerTurnTable > 0.75f && GameController.Instance())   
                 {
                     GameController.Instance().audioManager.startIfNotPlaying(AudioManager.AUDIO_TYPE.COUNT_DOWN);
                 }
                 commonPlayer.timer.gameObject.SetActive(true);
-                float percent = (timeLeft + this.timerTurnTable - duration) / this.timerTurnTable;
+                float percent = (elapsed + this.timerTurnTable - duration) / this.timerTurnTable;
                 commonPlayer.timer.setPercent(1 - percent);
             }
             else
@@ -170,9 +170,9 @@ public class Player : MonoBehaviour
         this.commonPlayer.textMoney.text = FormatUtil.formatMoneyDetail(folowMoney);
     }
 
-    private void setAvatar(string url, int id)
+    private void setAvatar(string url, int gender)
     {
-        commonPlayer.imageAvatar.overrideSprite = Resources.Load<Sprite>(SpritePath.AVATAR + (id + 1));
+        commonPlayer.imageAvatar.overrideSprite = Resources.Load<Sprite>(SpritePath.AVATAR + (gender + 1));
     }
 
     #region action

@@ -24,10 +24,10 @@ public class SamController : SamTLMNController
     {
         if (baoSamCountdown.gameObject.activeSelf)
         {
-            float timeLeft = (float)(DateTime.Now - timeStartCountdown).TotalMilliseconds / 1000f;
-            if (timeLeft < countDownDuration)
+            float elapsed = (float)(DateTime.Now - timeStartCountdown).TotalMilliseconds / 1000f;
+            if (elapsed < countDownDuration)
             {
-                float percent = timeLeft / countDownDuration;
+                float percent = elapsed / countDownDuration;
                 baoSamCountdown.fillAmount = 1 - percent;
             }
             else

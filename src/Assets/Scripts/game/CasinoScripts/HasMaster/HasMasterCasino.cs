@@ -179,13 +179,13 @@ public class HasMasterCasino : CasinoController
 				float scale = faceUp ? CARD_SIZE["big"] : CARD_SIZE["small"];
                 
 				//+ Phom: the last card is dealt only to the master
-				if(gameID == 0 && cardDealIndex == gameData.numberCardDeal - 1 && ((PhomController)(object)this).phomMaster != player.playerInfo.nick) continue;
+				if(gameID == 0 && cardDealIndex == gameData.numberCardDeal - 1 && ((PhomController)this).phomMaster != player.playerInfo.nick) continue;
                 
-                int cardIndex = 0;
-                if(playerHand.Count > cardDealIndex) cardIndex = playerHand[cardDealIndex].cardId;
+                int cardId = 0;
+                if(playerHand.Count > cardDealIndex) cardId = playerHand[cardDealIndex].cardId;
 
                 cardGroup.CreateNewCard(cardDealIndex, gameData.numberCardDeal, player.cardObjects, 
-                                        cardIndex, faceUp, new Vector2(tableCardPosition.position.x, tableCardPosition.position.y),
+                                        cardId, faceUp, new Vector2(tableCardPosition.position.x, tableCardPosition.position.y),
                                         new Vector2(pos.x, pos.y), null, false, null, cardMargin, cardDealIndex * 0.1f, true, scale);
 			}
 		}
