@@ -21,7 +21,7 @@ public interface IChatListener
     void onFireCard(string nick, string turnname, int[] card);
     void onFireCardFail();
     void onGetCardNocSuccess(string nick, int card);
-    void onEatCardSuccess(string from, string to, int card);
+    void onEatCardSuccess(string eater, string eatenFrom, int card);
     void onBalanceCard(string from, string to, int card);
     void onReady(Message message);
     void onPlayerBaoU(int type, string nick);

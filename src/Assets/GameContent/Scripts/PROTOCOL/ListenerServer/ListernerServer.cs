@@ -108,8 +108,7 @@ public class ListernerServer : IChatListener
                 room.setnUser(message.reader().ReadShort());
                 room.setLevel(message.reader().ReadByte());
             }
-            int roomID = Res.ROOMTAPSU;
-            SendData.onJoinRoom(InfoGame.mainInfo.namePlayer, roomID);
+            SendData.onJoinRoom(InfoGame.mainInfo.namePlayer, Res.ROOMTAPSU);
         }
         catch (Exception ex) { Debug.LogException(ex); }
     }
@@ -345,7 +344,7 @@ public class ListernerServer : IChatListener
         try
         {
             string nickName = message.reader().ReadUTF();
-            if (new List<int> { 8, 5, 2, 7 }.IndexOf(gameConTroller.gameID) != -1)
+            if (new List<int> { 8, 5, Res.XITO, 7 }.IndexOf(gameConTroller.gameID) != -1)
             {
                 int time = message.reader().ReadInt();
                 gameConTroller.screenManager.currentCasino.setTurn(nickName, time);
@@ -381,9 +380,9 @@ public class ListernerServer : IChatListener
         }
     }
 
-    public void onEatCardSuccess(string from, string to, int card)
+    public void onEatCardSuccess(string eater, string eatenFrom, int card)
     {
-        (gameConTroller.screenManager.currentCasino as PhomController).onEatCardSuccess(from, to, card);
+        (gameConTroller.screenManager.currentCasino as PhomController).onEatCardSuccess(eater, eatenFrom, card);
     }
 
     public void onBalanceCard(string from, string to, int card)
@@ -480,14 +479,14 @@ public class ListernerServer : IChatListener
         (gameConTroller.screenManager.currentCasino as PhomController).onDropPhomSuccess(nick, arrayPhom);
     }
 
-    public void onDropPhomChanSuccess(string nn, int[] cdp)
+    public void onDropPhomChanSuccess(string nick, int[] cards)
     {
     }
 
     public void onInvite(string nickInvite, sbyte gameid, short roomid, short tblid, int money, int minMoney, int maxMoney)
     {
         if (CONST.GAME_AVAILABLE.IndexOf(gameid) == -1) return;
-        string nameGame = "Game " + GameIDMap.Get((int)gameid).name;
+        string nameGame = "Game " + GameIDMap.Get(gameid).name;
         if (InfoGame.Setting.nhanLoiMoiChoi && !InfoGame.isTuChoiAll && !gameConTroller.dialogManager.getDialogConfirm().isShowing)
         {
             gameConTroller.dialogManager.getDialogConfirm().OnShow(nickInvite + " mời bạn đánh " + nameGame + ", mức cược là " + FormatUtil.formatMoneyDetail(money) + ", bạn có đồng ý không?",
@@ -617,8 +616,7 @@ public class ListernerServer : IChatListener
     {
         try
         {
-            int numMessageUnRead = messge.reader().ReadInt();
-            InfoGame.alertInfo.numMess = numMessageUnRead;
+            InfoGame.alertInfo.numMess = messge.reader().ReadInt();
         }
         catch (System.Exception ex) { Debug.LogException(ex); }
     }
@@ -757,14 +755,14 @@ public class ListernerServer : IChatListener
         (gameConTroller.screenManager.currentCasino as HasBuyInCasino).onNickSkip(nick, turnName, moneyCuoc);
     }
 
-    public void onUpdateMoneyMessage(string readstring, int readInt)
+    public void onUpdateMoneyMessage(string idPlayer, int money)
     {
-        if (readstring.Equals(InfoGame.mainInfo.idPlayer))
+        if (idPlayer.Equals(InfoGame.mainInfo.idPlayer))
         {
-            InfoGame.mainInfo.money = readInt;
+            InfoGame.mainInfo.money = money;
             if (gameConTroller.screenManager.currentCasino != null)
             {
-                gameConTroller.screenManager.currentCasino.players[0].setMoney(readInt);
+                gameConTroller.screenManager.currentCasino.players[0].setMoney(money);
             }
         }
     }
@@ -874,12 +872,12 @@ public class ListernerServer : IChatListener
     public void onAddCardTbl(Message message)
     {
         int cLength = message.reader().ReadInt();
-        int[] card1 = new int[cLength];
-        message.reader().Read(card1, 0, cLength);
-        (gameConTroller.screenManager.currentCasino as PokerController).onAddCardTbl(card1);
+        int[] cards = new int[cLength];
+        message.reader().Read(cards, 0, cLength);
+        (gameConTroller.screenManager.currentCasino as PokerController).onAddCardTbl(cards);
     }
 
-    public void onChangeRuleTbl(sbyte readByte)
+    public void onChangeRuleTbl(sbyte rule)
     {
     }
 
@@ -906,12 +904,12 @@ public class ListernerServer : IChatListener
         gameConTroller.screenManager.currentCasino.onUpdateMoneyTbl(playerInfos);
     }
 
-    public void onUpdateRoom(int readShort, Message message)
+    public void onUpdateRoom(int tableCount, Message message)
     {
         try
         {
             List<TableItem> listTable = new List<TableItem>();
-            for (int i = 0; i < readShort; i++)
+            for (int i = 0; i < tableCount; i++)
             {
                 TableItem table = new TableItem();
                 table.id = message.reader().ReadShort();
@@ -1512,8 +1510,7 @@ public class ListernerServer : IChatListener
             sbyte type = message.reader().ReadByte();
             if (type == 0)
             {
-                sbyte CTT = message.reader().ReadByte();
-                (gameConTroller.screenManager.currentCasino as SamController).onHoiBaoXam(CTT);
+                (gameConTroller.screenManager.currentCasino as SamController).onHoiBaoXam(message.reader().ReadByte());
             }
             else if (type == 1)
             {
@@ -1757,11 +1754,11 @@ public class ListernerServer : IChatListener
         try
         {
             sbyte code = message.reader().ReadByte();
-            int m = message.reader().ReadInt();
+            int money = message.reader().ReadInt();
             if (code == 99)
             {
                 SendData.onGetListTrans();
-                gameConTroller.dialogManager.getDialogConfirm().OnShow("Hủy giao dịch thành công, bạn nhận lại " + FormatUtil.formatMoneyDetail(m));
+                gameConTroller.dialogManager.getDialogConfirm().OnShow("Hủy giao dịch thành công, bạn nhận lại " + FormatUtil.formatMoneyDetail(money));
 
             }
             else
@@ -1814,16 +1811,15 @@ public class ListernerServer : IChatListener
         try
         {
             InfoGame.ListChat.Clear();
-            sbyte stype = message.reader().ReadByte();
-            for (int i = 0; i < stype; i++)
+            sbyte typeCount = message.reader().ReadByte();
+            for (int i = 0; i < typeCount; i++)
             {
                 int type = message.reader().ReadByte();
                 List<string> chatArr = new List<string>();
-                sbyte cou = message.reader().ReadByte();
-                for (int j = 0; j < cou; j++)
+                sbyte chatCount = message.reader().ReadByte();
+                for (int j = 0; j < chatCount; j++)
                 {
-                    string mess6 = message.reader().ReadUTF();
-                    chatArr.Add(mess6);
+                    chatArr.Add(message.reader().ReadUTF());
                 }
                 InfoGame.ListChat[type] = chatArr;
             }
@@ -1832,9 +1828,9 @@ public class ListernerServer : IChatListener
         catch (System.Exception ex) { Debug.LogException(ex); }
     }
 
-    public void onDropPhomFailed(string readUTF)
+    public void onDropPhomFailed(string reason)
     {
-        (gameConTroller.screenManager.currentCasino as PhomController).dropPhomFailed(readUTF);
+        (gameConTroller.screenManager.currentCasino as PhomController).dropPhomFailed(reason);
     }
 
     public void onResponseExit(Message message)
@@ -1928,9 +1924,9 @@ public class ListernerServer : IChatListener
             else if (type == 1)
             {
                 sbyte style = message.reader().ReadByte();
-                int a = message.reader().ReadInt();
-                int b = message.reader().ReadInt();
-                gameConTroller.dialogManager.getTaiXiu().OnRaise(style, a, b);
+                int money = message.reader().ReadInt();
+                int moneyPlayer = message.reader().ReadInt();
+                gameConTroller.dialogManager.getTaiXiu().OnRaise(style, money, moneyPlayer);
 
             }
 
@@ -1998,17 +1994,17 @@ public class ListernerServer : IChatListener
             }
             else
             {
-                sbyte typeCard = message.reader().ReadByte();
-                long money = message.reader().ReadLong();
-                sbyte slength_1 = message.reader().ReadByte();
-                sbyte[] cards = new sbyte[slength_1];
-                message.reader().Read(cards, 0, slength_1);
-                sbyte rate_1 = message.reader().ReadByte();
-                int free = message.reader().ReadInt();
-                int miniGameless = message.reader().ReadInt();
+                sbyte typeBet = message.reader().ReadByte();
+                long idMatch = message.reader().ReadLong();
+                sbyte cardCount = message.reader().ReadByte();
+                sbyte[] cards = new sbyte[cardCount];
+                message.reader().Read(cards, 0, cardCount);
+                sbyte cardType = message.reader().ReadByte();
+                int moneyWin = message.reader().ReadInt();
+                int moneyPlayer = message.reader().ReadInt();
                 string info = message.reader().ReadUTF();
 
-                gameConTroller.dialogManager.getMiniPoker().startSpine(cards, rate_1, free, miniGameless, info, typeCard, money);
+                gameConTroller.dialogManager.getMiniPoker().startSpine(cards, cardType, moneyWin, moneyPlayer, info, typeBet, idMatch);
 
             }
 
@@ -2240,8 +2236,7 @@ public class ListernerServer : IChatListener
     {
         try
         {
-            sbyte readByte1 = message.reader().ReadByte();
-            (gameConTroller.screenManager.currentCasino as Joker17Controller).onTimeChangeCard(readByte1);
+            (gameConTroller.screenManager.currentCasino as Joker17Controller).onTimeChangeCard(message.reader().ReadByte());
         }
         catch (System.Exception ex) { Debug.LogException(ex); }
     }
@@ -2298,7 +2293,7 @@ public class ListernerServer : IChatListener
         gameConTroller.screenManager.currentStage.initStoreConfig();
     }
 
-    public void onPassFail(string readUTF)
+    public void onPassFail(string info)
     {
     }
 
@@ -2319,8 +2314,8 @@ public class ListernerServer : IChatListener
             }
             else
             {
-                sbyte typeCard = message.reader().ReadByte();
-                long money = message.reader().ReadLong();
+                sbyte typeBet = message.reader().ReadByte();
+                long idMatch = message.reader().ReadLong();
                 sbyte sizeIndex = message.reader().ReadByte();
                 sbyte[][] target = new sbyte[sizeIndex][];
                 for (int z = 0; z < target.Length; z++)
@@ -2336,11 +2331,11 @@ public class ListernerServer : IChatListener
                     message.reader().Read(playIds, 0, length);
                 }
                 sbyte rate = message.reader().ReadByte();
-                int free = message.reader().ReadInt();
-                int slessValue = message.reader().ReadInt();
+                int moneyWin = message.reader().ReadInt();
+                int moneyPlayer = message.reader().ReadInt();
                 string info = message.reader().ReadUTF();
-                CONST.DeoLog(typeCard + money + rate + free + slessValue + info);
-                gameConTroller.dialogManager.getTrungPhucSinh().startSpine(target, rate, free, slessValue, info, typeCard, money, playIds);
+                CONST.DeoLog(typeBet + idMatch + rate + moneyWin + moneyPlayer + info);
+                gameConTroller.dialogManager.getTrungPhucSinh().startSpine(target, rate, moneyWin, moneyPlayer, info, typeBet, idMatch, playIds);
 
             }
 
