@@ -18,10 +18,10 @@ public class TextEff : MonoBehaviour
     public virtual void startEff(string _text)
     {
         this.text.text = _text;
-        Vector3 position = base.transform.position;
+        Vector3 position = transform.position;
         position.y = position.y - 50f * CONST.RATIO;
-        base.transform.position = position;
-        ShortcutExtensions.DOMoveY(base.transform, position.y + 100f * CONST.RATIO, 0.3f, false);
-        ShortcutExtensions46.DOFade(this.text, 0f, 0.5f).SetDelay<Tweener>(3f).OnComplete<Tweener>(() => UnityEngine.Object.Destroy(base.gameObject));
+        transform.position = position;
+        transform.DOMoveY(position.y + 100f * CONST.RATIO, 0.3f, false);
+        this.text.DOFade(0f, 0.5f).SetDelay(3f).OnComplete(() => Destroy(gameObject));
     }
 }

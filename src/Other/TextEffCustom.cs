@@ -17,7 +17,7 @@ public class TextEffCustom : TextEff
     {
         this.text.text = _text;
         this.text.transform.localScale = Vector3.zero;
-        ShortcutExtensions.DOScale(this.text.transform, Vector3.one, 0.3f);
-        ShortcutExtensions46.DOFade(this.text, 0f, 0.5f).SetDelay<Tweener>(3f).OnComplete<Tweener>(() => UnityEngine.Object.Destroy(base.gameObject));
+        this.text.transform.DOScale(Vector3.one, 0.3f);
+        this.text.DOFade(0f, 0.5f).SetDelay(3f).OnComplete(() => Destroy(gameObject));
     }
 }

@@ -24,7 +24,7 @@ public class ThreeCells : MonoBehaviour
 
     public void startSpin(sbyte[][] result)
     {
-        base.StartCoroutine(this._endSpin());
+        StartCoroutine(this._endSpin());
         for (int i = 0; i < this.cellEggs.Length; i++)
         {
             this.cellEggs[i].startSpin(i, new int[] { result[2][i], result[1][i], result[0][i] });

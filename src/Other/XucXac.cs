@@ -51,7 +51,7 @@ public class XucXac : MonoBehaviour
         {
             return;
         }
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         this.imageXX1.sprite = this.xx[face1 - 1];
         this.imageXX2.sprite = this.xx[face2 - 1];
         this.imageXX3.sprite = this.xx[face3 - 1];

@@ -88,7 +88,7 @@ public class ChipGroup : MonoBehaviour {
         Vector3 playerPosition = casino.players[positionIndex].transform.position;
         Vector3 chipPlayerPosition = ((HasBuyInCasino)casino).chipPlayerPosition[positionIndex];
 
-        GameObject newCoin = Instantiate(chipPrefab) as GameObject;
+        GameObject newCoin = Instantiate(chipPrefab);
         Chip chip = newCoin.GetComponent<Chip>();
         newCoin.transform.SetParent(this.transform);
         newCoin.transform.localScale = Vector3.one;
