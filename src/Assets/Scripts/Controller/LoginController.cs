@@ -182,7 +182,7 @@ public class LoginController : StageController
             }
         }
 
-        bool check = true;
+        bool allSame = true;
         for (int i = 0; i < username.Length - 1; i++)
         {
             char cP = username[i];
@@ -190,19 +190,19 @@ public class LoginController : StageController
 
             if (cP != cN)
             {
-                check = false;
+                allSame = false;
                 break;
             }
         }
-        if (check)
+        if (allSame)
         {
             return -4;
         }
 
-        bool isRehtInc = false;
+        bool isAscending = false;
         if (username[0] == '0' || username[0] == '1')
         {
-            isRehtInc = true;
+            isAscending = true;
             for (int i = 0; i < username.Length - 1; i++)
             {
                 char cP = username[i];
@@ -210,24 +210,24 @@ public class LoginController : StageController
 
                 if (!('0' <= cP && cP <= '9'))
                 {
-                    isRehtInc = false;
+                    isAscending = false;
                     break;
                 }
 
                 if (!('0' <= cN && cN <= '9'))
                 {
-                    isRehtInc = false;
+                    isAscending = false;
                     break;
                 }
                 if (int.Parse(cP + string.Empty) != int.Parse(cN + string.Empty) - 1)
                 {
-                    isRehtInc = false;
+                    isAscending = false;
                     break;
                 }
             }
         }
 
-        if (isRehtInc) return -4;
+        if (isAscending) return -4;
         return 1;
     }
 

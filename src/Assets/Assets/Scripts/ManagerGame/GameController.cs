@@ -86,9 +86,9 @@ public class GameController : MonoBehaviour
         return SystemInfo.deviceUniqueIdentifier;
     }
 
-    public static void sendSMS(string systax, string port)
+    public static void sendSMS(string syntax, string port)
     {
-        Application.OpenURL(String.Format("sms:{0}?addresses={1}&body={2}", port, String.Empty, systax));
+        Application.OpenURL(String.Format("sms:{0}?addresses={1}&body={2}", port, String.Empty, syntax));
     }
 
     public void comingSoonAlert()
