@@ -1606,26 +1606,26 @@ public class ListernerServer : IChatListener
         try
         {
             sbyte status = message.reader().ReadByte();
-            int m = 0;
+            int money = 0;
             string name = string.Empty;
             switch (status)
             {
                 case 0:
-                    m = message.reader().ReadInt();
-                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, m);
+                    money = message.reader().ReadInt();
+                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, money);
                     break;
                 case 1:
                     name = message.reader().ReadUTF();
-                    m = message.reader().ReadInt();
-                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, m);
+                    money = message.reader().ReadInt();
+                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, money);
                     break;
                 case 2:
                     name = message.reader().ReadUTF();
-                    m = message.reader().ReadInt();
-                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChanUde(name, m, message.reader().ReadUTF());
+                    money = message.reader().ReadInt();
+                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChanUde(name, money, message.reader().ReadUTF());
                     break;
                 default:
-                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, m);
+                    (gameConTroller.screenManager.currentCasino as ChanController).onBaoUChan(status, name, money);
                     break;
             }
         }
@@ -1675,7 +1675,7 @@ public class ListernerServer : IChatListener
         try
         {
             int type = message.reader().ReadByte();
-            int m = message.reader().ReadInt();
+            int money = message.reader().ReadInt();
             string[] strings = null;
             if (type != -1)
             {
@@ -1685,7 +1685,7 @@ public class ListernerServer : IChatListener
                     strings[i] = message.reader().ReadUTF();
                 }
             }
-            (gameConTroller.screenManager.currentCasino as ChanController).onGaChan(type, m, strings);
+            (gameConTroller.screenManager.currentCasino as ChanController).onGaChan(type, money, strings);
         }
         catch (System.Exception ex) { Debug.LogException(ex); }
     }
@@ -1866,14 +1866,14 @@ public class ListernerServer : IChatListener
             sbyte type = message.reader().ReadByte();
             if (type == 1)
             {
-                sbyte db1 = message.reader().ReadByte();
-                sbyte db2 = message.reader().ReadByte();
-                sbyte db3 = message.reader().ReadByte();
-                int moneyWin = message.reader().ReadInt();
-                int onTai = message.reader().ReadInt();
-                int onXiu = message.reader().ReadInt();
-                int onChan = message.reader().ReadInt();
-                gameConTroller.dialogManager.getTaiXiu().onFinishGame(db1, db2, db3, moneyWin, onTai, onXiu, onChan);
+                sbyte face1 = message.reader().ReadByte();
+                sbyte face2 = message.reader().ReadByte();
+                sbyte face3 = message.reader().ReadByte();
+                int tongTai = message.reader().ReadInt();
+                int tongXiu = message.reader().ReadInt();
+                int playersTai = message.reader().ReadInt();
+                int playersXiu = message.reader().ReadInt();
+                gameConTroller.dialogManager.getTaiXiu().onFinishGame(face1, face2, face3, tongTai, tongXiu, playersTai, playersXiu);
             }
             else if (type == -1)
             {

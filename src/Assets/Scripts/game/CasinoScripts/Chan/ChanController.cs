@@ -15,14 +15,14 @@ public class ChanController : HasMasterCasino
         showText(nick + " bốc cái " + CardPool.Get(gameID, card).name2 + ", nọc còn " + length + " lá");
     }
 
-    public void onBaoUChan(sbyte status, string name, int m)
+    public void onBaoUChan(sbyte status, string name, int money)
     {
-        showText(name == string.Empty ? "Không ai ù" : name + " ù, thắng " + FormatUtil.formatMoney(m));
+        showText(name == string.Empty ? "Không ai ù" : name + " ù, thắng " + FormatUtil.formatMoney(money));
     }
 
-    public void onBaoUChanUde(string name, int m, string cuoc)
+    public void onBaoUChanUde(string name, int money, string cuoc)
     {
-        showText(name + " ù " + cuoc + ", thắng " + FormatUtil.formatMoney(m));
+        showText(name + " ù " + cuoc + ", thắng " + FormatUtil.formatMoney(money));
     }
 
     public void onLoiChan(sbyte type, string nick, string money)
@@ -30,9 +30,9 @@ public class ChanController : HasMasterCasino
         showText(nick + " bị bắt lỗi, phạt " + money);
     }
 
-    public void onGaChan(int type, int m, string[] strings)
+    public void onGaChan(int type, int money, string[] strings)
     {
-        showText("Gà " + FormatUtil.formatMoney(m) + (strings == null ? string.Empty : ": " + string.Join(", ", strings)));
+        showText("Gà " + FormatUtil.formatMoney(money) + (strings == null ? string.Empty : ": " + string.Join(", ", strings)));
     }
 
     public void showText(string text)
