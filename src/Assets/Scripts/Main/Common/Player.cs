@@ -56,12 +56,12 @@ public class Player : MonoBehaviour
             float elapsed = (float)(DateTime.Now - timeReceiveTurn).TotalMilliseconds / 1000f;
             if (elapsed < duration)
             {
-                if(isMyPlayer() && (elapsed + this.timerTurnTable - duration) / this.timerTurnTable > 0.75f && GameController.Instance())   
+                float percent = (elapsed + this.timerTurnTable - duration) / this.timerTurnTable;
+                if(isMyPlayer() && percent > 0.75f && GameController.Instance())   
                 {
                     GameController.Instance().audioManager.startIfNotPlaying(AudioManager.AUDIO_TYPE.COUNT_DOWN);
                 }
                 commonPlayer.timer.gameObject.SetActive(true);
-                float percent = (elapsed + this.timerTurnTable - duration) / this.timerTurnTable;
                 commonPlayer.timer.setPercent(1 - percent);
             }
             else
